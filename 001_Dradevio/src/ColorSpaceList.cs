@@ -47,9 +47,7 @@ namespace Dradevio
                         "vd"
                     };
                     break;
-                // The mode is named LvTcDuv but the key is "Tcp", matching the key LvTcpDuv
-                // stores.
-                case ColorMode.LvTcDuv:
+                case ColorMode.LvTcpDuv:
                     codes = new List<String>
                     {
                         "Lv",

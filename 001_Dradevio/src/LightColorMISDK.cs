@@ -284,8 +284,8 @@ namespace Dradevio
             }
             // XYZ data has no luminance unit, so candela per square metre is passed only to fill
             // the parameter. HasLuminanceUnit returns false for COLOR_XYZ, so it is never sent.
-            ColorMode colorMode = ColorMode.COLOR_XYZ;
-            LuminanceUnit unit = LuminanceUnit.CANDELA_PER_SQUARE_METER;
+            ColorMode colorMode = ColorMode.XYZ;
+            LuminanceUnit unit = LuminanceUnit.cdm2;
             return CommonSetMatrixCalib(calibrationCh, measurementDataDictionaryList, correctDataDictionaryList, type, id, colorMode, comPort, unit);
         }
 
@@ -319,7 +319,7 @@ namespace Dradevio
             {
                 correctDataDictionaryList.Add(lvDwPe.ColorSpaceValue);
             }
-            ColorMode colorMode = ColorMode.COLOR_LVPchDWavelength;
+            ColorMode colorMode = ColorMode.LvDwPe;
             // The unit comes from the first measurement item only, so the list must hold at least
             // one item. The unit of the correction items is not read.
             LuminanceUnit unit = measurementDataList[0].unit;
@@ -356,7 +356,7 @@ namespace Dradevio
             {
                 correctDataDictionaryList.Add(lvTcpDuv.ColorSpaceValue);
             }
-            ColorMode colorMode = ColorMode.COLOR_LVTcpDuv;
+            ColorMode colorMode = ColorMode.LvTcpDuv;
             // The unit comes from the first measurement item only. The correction list is assumed
             // to use the same unit.
             LuminanceUnit unit = measurementDataList[0].unit;
@@ -393,7 +393,7 @@ namespace Dradevio
             {
                 correctDataDictionaryList.Add(lvudvd.ColorSpaceValue);
             }
-            ColorMode colorMode = ColorMode.COLOR_LVudvd;
+            ColorMode colorMode = ColorMode.Lvudvd;
             // The unit comes from the first measurement item only. The correction list is assumed
             // to use the same unit.
             LuminanceUnit unit = measurementDataList[0].unit;
@@ -430,7 +430,7 @@ namespace Dradevio
             {
                 correctDataDictionaryList.Add(lvxy.ColorSpaceValue);
             }
-            ColorMode colorMode = ColorMode.COLOR_LVxy;
+            ColorMode colorMode = ColorMode.Lvxy;
             // The unit comes from the first measurement item only. The correction list is assumed
             // to use the same unit.
             LuminanceUnit unit = measurementDataList[0].unit;
@@ -478,7 +478,7 @@ namespace Dradevio
             {
                 correctDataDictionaryList.Add(lv.ColorSpaceValue);
             }
-            ColorMode colorMode = ColorMode.COLOR_Lv;
+            ColorMode colorMode = ColorMode.Lv;
             // The unit comes from the first measurement item only. It is read after the type
             // check, so the list must be non-empty here.
             LuminanceUnit unit = measurementDataList[0].unit;
@@ -572,7 +572,7 @@ namespace Dradevio
                         SetColorValueToList("UserCalibrationMeasDataW", dict, colorMode, colorSpaceList, ref measurementDataList);
                         SetColorValueToList("UserCalibrationMasterColorValueW", dict, colorMode, colorSpaceList, ref correctDataList);
                         // In case of Lv, only the Y2 coefficient is stored.
-                        if (colorMode == ColorMode.COLOR_Lv)
+                        if (colorMode == ColorMode.Lv)
                         {
                             // An Lv calibration stores only the Y2 coefficient. Coef then holds
                             // one value instead of three.
@@ -1237,7 +1237,7 @@ namespace Dradevio
         public ReturnMessage ReadLatestData(XYZ measurementData, int comPort = 0)
         {
             // XYZ has no luminance unit. The value only fills the parameter and is not sent.
-            LuminanceUnit unit = LuminanceUnit.CANDELA_PER_SQUARE_METER;
+            LuminanceUnit unit = LuminanceUnit.cdm2;
             return CommonReadLatestData(measurementData, comPort, unit);
         }
 
@@ -1404,7 +1404,7 @@ namespace Dradevio
         /// </remarks>
         public ReturnMessage WriteTargetData(int targetCh, XYZ target, int comPort = 0)
         {
-            LuminanceUnit unit = LuminanceUnit.CANDELA_PER_SQUARE_METER;
+            LuminanceUnit unit = LuminanceUnit.cdm2;
             return CommonWriteTargetData(targetCh, target, comPort, unit);
         }
 
@@ -1610,7 +1610,7 @@ namespace Dradevio
         /// </remarks>
         public ReturnMessage ReadTargetData(int targetCh, XYZ target, int comPort = 0)
         {
-            LuminanceUnit unit = LuminanceUnit.CANDELA_PER_SQUARE_METER;
+            LuminanceUnit unit = LuminanceUnit.cdm2;
             return CommonReadTargetData(targetCh, target, comPort, unit);
         }
 
@@ -1944,7 +1944,7 @@ namespace Dradevio
         /// </remarks>
         public ReturnMessage ReadSampleData(int dataNumber, XYZ sample, int comPort = 0)
         {
-            return CommonReadSampleData(dataNumber, sample, comPort, LuminanceUnit.CANDELA_PER_SQUARE_METER);
+            return CommonReadSampleData(dataNumber, sample, comPort, LuminanceUnit.cdm2);
         }
 
         /// <summary>
@@ -2150,7 +2150,7 @@ namespace Dradevio
         /// </remarks>
         public ReturnMessage ReadSampleData(int dataNumber, XYZ sampleData,out int targetCh, XYZ targetData,  int comPort = 0)
         {
-            return CommonReadSampleData(dataNumber, sampleData, out targetCh, targetData, comPort, LuminanceUnit.CANDELA_PER_SQUARE_METER);
+            return CommonReadSampleData(dataNumber, sampleData, out targetCh, targetData, comPort, LuminanceUnit.cdm2);
         }
 
         /// <summary>
@@ -2349,7 +2349,7 @@ namespace Dradevio
         /// </remarks>
         public ReturnMessage ReadSampleData(int dataNumber, XYZ sampleData, out Dictionary<string, object> detailedData, int comPort = 0)
         {
-            return CommonReadSampleData(dataNumber, sampleData, out detailedData, comPort, LuminanceUnit.CANDELA_PER_SQUARE_METER);
+            return CommonReadSampleData(dataNumber, sampleData, out detailedData, comPort, LuminanceUnit.cdm2);
         }
 
         /// <summary>
@@ -2640,13 +2640,13 @@ namespace Dradevio
             // false, so no LuminanceUnit key is sent for them.
             switch (colorMode)
             {
-                case ColorMode.COLOR_LVxy:
-                case ColorMode.COLOR_LVudvd:
-                case ColorMode.COLOR_LVTcpDuv:
-                case ColorMode.COLOR_LVPchDWavelength:
-                case ColorMode.COLOR_Lv:
+                case ColorMode.Lvxy:
+                case ColorMode.Lvudvd:
+                case ColorMode.LvTcpDuv:
+                case ColorMode.LvDwPe:
+                case ColorMode.Lv:
                     return true;
-                case ColorMode.COLOR_XYZ:
+                case ColorMode.XYZ:
                 default:
                     return false;
             }
@@ -3528,43 +3528,43 @@ namespace Dradevio
 
                         // ColorSpace and LuminanceUnit are the keys that CommonReadSampleData adds
                         // before this call. They decide the typed object returned as TargetData.
-                        if ((ColorMode)(dict["ColorSpace"]) == ColorMode.COLOR_XYZ)
+                        if ((ColorMode)(dict["ColorSpace"]) == ColorMode.XYZ)
                         {
                             XYZ temp = new XYZ(0, 0, 0);
                           
                             returnDict.Add("TargetData", temp);
-                            targetData.ColorModeId = ColorMode.COLOR_XYZ;
+                            targetData.ColorModeId = ColorMode.XYZ;
                         }
-                        else if ((ColorMode)(dict["ColorSpace"]) == ColorMode.COLOR_LVxy)
+                        else if ((ColorMode)(dict["ColorSpace"]) == ColorMode.Lvxy)
                         {
                             Lvxy temp = new Lvxy((LuminanceUnit)(dict["LuminanceUnit"]), 0, 0, 0);
                             returnDict.Add("TargetData", temp);
 
-                            targetData.ColorModeId = ColorMode.COLOR_LVxy;
+                            targetData.ColorModeId = ColorMode.Lvxy;
                         }
-                        else if ((ColorMode)(dict["ColorSpace"]) == ColorMode.COLOR_LVudvd)
+                        else if ((ColorMode)(dict["ColorSpace"]) == ColorMode.Lvudvd)
                         {
                             Lvudvd temp = new Lvudvd((LuminanceUnit)(dict["LuminanceUnit"]), 0, 0, 0);
                             returnDict.Add("TargetData", temp);
-                            targetData.ColorModeId = ColorMode.COLOR_LVudvd;
+                            targetData.ColorModeId = ColorMode.Lvudvd;
                         }
-                        else if ((ColorMode)(dict["ColorSpace"]) == ColorMode.COLOR_LVTcpDuv)
+                        else if ((ColorMode)(dict["ColorSpace"]) == ColorMode.LvTcpDuv)
                         {
                             LvTcpDuv temp = new LvTcpDuv((LuminanceUnit)(dict["LuminanceUnit"]), 0, 0, 0);
                             returnDict.Add("TargetData", temp);
-                            targetData.ColorModeId = ColorMode.COLOR_LVTcpDuv;
+                            targetData.ColorModeId = ColorMode.LvTcpDuv;
                         }
-                        else if ((ColorMode)(dict["ColorSpace"]) == ColorMode.COLOR_LVPchDWavelength)
+                        else if ((ColorMode)(dict["ColorSpace"]) == ColorMode.LvDwPe)
                         {
                             LvDwPe temp = new LvDwPe((LuminanceUnit)(dict["LuminanceUnit"]), 0, 0, 0);
                             returnDict.Add("TargetData", temp);
-                            targetData.ColorModeId = ColorMode.COLOR_LVPchDWavelength;
+                            targetData.ColorModeId = ColorMode.LvDwPe;
                         }
-                        else if ((ColorMode)(dict["ColorSpace"]) == ColorMode.COLOR_Lv)
+                        else if ((ColorMode)(dict["ColorSpace"]) == ColorMode.Lv)
                         {
                             Lv temp = new Lv((LuminanceUnit)(dict["LuminanceUnit"]), 0);
                             returnDict.Add("TargetData", temp);
-                            targetData.ColorModeId = ColorMode.COLOR_Lv;
+                            targetData.ColorModeId = ColorMode.Lv;
                         }
                         ((MeasurementData)returnDict["TargetData"]).Date = ExtractDate(dict, "TargetSet");
                         ((MeasurementData)returnDict["TargetData"]).Id = dict["TargetDataName"].ToString();

@@ -144,8 +144,7 @@ namespace Dradevio
         public LvTcpDuv(LuminanceUnit unit = LuminanceUnit.cdm2, double Lv = 0, double Tcp = 0, double Duv = 0)
         {
             this.unit = unit;
-            // The enum member is LvTcDuv while the class is LvTcpDuv; both refer to the same mode.
-            ColorModeId = ColorMode.LvTcDuv;
+            ColorModeId = ColorMode.LvTcpDuv;
             ColorSpaceValue.Add("Lv", Lv);
             ColorSpaceValue.Add("Tcp", Tcp);
             ColorSpaceValue.Add("Duv", Duv);

@@ -1008,9 +1008,9 @@ namespace Dradevio.CSLS100P
         /// <returns>返回消息对象</returns>
         public ReturnMessage ReadLatestRawData(XYZ measurementData, int comPort = 0)
         {
-            // XYZ values are always requested with LuminanceUnit.Cd. The other overloads pass the
+            // XYZ values are always requested with LuminanceUnit.cdm2. The other overloads pass the
             // unit stored in the data object.
-            return CommonReadLatestRawData(measurementData, comPort, LuminanceUnit.Cd);
+            return CommonReadLatestRawData(measurementData, comPort, LuminanceUnit.cdm2);
         }
         /// <summary>
         /// 读取最新测量数据Lvxy(非用户校准数据)
@@ -1172,7 +1172,7 @@ namespace Dradevio.CSLS100P
 
             // XYZ has no selectable luminance unit, so 0 is passed. HasLuminanceUnit decides
             // whether that value is sent at all.
-            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.Xyz, 0);
+            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.XYZ, 0);
         }
 
         /// <summary>
@@ -1201,7 +1201,7 @@ namespace Dradevio.CSLS100P
             // The unit is taken from the first measurement only, so an empty measurement list
             // throws before any request is made. The other entries are assumed to use the same
             // unit.
-            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.xyz, measurementDataList[0].unit);
+            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.Lvxy, measurementDataList[0].unit);
         }
 
         /// <summary>
@@ -1229,7 +1229,7 @@ namespace Dradevio.CSLS100P
 
             // As with the other overloads, the first element supplies the unit, so the list must
             // not be empty.
-            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.DominantWaveLengthPurityE, measurementDataList[0].unit);
+            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.LvDwPe, measurementDataList[0].unit);
         }
 
         /// <summary>
@@ -1256,7 +1256,7 @@ namespace Dradevio.CSLS100P
             });
 
             // The first element supplies the unit, so the list must not be empty.
-            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.CorrelatedColorTemperatureAndDeviationFromBlackBody, measurementDataList[0].unit);
+            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.LvTcpDuv, measurementDataList[0].unit);
         }
 
         /// <summary>
@@ -1283,7 +1283,7 @@ namespace Dradevio.CSLS100P
             });
 
             // The first element supplies the unit, so the list must not be empty.
-            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.UPrimeAndVPrime, measurementDataList[0].unit);
+            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.Lvudvd, measurementDataList[0].unit);
         }
 
         /// <summary>
@@ -1310,7 +1310,7 @@ namespace Dradevio.CSLS100P
             });
 
             // The first element supplies the unit, so the list must not be empty.
-            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.Luminance, measurementDataList[0].unit);
+            return CommonCalcColorValueCalibCoef(measurementData, correctData, colorValueCalibrationData, ColorMode.Lv, measurementDataList[0].unit);
         }
 
         /// <summary>
