@@ -6,10 +6,10 @@ namespace Peaks_LightColorApplication.Properties {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "14.0.0.0")]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
+    public class Resources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -23,7 +23,7 @@ namespace Peaks_LightColorApplication.Properties {
         ///   Returns the cached ResourceManager instance used by this class.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
+        public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Peaks_LightColorApplication.Properties.Resources", typeof(Resources).Assembly);
@@ -38,12 +38,201 @@ namespace Peaks_LightColorApplication.Properties {
         ///   resource lookups using this strongly typed resource class.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
+        public static global::System.Globalization.CultureInfo Culture {
             get {
                 return resourceCulture;
             }
             set {
                 resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The AD offset value is off tolerance range..
+        /// </summary>
+        public static string AD_OFFSET_ERROR_STRING {
+            get {
+                return ResourceManager.GetString("AD_OFFSET_ERROR_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Performance security function - AD offset value is off tolerance range..
+        /// </summary>
+        public static string AD_SECURIYTY_OUTSIDE_STRING {
+            get {
+                return ResourceManager.GetString("AD_SECURIYTY_OUTSIDE_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Calculating..
+        /// </summary>
+        public static string CALCULATION_ERROR_STRING {
+            get {
+                return ResourceManager.GetString("CALCULATION_ERROR_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Performance security function - Chroma outside the allowable range..
+        /// </summary>
+        public static string CHROMA_PERFORMANCE_SECURITY_OUTSIDE_STRING {
+            get {
+                return ResourceManager.GetString("CHROMA_PERFORMANCE_SECURITY_OUTSIDE_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Data Delete.
+        /// </summary>
+        public static string DataDelete {
+            get {
+                return ResourceManager.GetString("DataDelete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete all data?.
+        /// </summary>
+        public static string DeleteAllData {
+            get {
+                return ResourceManager.GetString("DeleteAllData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Performance security function - Light intensity when AD value is saturated, display element brightness is out of tolerance range..
+        /// </summary>
+        public static string DISPLAY_SECURITY_OUTSIDE_STRING {
+            get {
+                return ResourceManager.GetString("DISPLAY_SECURITY_OUTSIDE_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Meiryo UI.
+        /// </summary>
+        public static string FONT_NAME_STRING {
+            get {
+                return ResourceManager.GetString("FONT_NAME_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A hardware configuration error is detected..
+        /// </summary>
+        public static string HARD_ERROR_STRING {
+            get {
+                return ResourceManager.GetString("HARD_ERROR_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Performance security function - Chroma outside the allowable range (regular value within 30%).
+        /// </summary>
+        public static string HIGH_PERFORMANCE_SECURITY_OUTSIDE_STRING {
+            get {
+                return ResourceManager.GetString("HIGH_PERFORMANCE_SECURITY_OUTSIDE_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Performance security function - Light intensity when AD value is saturated, display element Y value is out of tolerance range..
+        /// </summary>
+        public static string LOW_PERFORMANCE_SECURITY_OUTSIDE_STRING {
+            get {
+                return ResourceManager.GetString("LOW_PERFORMANCE_SECURITY_OUTSIDE_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Measuring time.
+        /// </summary>
+        public static string MEASUREMENT_TIME_STRING {
+            get {
+                return ResourceManager.GetString("MEASUREMENT_TIME_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete all.
+        /// </summary>
+        public static string MessageAllDelete {
+            get {
+                return ResourceManager.GetString("MessageAllDelete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete the selected data.
+        /// </summary>
+        public static string MessageDelete {
+            get {
+                return ResourceManager.GetString("MessageDelete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Performance security function - Chroma outside the allowable range (regular value within 30%).
+        /// </summary>
+        public static string NORMAL_VALUE_STRING {
+            get {
+                return ResourceManager.GetString("NORMAL_VALUE_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Performance security function - Security function execution error..
+        /// </summary>
+        public static string PERFORMANCE_SECURITY_OUTSIDE_STRING {
+            get {
+                return ResourceManager.GetString("PERFORMANCE_SECURITY_OUTSIDE_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CS-150.
+        /// </summary>
+        public static string PRODUCT_NAME_CS_150_STRING {
+            get {
+                return ResourceManager.GetString("PRODUCT_NAME_CS_150_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CS-160.
+        /// </summary>
+        public static string PRODUCT_NAME_CS_160_STRING {
+            get {
+                return ResourceManager.GetString("PRODUCT_NAME_CS_160_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to LS-150.
+        /// </summary>
+        public static string PRODUCT_NAME_LS_150_STRING {
+            get {
+                return ResourceManager.GetString("PRODUCT_NAME_LS_150_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to LS-160.
+        /// </summary>
+        public static string PRODUCT_NAME_LS_160_STRING {
+            get {
+                return ResourceManager.GetString("PRODUCT_NAME_LS_160_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No standard values.
+        /// </summary>
+        public static string WITHOUT_STANDARD_VALUES_STRING {
+            get {
+                return ResourceManager.GetString("WITHOUT_STANDARD_VALUES_STRING", resourceCulture);
             }
         }
     }
