@@ -1,9 +1,3 @@
-using Selretec.Constants;
-using LC;
-using LCMIConstantsDataLib;
-using LCMIEnumDataLib;
-
-using Peaks_LightColorApplication.Constant;
 using Peaks_LightColorApplication.ViewModel;
 using Peaks_LightColorApplication.ViewModel.ComboBoxSelection;
 using Peaks_LightColorApplication.Model;

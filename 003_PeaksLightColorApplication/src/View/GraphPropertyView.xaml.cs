@@ -318,7 +318,7 @@ namespace Peaks_LightColorApplication.View
 
             // All three value boxes share one key filter and one length limit from the application
             // settings.
-            screenLib.CheckedInputData(sender, e, Settings.Default.MaxInputLength);
+            screenLib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace Peaks_LightColorApplication.View
         {
             var screenLib = new ScreenLib();
 
-            screenLib.CheckedInputData(sender, e, Settings.Default.MaxInputLength);
+            screenLib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -342,7 +342,7 @@ namespace Peaks_LightColorApplication.View
         {
             var screenLib = new ScreenLib();
 
-            screenLib.CheckedInputData(sender, e, Settings.Default.MaxInputLength);
+            screenLib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true, null);
         }
 
         private void cbxNumberofDecimal_KeyDown(object sender, KeyEventArgs e)

@@ -965,7 +965,7 @@ namespace Peaks_LightColorApplication.View
 
                 // A communication error drops the connection; any other error from the time update
                 // is ignored.
-                if (ret.errorCode == ErrorDefine.KmCommunicationErr)
+                if (ret.errorCode == ErrorDefine.ErNoConnect)
                 {
                     MainWindow.MainInstance.CutoffBody();
                 }
@@ -1788,7 +1788,7 @@ namespace Peaks_LightColorApplication.View
                         //error
                         this.SendErrorCode(2003);
                     }
-                    else if (ret == FileResult.OK)
+                    else if (ret == FileResult.Ok)
                     {
                         //ok
                         ((MainWindow)MainWindow.MainInstance).InstrumentSettingSaveCount++;
@@ -1894,7 +1894,7 @@ namespace Peaks_LightColorApplication.View
                         MainWindow.MainInstance.ChangeDisplay();
 
                     }
-                    else if (ret.errorCode == ErrorDefine.KmCommunicationErr)
+                    else if (ret.errorCode == ErrorDefine.ErNoConnect)
                     {
                         // Communication errors drop the connection; the buttons stay disabled
                         // until the connection handler sets them.
@@ -1942,7 +1942,7 @@ namespace Peaks_LightColorApplication.View
                 // Always reads the fixed name, not the numbered files that Save writes.
                 var ret = csvFile.LoadCsvData(String.Empty, "InstrumentSetting.txt");
 
-                if (ret == FileResult.OK)
+                if (ret == FileResult.Ok)
                 {
                     Dictionary<int, List<Object>> rowList = csvFile.LineData;
                     if (rowList.Count > 0)
@@ -2588,9 +2588,9 @@ namespace Peaks_LightColorApplication.View
 
             // If the frequency text does not parse, 60.0 is sent, unlike the 20.00 used by Save.
             settingData.Frequency = 60.0;
-            if (Double.TryParse(txtFreq.Text, out double value))
+            if (Double.TryParse(txtFreq.Text, out double freq))
             {
-                settingData.Frequency = value;
+                settingData.Frequency = freq;
             }
 
             int peakValley = this.cboPeakValley.SelectedIndex;

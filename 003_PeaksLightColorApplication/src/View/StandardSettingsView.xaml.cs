@@ -1868,7 +1868,7 @@ namespace Peaks_LightColorApplication.View
         {
             ScreenLib judge = new ScreenLib();
             // Lv, x and y keep the same input length limit, and true allows decimal input.
-            judge.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength,true);
+            judge.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength,true, null);
         }
         /// <summary>
         /// x入力欄でのキー押下時処理(入力桁数を制御)
@@ -1878,7 +1878,7 @@ namespace Peaks_LightColorApplication.View
         private void XTxt_KeyDown(object sender, KeyEventArgs e)
         {
             ScreenLib judge = new ScreenLib();
-            judge.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength,true);
+            judge.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength,true, null);
         }
             /// <summary>
         /// y入力欄でのキー押下時処理(入力桁数を制御)
@@ -1888,7 +1888,7 @@ namespace Peaks_LightColorApplication.View
         private void YTxt_KeyDown(object sender, KeyEventArgs e)
         {
             ScreenLib judge = new ScreenLib();
-            judge.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength,true);
+            judge.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength,true, null);
         }
         /// <summary>
         /// ID入力欄でのキー押下時処理(入力桁数を制限)

@@ -1,9 +1,3 @@
-using CSDeviceControlDLL;
-using DevExpress.Data.Filtering;
-using DevExpress.Xpf.Core;
-using Dradevio.Lumicity.CA310.Xpf.Core;
-using Selretec.LC;
-using Selretec.LC.JigMi;
 using Peaks_LightColorApplication.Model;
 using System;
 using System.Collections.Generic;
@@ -12,9 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using DevExpress.Xpf.Docking;
 using System.Windows.Threading;
-using Peaks_LightColorApplication.Data;
 using Peaks_LightColorApplication.Properties;
 using Peaks_LightColorApplication.ViewModel;
 
@@ -393,7 +385,7 @@ namespace Peaks_LightColorApplication.View
         {
             bool error = true;
             int errorIndex = 0;
-            ValueJudge[] valueStatus = new ValueJudge[3] { ValueJudge.NoneError, ValueJudge.NoneError, ValueJudge.NoneError };
+            ValueJudge[] valueStatus = new ValueJudge[3] { ValueJudge.Normal, ValueJudge.Normal, ValueJudge.Normal };
             int chIndex = 0;
 
             // The list order white, red, green, blue must match the chIndex values 0 to 3 set
@@ -508,7 +500,7 @@ namespace Peaks_LightColorApplication.View
                         // Out-of-range display marks each box whose status is not NoneError. The
                         // row is still reported as an error.
                         case InputValueErrorClass.OverUnderDisplay:
-                            if (valueStatus[0] != ValueJudge.NoneError)
+                            if (valueStatus[0] != ValueJudge.Normal)
                             {
                                 trgt_lv[chIndex].Background = MainWindow.MainInstance.GetErrorColor();
                             }
@@ -517,7 +509,7 @@ namespace Peaks_LightColorApplication.View
                                 trgt_lv[chIndex].Background = MainWindow.MainInstance.GetEnableColor();
                             }
 
-                            if (valueStatus[1] != ValueJudge.NoneError)
+                            if (valueStatus[1] != ValueJudge.Normal)
                             {
                                 trgt_x[chIndex].Background = MainWindow.MainInstance.GetErrorColor();
                             }
@@ -526,7 +518,7 @@ namespace Peaks_LightColorApplication.View
                                 trgt_x[chIndex].Background = MainWindow.MainInstance.GetEnableColor();
                             }
 
-                            if (valueStatus[2] != ValueJudge.NoneError)
+                            if (valueStatus[2] != ValueJudge.Normal)
                             {
                                 trgt_y[chIndex].Background = MainWindow.MainInstance.GetErrorColor();
                             }
@@ -1074,7 +1066,7 @@ namespace Peaks_LightColorApplication.View
             ScreenLib lib = new ScreenLib();
             // Keystrokes are filtered by the shared input check, limited to the configured maximum
             // input length.
-            lib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true);
+            lib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -1104,7 +1096,7 @@ namespace Peaks_LightColorApplication.View
         private void WhiteXaft_KeyDown(object sender, KeyEventArgs e)
         {
             ScreenLib lib = new ScreenLib();
-            lib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true);
+            lib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -1125,7 +1117,7 @@ namespace Peaks_LightColorApplication.View
         private void WhiteYaft_KeyDown(object sender, KeyEventArgs e)
         {
             ScreenLib lib = new ScreenLib();
-            lib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true);
+            lib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -1146,7 +1138,7 @@ namespace Peaks_LightColorApplication.View
         private void RedLvaft_KeyDown(object sender, KeyEventArgs e)
         {
             ScreenLib lib = new ScreenLib();
-            lib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true);
+            lib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -1167,7 +1159,7 @@ namespace Peaks_LightColorApplication.View
         private void RedXaft_KeyDown(object sender, KeyEventArgs e)
         {
             ScreenLib lib = new ScreenLib();
-            lib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true);
+            lib.CheckedInputData(sender, e, Settings.Default.MaxInputLength, true, null);
         }
 
 

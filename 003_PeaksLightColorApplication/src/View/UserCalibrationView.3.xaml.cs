@@ -253,7 +253,7 @@ namespace Peaks_LightColorApplication.View {
             }
 
             // multipoint calibration (rgb)
-            if (caliblationType == CaliblationType.MultiPoint 
+            if (caliblationType == CaliblationType.Rgb 
                 || caliblationType == CaliblationType.Rgbw) {
 
                 // The colour entries always follow the order red, green, blue. Any code that reads
@@ -345,7 +345,7 @@ namespace Peaks_LightColorApplication.View {
             }
 
             // multipoint calibration (rgb)
-            if (caliblationType == CaliblationType.MultiPoint 
+            if (caliblationType == CaliblationType.Rgb 
                 || caliblationType == CaliblationType.Rgbw) {
 
                 lvudvd = new Lvudvd(unit, 0, 0, 0);
@@ -441,7 +441,7 @@ namespace Peaks_LightColorApplication.View {
             }
 
             // multipoint calibration (rgb)
-            if (caliblationType ==  CaliblationType.MultiPoint ||
+            if (caliblationType ==  CaliblationType.Rgb ||
                 caliblationType == CaliblationType.Rgbw) {
 
                 lvtuv = new LvTcpDuv(unit, 0, 0, 0);
@@ -532,7 +532,7 @@ namespace Peaks_LightColorApplication.View {
             }
 
             // multipoint calibration (rgb)
-            if (caliblationType ==  CaliblationType.MultiPoint || 
+            if (caliblationType ==  CaliblationType.Rgb || 
                 caliblationType == CaliblationType.Rgbw) {
 
                 xyz = new XYZ(0, 0, 0);
@@ -628,7 +628,7 @@ namespace Peaks_LightColorApplication.View {
             }
 
             // multipoint calibration (rgb)
-            if (caliblationType ==  CaliblationType.MultiPoint 
+            if (caliblationType ==  CaliblationType.Rgb 
                 || caliblationType == CaliblationType.Rgbw) {
 
                 lvdwpe = new LvDwPe(unit, 0, 0, 0);

@@ -3,10 +3,8 @@ using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
-using Dradevio.ColorManagement.Ap;
 using Peaks_LightColorApplication.Model;
 using Peaks_LightColorApplication.ViewModel;
-using Dradevio.PhysicalDistribution.Aster;
 using Dradevio;
 namespace Peaks_LightColorApplication.View
 {
@@ -477,11 +475,11 @@ namespace Peaks_LightColorApplication.View
 			lblColorSpace.Foreground = MainWindow.MainInstance.GetNormalColor();
 			lblId.Foreground = MainWindow.MainInstance.GetNormalColor();
 			TypeofCalibTag.Foreground = MainWindow.MainInstance.GetNormalColor();
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, Convert.ToString(lblUserCalibCh.Content), markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, Convert.ToString(lblColorSpace.Content), markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, Convert.ToString(lblId.Content), markingPoint: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, Convert.ToString(lblUserCalibCh.Content), enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, Convert.ToString(lblColorSpace.Content), enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, Convert.ToString(lblId.Content), enable: false);
 			// The calibration type has no label whose text keys its mark, so a fixed key is used.
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, "calibrationType", markingPoint: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, "calibrationType", enable: false);
 			whiteLv.Foreground = MainWindow.MainInstance.GetNormalColor();
 			whiteX.Foreground = MainWindow.MainInstance.GetNormalColor();
 			whiteY.Foreground = MainWindow.MainInstance.GetNormalColor();
@@ -494,18 +492,18 @@ namespace Peaks_LightColorApplication.View
 			blueLv.Foreground = MainWindow.MainInstance.GetNormalColor();
 			blueX.Foreground = MainWindow.MainInstance.GetNormalColor();
 			blueY.Foreground = MainWindow.MainInstance.GetNormalColor();
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteLv.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteX.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteY.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, redLv.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, redX.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, redY.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenLv.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenX.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenY.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueLv.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueX.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueY.Name, markingPoint: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteLv.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteX.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteY.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, redLv.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, redX.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, redY.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenLv.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenX.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenY.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueLv.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueX.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueY.Name, enable: false);
 			whiteLvaft.Foreground = MainWindow.MainInstance.GetNormalColor();
 			whiteXaft.Foreground = MainWindow.MainInstance.GetNormalColor();
 			whiteYaft.Foreground = MainWindow.MainInstance.GetNormalColor();
@@ -518,18 +516,18 @@ namespace Peaks_LightColorApplication.View
 			blueLvaft.Foreground = MainWindow.MainInstance.GetNormalColor();
 			blueXaft.Foreground = MainWindow.MainInstance.GetNormalColor();
 			blueYaft.Foreground = MainWindow.MainInstance.GetNormalColor();
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteLvaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteXaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteYaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, redLvaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, redXaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, redYaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenLvaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenXaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenYaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueLvaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueXaft.Name, markingPoint: false);
-			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueYaft.Name, markingPoint: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteLvaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteXaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, whiteYaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, redLvaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, redXaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, redYaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenLvaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenXaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, greenYaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueLvaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueXaft.Name, enable: false);
+			MainWindow.MainInstance.MarkingEditPoint(base.Name, blueYaft.Name, enable: false);
 		}
 
 		/// <summary>

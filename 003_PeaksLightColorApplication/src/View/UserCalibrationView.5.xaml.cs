@@ -1,7 +1,4 @@
 namespace Peaks_LightColorApplication.View {
-    using Selretec.Constants;
-    using LCJIGMIDLLLib;
-    using LCMIDLLLib;
     using Microsoft.Win32;
     using Peaks_LightColorApplication.Properties;
     using System;

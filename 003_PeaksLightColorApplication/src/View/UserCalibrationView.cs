@@ -29,7 +29,7 @@ namespace Peaks_LightColorApplication.View {
         private void RedYaft_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             ScreenLib screenLib = new ScreenLib();
-            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true);
+            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace Peaks_LightColorApplication.View {
         private void GreenLvaft_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
  	        ScreenLib screenLib = new ScreenLib();
-            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true);
+            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Peaks_LightColorApplication.View {
         private void GreenXaft_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
  	        ScreenLib screenLib = new ScreenLib();
-            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true);
+            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Peaks_LightColorApplication.View {
         private void GreenYaft_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
  	        ScreenLib screenLib = new ScreenLib();
-            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true);
+            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace Peaks_LightColorApplication.View {
         private void BlueLvaft_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
  	        ScreenLib screenLib = new ScreenLib();
-            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true);
+            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Peaks_LightColorApplication.View {
         private void BlueXaft_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
  	        ScreenLib screenLib = new ScreenLib();
-            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true);
+            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace Peaks_LightColorApplication.View {
         private void BlueYaft_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
  	        ScreenLib screenLib = new ScreenLib();
-            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true);
+            screenLib.CheckedInputData(sender, e, Properties.Settings.Default.MaxInputLength, true, null);
         }
 
         /// <summary>
@@ -770,9 +770,9 @@ namespace Peaks_LightColorApplication.View {
                 // One array is reused for each colour; each Get...TextBox call fills all six slots
                 // before it is read.
                 box = new TextBox[6];
-                // With calibration Off the white row is skipped but red, green and blue are still
+                // With RGB calibration the white row is skipped but red, green and blue are still
                 // read.
-                if (caliblationType == CaliblationType.Off)
+                if (caliblationType == CaliblationType.Rgb)
                 {
                     row++;
                 }

@@ -6,7 +6,6 @@ namespace Peaks_LightColorApplication.View
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
     using System.Windows.Media;
-    using Selretec;
 
     using Dradevio;
     /// <summary>
