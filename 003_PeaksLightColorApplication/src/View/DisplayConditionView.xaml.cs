@@ -1392,11 +1392,10 @@ namespace Peaks_LightColorApplication.View
         private void SpinAutoNumber_EditValueChanged(object sender, DevExpress.Xpf.Editors.EditValueChangedEventArgs e)
         {
             // Unboxed values are compared with Equals, so the same number held as a different
-            // boxed type counts as a change. A null OldValue throws here.
-            if (MainWindow.MainInstance != null && !e.OldValue.Equals(e.NewValue))
+            // boxed type counts as a change. A null OldValue (the first value) counts as a change.
+            if (MainWindow.MainInstance != null && !Equals(e.OldValue, e.NewValue))
             {
-                // Convert.ToInt16 throws OverflowException for values outside -32768 to 32767.
-                int autonum = Convert.ToInt16(e.NewValue);
+                int autonum = Convert.ToInt32(e.NewValue);
                 if (autonum != MainWindow.MainInstance.AutoNumber)
                 {
                     this.lblAutoNamingNo.Foreground = MainWindow.MainInstance.GetEditColor();

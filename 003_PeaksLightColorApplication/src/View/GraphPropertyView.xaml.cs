@@ -497,7 +497,7 @@ namespace Peaks_LightColorApplication.View
             {
                 // The color compares against the value loaded in Grid_Loaded, so going back to
                 // that value shows the normal color again.
-                if(!e.OldValue.Equals(e.NewValue))
+                if(!Equals(e.OldValue, e.NewValue))
                 {
                     int setValue = Convert.ToInt16(e.NewValue);
                     if (setValue != backupNumberofDecimal)

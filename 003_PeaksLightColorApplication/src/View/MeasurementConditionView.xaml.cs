@@ -449,7 +449,7 @@ namespace Peaks_LightColorApplication.View
                     this.rbtnFl.Visibility = Visibility.Hidden;
                 }
                 //繁体中国語の場合も輝度単位を非表示
-                else if (cboLanguage.SelectedIndex == 1)
+                else if (cboLanguage.SelectedIndex == (int)DisplayLanguage.TraditionalChinese)
                 {
                     brightnessLabel.Visibility = Visibility.Hidden;
                     unitButtonArea.Visibility = Visibility.Hidden;
@@ -675,7 +675,7 @@ namespace Peaks_LightColorApplication.View
         private void CdmRbtn_Click(object sender, RoutedEventArgs e)
         {
 
-            SetEditColor_LuminanceUnit(LuminanceUnit.Cdm);
+            SetEditColor_LuminanceUnit(LuminanceUnit.cdm2);
             this.SettingButtonStatus();
         }
 
@@ -687,7 +687,7 @@ namespace Peaks_LightColorApplication.View
         private void FlRbtn_Click(object sender, RoutedEventArgs e)
         {
 
-            SetEditColor_LuminanceUnit(LuminanceUnit.Fl);
+            SetEditColor_LuminanceUnit(LuminanceUnit.fL);
             this.SettingButtonStatus();
         }
         /// <summary>
@@ -930,7 +930,7 @@ namespace Peaks_LightColorApplication.View
                     this.rbtnCdm.IsChecked = true;
                     this.rbtnFl.IsChecked = false;
 
-                    if (MainWindow.MainInstance.GetInfoData().Unit == LuminanceUnit.Cdm)
+                    if (MainWindow.MainInstance.GetInfoData().Unit == LuminanceUnit.cdm2)
                     {
                         this.brightnessLabel.Foreground = MainWindow.MainInstance.GetNormalColor();
                         MainWindow.MainInstance.MarkingEditPoint(this.Name, Convert.ToString(this.brightnessLabel.Content), false);
@@ -1007,7 +1007,7 @@ namespace Peaks_LightColorApplication.View
                 check_1 = true;
             }
 
-            if ((txtCcfSetting.Text != String.Empty) && (Math.Abs(MainWindow.MainInstance.GetInfoData().CcfSetting - Convert.ToDouble(txtCcfSetting.Text)) > 0.000001) && (mode != CCFMode.CcfOn))
+            if ((txtCcfSetting.Text != String.Empty) && (Math.Abs(MainWindow.MainInstance.GetInfoData().CcfSetting - Convert.ToDouble(txtCcfSetting.Text)) > 0.000001) && (mode == CCFMode.CcfOn))
             {
                 check_2 = true;
             }
@@ -1041,7 +1041,7 @@ namespace Peaks_LightColorApplication.View
         /// <param name="e"></param>
         private void LvuvCheck_Click(object sender, RoutedEventArgs e)
         {
-            CheckCHeckBoxValue(sender, ColorMode.Luvd);
+            CheckCHeckBoxValue(sender, ColorMode.Lvudvd);
         }
 
         /// <summary>
@@ -1071,7 +1071,7 @@ namespace Peaks_LightColorApplication.View
         /// <param name="e"></param>
         private void LvLambdadPeCheck_Click(object sender, RoutedEventArgs e)
         {
-            CheckCHeckBoxValue(sender, ColorMode.LvLambdadPe);
+            CheckCHeckBoxValue(sender, ColorMode.LvDwPe);
         }
 
         /// <summary>
@@ -1574,7 +1574,7 @@ namespace Peaks_LightColorApplication.View
                 int CcfOnOff = this.rbtnCcfOn.IsChecked == true ? 1 : 0;	//CCFMode.CcfOn
 
 
-                LumiUnitSel = (this.rbtnCdm.IsChecked == true ? (int)Dradevio.LuminanceUnit.Cdm : (int)Dradevio.LuminanceUnit.Fl);
+                LumiUnitSel = (this.rbtnCdm.IsChecked == true ? (int)Dradevio.LuminanceUnit.cdm2 : (int)Dradevio.LuminanceUnit.fL);
                 DateFormat = this.cboDateFormat.SelectedIndex;
                 Language = this.cboLanguage.SelectedIndex;
                 AutoPow = this.rbtnPowerOn.IsChecked == true ? (int)Dradevio.AutoPowerOff.On : (int)Dradevio.AutoPowerOff.Off;
@@ -2082,10 +2082,10 @@ namespace Peaks_LightColorApplication.View
                 // Each checkbox is recoloured against the presence last loaded from the meter; the
                 // last call also makes sure at least one is checked.
                 CheckCHeckBoxValue(chkLvxy, ColorMode.Lvxy);
-                CheckCHeckBoxValue(chkLvuv, ColorMode.Luvd);
+                CheckCHeckBoxValue(chkLvuv, ColorMode.Lvudvd);
                 CheckCHeckBoxValue(chkLvTcpDuv, ColorMode.LvTcpDuv);
                 CheckCHeckBoxValue(chkXYZ, ColorMode.XYZ);
-                CheckCHeckBoxValue(chkLvLambdadPe, ColorMode.LvLambdadPe);
+                CheckCHeckBoxValue(chkLvLambdadPe, ColorMode.LvDwPe);
 
                 // Only CS files have the digits row.
                 csv.SetData<int>(rowPos++, colPos, out data);
@@ -2220,7 +2220,7 @@ namespace Peaks_LightColorApplication.View
 
             switch (mode)
             {
-                case ColorMode.LvLambdadPe:
+                case ColorMode.LvDwPe:
                     this.chkLvLambdadPe.IsChecked = true;
                     // A disabled checkbox stays disabled on later reloads; only the current mode
                     // is locked, and the others are never enabled again here.
@@ -2238,7 +2238,7 @@ namespace Peaks_LightColorApplication.View
                     this.chkLvTcpDuv.IsEnabled = false;
                     break;
 
-                case ColorMode.Luvd:
+                case ColorMode.Lvudvd:
                     this.chkLvuv.IsChecked = true;
                     this.chkLvuv.IsEnabled = false;
                     break;
@@ -2394,8 +2394,8 @@ namespace Peaks_LightColorApplication.View
         {
             try
             {
-                this.rbtnCdm.IsChecked = (data == LuminanceUnit.Cdm) ? true : false;
-                this.rbtnFl.IsChecked = (data == LuminanceUnit.Fl) ? true : false;
+                this.rbtnCdm.IsChecked = (data == LuminanceUnit.cdm2) ? true : false;
+                this.rbtnFl.IsChecked = (data == LuminanceUnit.fL) ? true : false;
             }
             catch (Exception)
             {
@@ -2584,7 +2584,7 @@ namespace Peaks_LightColorApplication.View
             Double.TryParse(Convert.ToString(getStr), out waitTimeValue);
             settingData.ManualTime = waitTimeValue;
 
-            settingData.SyncMode = (this.cboMeasMode.SelectedIndex == 0) ? SyncMode.Off : SyncMode.On;
+            settingData.SyncMode = (this.cboMeasMode.SelectedIndex == 0) ? SyncMode.SyncMeas : SyncMode.Sync;
 
             // If the frequency text does not parse, 60.0 is sent, unlike the 20.00 used by Save.
             settingData.Frequency = 60.0;
@@ -2610,7 +2610,7 @@ namespace Peaks_LightColorApplication.View
             // Reversed mapping as in the brightness combo; no selection sends level 3.
             settingData.LcdBrightness = (BackLightLevel)((levelPos != -1) ? MAX_BRIGHTNESS_VALUE - levelPos : 3);
 
-            settingData.Unit = (this.rbtnCdm.IsChecked == true) ? LuminanceUnit.Cdm : LuminanceUnit.Fl;
+            settingData.Unit = (this.rbtnCdm.IsChecked == true) ? LuminanceUnit.cdm2 : LuminanceUnit.fL;
 
             int dateFmt = this.cboDateFormat.SelectedIndex;
             settingData.DateFormat = (DateFormat)((dateFmt != -1) ? dateFmt : 0);

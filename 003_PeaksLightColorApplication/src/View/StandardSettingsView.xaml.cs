@@ -78,29 +78,29 @@ namespace Peaks_LightColorApplication.View
                 MeasurementData stddatmeas = new MeasurementData();
                 // Candela is the fallback unit when no main window exists yet.
                 LuminanceUnit judgeunit = mainWindow == null
-                                                         ? LuminanceUnit.Candera
+                                                         ? LuminanceUnit.cdm2
                                                          : MainWindow.MainInstance.GetInfoData().Unit;
 
                 switch (colorSpace)
                 {
-                    case Dradevio.ColorMode.RCalc:
+                    case Dradevio.ColorMode.Lv:
                         stddatmeas = new Dradevio.Lv(judgeunit, (double)0) { lv = lv, Id = id };
-                        stddatmeas.ColorModeId = Dradevio.ColorMode.RCalc;
+                        stddatmeas.ColorModeId = Dradevio.ColorMode.Lv;
                         break;
-                    case Dradevio.ColorMode.xyz:
+                    case Dradevio.ColorMode.Lvxy:
                         stddatmeas = new Dradevio.Lvxy(judgeunit, (double)0, (double)0, (double)0)
                                          {Lv = lv, x = x, y = y, Id = id};
-                        stddatmeas.ColorModeId = Dradevio.ColorMode.xyz;
+                        stddatmeas.ColorModeId = Dradevio.ColorMode.Lvxy;
                         break;
-                    case Dradevio.ColorMode.UdVd:
+                    case Dradevio.ColorMode.Lvudvd:
                         stddatmeas = new Dradevio.Lvudvd(judgeunit, (double)0, (double)0, (double)0)
                                          {Lv = lv, ud = x, vd = y, Id = id};
-                        stddatmeas.ColorModeId = Dradevio.ColorMode.UdVd;
+                        stddatmeas.ColorModeId = Dradevio.ColorMode.Lvudvd;
                         break;
-                    case Dradevio.ColorMode.TcpDuv:
+                    case Dradevio.ColorMode.LvTcpDuv:
                         stddatmeas = new Dradevio.LvTcpDuv(judgeunit, (double)0, (double)0, (double)0)
                                          {Lv = lv, Tcp = x, duv = y, Id = id};
-                        stddatmeas.ColorModeId = Dradevio.ColorMode.TcpDuv;
+                        stddatmeas.ColorModeId = Dradevio.ColorMode.LvTcpDuv;
                         break;
                     case Dradevio.ColorMode.XYZ:
                         // XYZ has no luminance field. The three boxes carry X, Y and Z, with the
@@ -109,10 +109,10 @@ namespace Peaks_LightColorApplication.View
                                          {X = lv, Y = x, Z = y, Id = id};
                         stddatmeas.ColorModeId = Dradevio.ColorMode.XYZ;
                         break;
-                    case Dradevio.ColorMode.DwPe:
+                    case Dradevio.ColorMode.LvDwPe:
                         stddatmeas = new Dradevio.LvDwPe(judgeunit, (double)0, (double)0, (double)0)
                                          {Lv = lv, Dw = x, Pe = y, Id = id};
-                        stddatmeas.ColorModeId = Dradevio.ColorMode.DwPe;
+                        stddatmeas.ColorModeId = Dradevio.ColorMode.LvDwPe;
                         break;
                 }
                 // Only defined modes are sent. An undefined value skips the send and returns the
@@ -151,19 +151,19 @@ namespace Peaks_LightColorApplication.View
                     {
                         var targetList = new Dictionary<ColorMode, MeasurementData>();
                         LuminanceUnit judgeUnit = MainWindow.MainInstance == null
-                                                      ? LuminanceUnit.Candera
+                                                      ? LuminanceUnit.cdm2
                                                       : MainWindow.MainInstance.GetInfoData().Unit;
-                        targetList.Add(ColorMode.RCalc, new Lv(judgeUnit, (double)0));
-                        targetList.Add(ColorMode.xyz, new Lvxy(judgeUnit, (double)0, (double)0, (double)0));
-                        targetList.Add(ColorMode.UdVd, new Lvudvd(judgeUnit, (double)0, (double)0, (double)0));
-                        targetList.Add(ColorMode.TcpDuv, new LvTcpDuv(judgeUnit, (double)0, (double)0, (double)0));
+                        targetList.Add(ColorMode.Lv, new Lv(judgeUnit, (double)0));
+                        targetList.Add(ColorMode.Lvxy, new Lvxy(judgeUnit, (double)0, (double)0, (double)0));
+                        targetList.Add(ColorMode.Lvudvd, new Lvudvd(judgeUnit, (double)0, (double)0, (double)0));
+                        targetList.Add(ColorMode.LvTcpDuv, new LvTcpDuv(judgeUnit, (double)0, (double)0, (double)0));
                         targetList.Add(ColorMode.XYZ, new Dradevio.XYZ((double)0, (double)0, (double)0));
-                        targetList.Add(ColorMode.DwPe, new LvDwPe(judgeUnit, (double)0, (double)0, (double)0));
+                        targetList.Add(ColorMode.LvDwPe, new LvDwPe(judgeUnit, (double)0, (double)0, (double)0));
                         coefArray[ch].TargetList = targetList;
                     }
-                    // The ID is written only to the RCalc entry. Every other colour space reads
+                    // The ID is written only to the Lv entry. Every other colour space reads
                     // its ID back from here.
-                    coefArray[ch].TargetList[ColorMode.RCalc].Id = txtId.Text;
+                    coefArray[ch].TargetList[ColorMode.Lv].Id = txtId.Text;
                     coefArray[ch].ColorModeId = colorSpace;
 
                     MainWindow.MainInstance.GetInfoData().AddTargetChList(ch);
@@ -532,26 +532,26 @@ namespace Peaks_LightColorApplication.View
                 {
                     switch (colorSpace)
                     {
-                        case Dradevio.ColorMode.RCalc:
-                            measData = this.coefArray[ch].TargetList[Dradevio.ColorMode.RCalc];
+                        case Dradevio.ColorMode.Lv:
+                            measData = this.coefArray[ch].TargetList[Dradevio.ColorMode.Lv];
                             // Keys must match the ColorSpaceValue names of each type exactly. A
                             // missing key throws and leaves all outputs at zero.
                             lv = measData.ColorSpaceValue["Lv"];
                             break;
-                        case Dradevio.ColorMode.xyz:
-                            measData = this.coefArray[ch].TargetList[Dradevio.ColorMode.xyz];
+                        case Dradevio.ColorMode.Lvxy:
+                            measData = this.coefArray[ch].TargetList[Dradevio.ColorMode.Lvxy];
                             lv = measData.ColorSpaceValue["Lv"];
                             x = measData.ColorSpaceValue["x"];
                             y = measData.ColorSpaceValue["y"];
                             break;
-                        case Dradevio.ColorMode.UdVd:
-                            measData = this.coefArray[ch].TargetList[Dradevio.ColorMode.UdVd];
+                        case Dradevio.ColorMode.Lvudvd:
+                            measData = this.coefArray[ch].TargetList[Dradevio.ColorMode.Lvudvd];
                             lv = measData.ColorSpaceValue["Lv"];
                             x = measData.ColorSpaceValue["ud"];
                             y = measData.ColorSpaceValue["vd"];
                             break;
-                        case Dradevio.ColorMode.TcpDuv:
-                            measData = this.coefArray[ch].TargetList[Dradevio.ColorMode.TcpDuv];
+                        case Dradevio.ColorMode.LvTcpDuv:
+                            measData = this.coefArray[ch].TargetList[Dradevio.ColorMode.LvTcpDuv];
                             lv = measData.ColorSpaceValue["Lv"];
                             x = measData.ColorSpaceValue["Tcp"];
                             y = measData.ColorSpaceValue["Duv"];
@@ -563,8 +563,8 @@ namespace Peaks_LightColorApplication.View
                             x = measData.ColorSpaceValue["Y"];
                             y = measData.ColorSpaceValue["Z"];
                             break;
-                        case Dradevio.ColorMode.DwPe:
-                            measData = this.coefArray[ch].TargetList[Dradevio.ColorMode.DwPe];
+                        case Dradevio.ColorMode.LvDwPe:
+                            measData = this.coefArray[ch].TargetList[Dradevio.ColorMode.LvDwPe];
                             lv = measData.ColorSpaceValue["Lv"];
                             x = measData.ColorSpaceValue["Dw"];
                             y = measData.ColorSpaceValue["Pe"];
@@ -590,12 +590,12 @@ namespace Peaks_LightColorApplication.View
             {
                 MeasurementData measData = new MeasurementData();
                 LuminanceUnit judgeUnit = MainWindow.MainInstance == null
-                                              ? LuminanceUnit.Candera
+                                              ? LuminanceUnit.cdm2
                                               : MainWindow.MainInstance.GetInfoData().Unit;
 
                 switch (colorSpace)
                 {
-                    case Dradevio.ColorMode.RCalc:
+                    case Dradevio.ColorMode.Lv:
                         var lv1 = new Lv(judgeUnit, (double)0);
                         // Only fields whose text box is enabled are copied. Disabled fields keep
                         // the zero from the constructor, so the stored target reflects only what
@@ -603,12 +603,12 @@ namespace Peaks_LightColorApplication.View
                         if (txtLv.IsEnabled)
                         {
                             lv1.lv = lv;
-                            // RCalc stores its entry only when the Lv box is enabled. The other
+                            // Lv stores its entry only when the Lv box is enabled. The other
                             // modes always replace their entry, even when every box is disabled.
-                            coefArray[ch].TargetList[ColorMode.RCalc] =lv1;
+                            coefArray[ch].TargetList[ColorMode.Lv] =lv1;
                         }
                         break;
-                    case Dradevio.ColorMode.xyz:
+                    case Dradevio.ColorMode.Lvxy:
                         string productname = MainWindow.MainInstance.GetProductName();
                         var lv2 = new Lvxy(judgeUnit, (double)0, (double)0, (double)0);
                         if (txtLv.IsEnabled)
@@ -623,9 +623,9 @@ namespace Peaks_LightColorApplication.View
                         {
                             lv2.y = y;
                         }
-                        coefArray[ch].TargetList[ColorMode.xyz] =lv2;
+                        coefArray[ch].TargetList[ColorMode.Lvxy] =lv2;
                         break;
-                    case Dradevio.ColorMode.UdVd:
+                    case Dradevio.ColorMode.Lvudvd:
                         var lv3 = new Lvudvd(judgeUnit, (double)0, (double)0, (double)0);
                         if (txtLv.IsEnabled)
                         {
@@ -639,9 +639,9 @@ namespace Peaks_LightColorApplication.View
                         {
                             lv3.vd = y;
                         }
-                        coefArray[ch].TargetList[ColorMode.UdVd] =lv3;
+                        coefArray[ch].TargetList[ColorMode.Lvudvd] =lv3;
                         break;
-                    case Dradevio.ColorMode.TcpDuv:
+                    case Dradevio.ColorMode.LvTcpDuv:
                         var lv4 = new LvTcpDuv(judgeUnit, (double)0, (double)0, (double)0);
                         if (txtLv.IsEnabled)
                         {
@@ -655,7 +655,7 @@ namespace Peaks_LightColorApplication.View
                         {
                             lv4.duv = y;
                         }
-                        coefArray[ch].TargetList[ColorMode.TcpDuv] =lv4;
+                        coefArray[ch].TargetList[ColorMode.LvTcpDuv] =lv4;
                         break;
                     case Dradevio.ColorMode.XYZ:
                         var lv5 = new Dradevio.XYZ((double)0, (double)0, (double)0);
@@ -673,7 +673,7 @@ namespace Peaks_LightColorApplication.View
                         }
                         coefArray[ch].TargetList[ColorMode.XYZ] =lv5;
                         break;
-                    case Dradevio.ColorMode.DwPe:
+                    case Dradevio.ColorMode.LvDwPe:
                         var lv6 = new LvDwPe(judgeUnit, (double)0, (double)0, (double)0);
                         if (txtLv.IsEnabled)
                         {
@@ -687,7 +687,7 @@ namespace Peaks_LightColorApplication.View
                         {
                             lv6.Pe = y;
                         }
-                        coefArray[ch].TargetList[ColorMode.DwPe] =lv6;
+                        coefArray[ch].TargetList[ColorMode.LvDwPe] =lv6;
                         break;
                 }
             }
@@ -874,8 +874,8 @@ namespace Peaks_LightColorApplication.View
                 }
             }
             // ID
-            if ((this.coefArray[ch].TargetList[ColorMode.RCalc] != null) &&
-                (!this.txtId.Text.Equals(this.coefArray[ch].TargetList[ColorMode.RCalc].Id)))
+            if ((this.coefArray[ch].TargetList[ColorMode.Lv] != null) &&
+                (!this.txtId.Text.Equals(this.coefArray[ch].TargetList[ColorMode.Lv].Id)))
             {
                 return true;
             }
@@ -923,7 +923,7 @@ namespace Peaks_LightColorApplication.View
                 int count = 0;
                 String[] strHeadder;
                 ColorMode colorSpace = GetColorSpaceNumber();
-                if (colorSpace == ColorMode.RCalc)
+                if (colorSpace == ColorMode.Lv)
                 {
                     strHeadder = strHeadderSimple;
                 }
@@ -952,12 +952,12 @@ namespace Peaks_LightColorApplication.View
                 string SoftVer = string.Format("{0}.{1}.{2}.{3}", MajorVer, MinorVer, BuildVer,
                                                PrivateVer);
                 // Values restart at row 1 so each sits beside its header label in row 0, 1, 2 and
-                // so on. The RCalc header has no colour-space row, and its ID follows the version
+                // so on. The Lv header has no colour-space row, and its ID follows the version
                 // directly.
                 count = 1;
                 csv.Add(count++, CsvWriteType.CharacterString, productName);
                 csv.Add(count++, CsvWriteType.CharacterString, SoftVer);
-                if (colorSpace != ColorMode.RCalc)
+                if (colorSpace != ColorMode.Lv)
                 {
                     // The colour space is written as its integer value. The reader unboxes it with
                     // SetData<int>, so the two must stay in step.
@@ -1009,18 +1009,18 @@ namespace Peaks_LightColorApplication.View
         /// <returns>表色系番号</returns>
         private ColorMode GetColorSpaceNumber()
         {
-            // xyz is returned when reading the product name or the combo fails.
-            ColorMode retColorMode = Dradevio.ColorMode.xyz;
+            // Lvxy is returned when reading the product name or the combo fails.
+            ColorMode retColorMode = Dradevio.ColorMode.Lvxy;
             try
             {
                 var model = new ComboColorSystemData();
                 var list = model.ItemsData;
                 string productname = MainWindow.MainInstance.GetProductName();
                 int colorSpaceCount = this.cbDisplayColor.SelectedIndex;
-                // LS products only measure luminance, so RCalc is forced whatever the combo shows.
+                // LS products only measure luminance, so Lv is forced whatever the combo shows.
                 if (productname.Contains("LS"))
                 {
-                    retColorMode = Dradevio.ColorMode.RCalc;
+                    retColorMode = Dradevio.ColorMode.Lv;
                 }
                 else
                 {
@@ -1295,9 +1295,7 @@ namespace Peaks_LightColorApplication.View
         {
             // 標準値を再取得
             coefArray = MainWindow.MainInstance.GetTargetData();
-            // Compares against the channel the main window holds as target, not the combo
-            // selection.
-            int ch = MainWindow.MainInstance.GetInfoData().TargetValueCh;
+            int ch = this.GetSelectedCh();
             // 表色系を取得
             ColorMode colorMode = this.GetColorSpaceNumber();
             double lv;
@@ -1374,12 +1372,12 @@ namespace Peaks_LightColorApplication.View
             try
             {
                 LuminanceUnit judgeUnit = MainWindow.MainInstance == null
-                                              ? LuminanceUnit.Candera
+                                              ? LuminanceUnit.cdm2
                                               : MainWindow.MainInstance.GetInfoData().Unit;
 
                 switch (colorSpace)
                 {
-                    case Dradevio.ColorMode.RCalc:
+                    case Dradevio.ColorMode.Lv:
                         var lv1 = new Lv(judgeUnit, (double)0);
 
                             retMsg = ((LightColorMISDK)MainWindow.MainInstance.PeaksApi).ReadLatestData(lv1,0);
@@ -1392,7 +1390,7 @@ namespace Peaks_LightColorApplication.View
                             id = lv1.Id;
                         }
                         break;
-                    case Dradevio.ColorMode.xyz:
+                    case Dradevio.ColorMode.Lvxy:
                         var lv2 = new Lvxy(judgeUnit, (double)0, (double)0, (double)0);
                         retMsg = ((LightColorMISDK)MainWindow.MainInstance.PeaksApi).ReadLatestData(lv2, 0);
                         {
@@ -1405,7 +1403,7 @@ namespace Peaks_LightColorApplication.View
                             }
                         }
                         break;
-                    case Dradevio.ColorMode.UdVd:
+                    case Dradevio.ColorMode.Lvudvd:
                         var lv3 = new Lvudvd(judgeUnit, (double)0, (double)0, (double)0);
                         retMsg = ((LightColorMISDK)MainWindow.MainInstance.PeaksApi).ReadLatestData(lv3, 0);                        if (retMsg.errorCode == 0)
                         {
@@ -1415,7 +1413,7 @@ namespace Peaks_LightColorApplication.View
                             id = lv3.Id;
                         }
                         break;
-                    case Dradevio.ColorMode.TcpDuv:
+                    case Dradevio.ColorMode.LvTcpDuv:
                         var lv4 = new LvTcpDuv(judgeUnit, (double)0, (double)0, (double)0);
                         retMsg = ((LightColorMISDK)MainWindow.MainInstance.PeaksApi).ReadLatestData(lv4, 0);
                         if (retMsg.errorCode == 0)
@@ -1437,7 +1435,7 @@ namespace Peaks_LightColorApplication.View
                             id = lv5.Id;
                         }
                         break;
-                    case Dradevio.ColorMode.DwPe:
+                    case Dradevio.ColorMode.LvDwPe:
                         var lv6 = new LvDwPe(judgeUnit, (double)0, (double)0, (double)0);
                         retMsg = ((LightColorMISDK)MainWindow.MainInstance.PeaksApi).ReadLatestData(lv6, 0);
                         if (retMsg.errorCode == 0)
@@ -1474,45 +1472,45 @@ namespace Peaks_LightColorApplication.View
             try
             {
                 LuminanceUnit judgeUnit = MainWindow.MainInstance == null
-                                              ? LuminanceUnit.Candera
+                                              ? LuminanceUnit.cdm2
                                               : MainWindow.MainInstance.GetInfoData().Unit;
 
                 switch (colorSpace)
                 {
-                    case Dradevio.ColorMode.RCalc:
-                        if (measDic.ContainsKey((int)Dradevio.ColorMode.RCalc))
+                    case Dradevio.ColorMode.Lv:
+                        if (measDic.ContainsKey((int)Dradevio.ColorMode.Lv))
                         {
-                            Lv param = (Lv)measDic[(int)Dradevio.ColorMode.RCalc];
+                            Lv param = (Lv)measDic[(int)Dradevio.ColorMode.Lv];
                             data1 = param.lv;
                             data2 = 0;
                             data3 = 0;
                             id = param.Id;
                         }
                         break;
-                    case Dradevio.ColorMode.xyz:
-                        if (measDic.ContainsKey((int)Dradevio.ColorMode.xyz))
+                    case Dradevio.ColorMode.Lvxy:
+                        if (measDic.ContainsKey((int)Dradevio.ColorMode.Lvxy))
                         {
-                            Lvxy param = (Lvxy)measDic[(int)Dradevio.ColorMode.xyz];
+                            Lvxy param = (Lvxy)measDic[(int)Dradevio.ColorMode.Lvxy];
                             data1 = param.Lv;
                             data2 = param.x;
                             data3 = param.y;
                             id = param.Id;
                         }
                         break;
-                    case Dradevio.ColorMode.UdVd:
-                        if (measDic.ContainsKey((int)Dradevio.ColorMode.UdVd))
+                    case Dradevio.ColorMode.Lvudvd:
+                        if (measDic.ContainsKey((int)Dradevio.ColorMode.Lvudvd))
                         {
-                            Lvudvd param = (Lvudvd)measDic[(int)Dradevio.ColorMode.UdVd];
+                            Lvudvd param = (Lvudvd)measDic[(int)Dradevio.ColorMode.Lvudvd];
                             data1 = param.Lv;
                             data2 = param.ud;
                             data3 = param.vd;
                             id = param.Id;
                         }
                         break;
-                    case Dradevio.ColorMode.TcpDuv:
-                        if (measDic.ContainsKey((int)Dradevio.ColorMode.TcpDuv))
+                    case Dradevio.ColorMode.LvTcpDuv:
+                        if (measDic.ContainsKey((int)Dradevio.ColorMode.LvTcpDuv))
                         {
-                            LvTcpDuv param = (LvTcpDuv)measDic[(int)Dradevio.ColorMode.TcpDuv];
+                            LvTcpDuv param = (LvTcpDuv)measDic[(int)Dradevio.ColorMode.LvTcpDuv];
                             data1 = param.Lv;
                             data2 = param.Tcp;
                             data3 = param.duv;
@@ -1529,10 +1527,10 @@ namespace Peaks_LightColorApplication.View
                             id = param.Id;
                         }
                         break;
-                    case Dradevio.ColorMode.DwPe:
-                        if (measDic.ContainsKey((int)Dradevio.ColorMode.DwPe))
+                    case Dradevio.ColorMode.LvDwPe:
+                        if (measDic.ContainsKey((int)Dradevio.ColorMode.LvDwPe))
                         {
-                            LvDwPe param = (LvDwPe)measDic[(int)Dradevio.ColorMode.DwPe];
+                            LvDwPe param = (LvDwPe)measDic[(int)Dradevio.ColorMode.LvDwPe];
                             data1 = param.Lv;
                             data2 = param.Dw;
                             data3 = param.Pe;
@@ -1733,7 +1731,7 @@ namespace Peaks_LightColorApplication.View
             // it.
             if (cbDisplayColor.SelectedIndex != (int)ColorMode.XYZ)
             {
-                if (MainWindow.MainInstance.GetInfoData().Unit == LuminanceUnit.Candera)
+                if (MainWindow.MainInstance.GetInfoData().Unit == LuminanceUnit.cdm2)
                 {
                     lblLv.Content = "Lv[cd/m²]:";
                 }
@@ -2193,7 +2191,7 @@ namespace Peaks_LightColorApplication.View
             bool retFlag = false;
 
             ColorMode colorSpace = GetColorSpaceNumber();
-            if (colorSpace == ColorMode.RCalc)
+            if (colorSpace == ColorMode.Lv)
             {
                 if (txtLv.Text.Equals(string.Empty))
                 {
@@ -2202,7 +2200,7 @@ namespace Peaks_LightColorApplication.View
             }
             else
             {
-                // Any one empty box counts as empty for non-RCalc modes, despite "all" in the
+                // Any one empty box counts as empty for non-Lv modes, despite "all" in the
                 // summary above.
                 if(txtLv.Text.Equals(string.Empty) ||
                    txtX.Text.Equals(string.Empty)  ||
@@ -2381,7 +2379,7 @@ namespace Peaks_LightColorApplication.View
                 return true;
             }
             // CS-100 or CS-150 or CS-160, LS-150, LS-160
-            if (colorMode != ColorMode.RCalc)
+            if (colorMode != ColorMode.Lv)
             {
                 // x or ud or Tcp or Dw or ColorimetricX or x
                 if (txtX.Text.Equals(string.Empty))
@@ -2524,9 +2522,9 @@ namespace Peaks_LightColorApplication.View
                 tmpStr = DisplayMeasurementValue(y);
                 this.txtY.Text = tmpStr;
                 
-                // The ID comes from the RCalc entry whatever the mode, matching where it is
+                // The ID comes from the Lv entry whatever the mode, matching where it is
                 // stored.
-                this.txtId.Text = this.coefArray[ch].TargetList[ColorMode.RCalc].Id;
+                this.txtId.Text = this.coefArray[ch].TargetList[ColorMode.Lv].Id;
             }
                 else
                 {

@@ -63,20 +63,20 @@ namespace Peaks_LightColorApplication.View
                         switch (setMode)
                         {
                             // This mode yields luminance only, so y and z stay 0.0.
-                            case Dradevio.ColorMode.LvDUVec:
+                            case Dradevio.ColorMode.Lv:
                                 x = dat.ColorSpaceValue["Lv"];
                                 break;
-                            case Dradevio.ColorMode.LvXYC:
+                            case Dradevio.ColorMode.Lvxy:
                                 x = dat.ColorSpaceValue["Lv"];
                                 y = dat.ColorSpaceValue["x"];
                                 z = dat.ColorSpaceValue["y"];
                                 break;
-                            case Dradevio.ColorMode.LvuddvdC:
+                            case Dradevio.ColorMode.Lvudvd:
                                 x = dat.ColorSpaceValue["Lv"];
                                 y = dat.ColorSpaceValue["ud"];
                                 z = dat.ColorSpaceValue["vd"];
                                 break;
-                            case Dradevio.ColorMode.Lvd_uvC:
+                            case Dradevio.ColorMode.LvTcpDuv:
                                 x = dat.ColorSpaceValue["Lv"];
                                 y = dat.ColorSpaceValue["Tcp"];
                                 z = dat.ColorSpaceValue["Duv"];
@@ -86,7 +86,7 @@ namespace Peaks_LightColorApplication.View
                                 y = dat.ColorSpaceValue["Y"];
                                 z = dat.ColorSpaceValue["Z"];
                                 break;
-                            case Dradevio.ColorMode.LvdpDW:
+                            case Dradevio.ColorMode.LvDwPe:
                                 x = dat.ColorSpaceValue["Lv"];
                                 y = dat.ColorSpaceValue["Dw"];
                                 z = dat.ColorSpaceValue["Pe"];
@@ -179,8 +179,8 @@ namespace Peaks_LightColorApplication.View
                 }
                 else
                 {
-                    // Other product types always use LvDUVec, whatever the combo shows.
-                    mode = Dradevio.ColorMode.LvDUVec;
+                    // Other product types always use Lv, whatever the combo shows.
+                    mode = Dradevio.ColorMode.Lv;
                 }
             }
             catch (Exception)
@@ -200,7 +200,7 @@ namespace Peaks_LightColorApplication.View
             if (cboDispColor.SelectedIndex != 3)
             {
                 // Both the before and after Lv labels always get the same unit text.
-                if (MainWindow.MainInstance.GetInfoData().Unit == Dradevio.LuminanceUnit.cd)
+                if (MainWindow.MainInstance.GetInfoData().Unit == Dradevio.LuminanceUnit.cdm2)
                 {
                     lblLvforCalib.Content = "Lv[cd/m²]";
                     lblLvaft.Content = "Lv[cd/m²]";
@@ -497,7 +497,7 @@ namespace Peaks_LightColorApplication.View
                             error = false;
 
                             break;
-                        // Out-of-range display marks each box whose status is not NoneError. The
+                        // Out-of-range display marks each box whose status is not Normal. The
                         // row is still reported as an error.
                         case InputValueErrorClass.OverUnderDisplay:
                             if (valueStatus[0] != ValueJudge.Normal)

@@ -29,11 +29,11 @@ namespace Peaks_LightColorApplication.View
 					ColorMode colorMode = calibrationData[channel].MeasurementDataList[0].ColorModeId;
 					// The radio button is chosen from the stored type. Any type other than Rgb or
 					// Rgbw falls back to single point.
-					if (calibrationData[channel].CalibData.CalibType == Dradevio.CalibType.Rgb)
+					if (calibrationData[channel].CalibData.CalibType == Dradevio.CalibType.THREE_DIMENSION)
 					{
 						SetMeasurementType(rbtnRgb, CaliblationType.Rgb);
 					}
-					else if (calibrationData[channel].CalibData.CalibType == Dradevio.CalibType.Rgbw)
+					else if (calibrationData[channel].CalibData.CalibType == Dradevio.CalibType.FOUR_DIMENSION)
 					{
 						SetMeasurementType(rbtnRgbW, CaliblationType.Rgbw);
 					}
@@ -544,7 +544,7 @@ namespace Peaks_LightColorApplication.View
 				{
 					// Ls products hide the color and x/y captions, since only white Lv applies.
 					SetStringVisibility(Visibility.Hidden);
-					if (GetColorSpaceNumber() == ColorSpace.Lv)
+					if (GetColorSpaceNumber() == ColorMode.Lv)
 					{
 						ReadOnlyAfterTextBox();
 						txtIdforCalib.IsEnabled = true;

@@ -592,9 +592,6 @@ namespace Peaks_LightColorApplication.View {
             }
             MainWindow.MainInstance.SetControlDisable(this.btnExecute);
             MainWindow.MainInstance.SetControlDisable(this.btnCancelforCalib);
-            // The file read button is enabled above and disabled again here, so while disconnected
-            // it always ends up disabled; keep this order in mind when changing either call.
-            MainWindow.MainInstance.SetControlDisable(this.btnFileRead);
             MainWindow.MainInstance.SetControlDisable(this.btnWhite);
             MainWindow.MainInstance.SetControlDisable(this.btnRed);
             MainWindow.MainInstance.SetControlDisable(this.btnGreen);

@@ -317,43 +317,43 @@ namespace Peaks_LightColorApplication.View {
         /// <param name="data">measurement data</param>
         private void GetMeasurementData(Dradevio.MeasurementData measData, int ch, Dradevio.ColorMode mode, out double[] data)
         {
-            // All three slots start at zero, so a colour mode with no case below, or kmLS which
+            // All three slots start at zero, so a colour mode with no case below, or Lv which
             // has only Lv, leaves zeros in the unused slots.
             data = new double[3];
             data[0] = 00;
             data[1] = 00;
             data[2] = 00;
 
-            // Slot 0 is Lv in every mode except kmRGB, which stores X, Y and Z instead; the key
+            // Slot 0 is Lv in every mode except XYZ, which stores X, Y and Z instead; the key
             // names must match those the measurement data provides, or the lookup throws.
             switch (mode)
             {
-                case Dradevio.ColorMode.kmLS:
+                case Dradevio.ColorMode.Lv:
                     data[0] = measData.ColorSpaceValue["Lv"];
                     data[1] = 00;
                     data[2] = 00;
                     break;
-                case Dradevio.ColorMode.kmCIE_XYZ:
+                case Dradevio.ColorMode.Lvxy:
                     data[0] = measData.ColorSpaceValue["Lv"];
                     data[1] = measData.ColorSpaceValue["x"];
                     data[2] = measData.ColorSpaceValue["y"];
                     break;
-                case Dradevio.ColorMode.kmCIE_UCS:
+                case Dradevio.ColorMode.Lvudvd:
                     data[0] = measData.ColorSpaceValue["Lv"];
                     data[1] = measData.ColorSpaceValue["ud"];
                     data[2] = measData.ColorSpaceValue["vd"];
                     break;
-                case Dradevio.ColorMode.kmCIE_LUV:
+                case Dradevio.ColorMode.LvTcpDuv:
                     data[0] = measData.ColorSpaceValue["Lv"];
                     data[1] = measData.ColorSpaceValue["Tcp"];
                     data[2] = measData.ColorSpaceValue["duv"];
                     break;
-                case Dradevio.ColorMode.kmRGB:
+                case Dradevio.ColorMode.XYZ:
                     data[0] = measData.ColorSpaceValue["X"];
                     data[1] = measData.ColorSpaceValue["Y"];
                     data[2] = measData.ColorSpaceValue["Z"];
                     break;
-                case Dradevio.ColorMode.kmMunsell:
+                case Dradevio.ColorMode.LvDwPe:
                     data[0] = measData.ColorSpaceValue["Lv"];
                     data[1] = measData.ColorSpaceValue["Dw"];
                     data[2] = measData.ColorSpaceValue["Pe"];
@@ -963,8 +963,8 @@ namespace Peaks_LightColorApplication.View {
                     int row = 0;
 
                     // Two layouts exist: a full one with colour space, calibration type and four
-                    // colour rows, and a shorter one for kmLS with only the white row.
-                    if (mode != Dradevio.ColorMode.kmLS)
+                    // colour rows, and a shorter one for Lv with only the white row.
+                    if (mode != Dradevio.ColorMode.Lv)
                     {                      
                         foreach (string i in chart)
                         {

@@ -86,15 +86,15 @@ namespace Peaks_LightColorApplication.View
                         // else counts as one-point calibration.
                         if (rbtnRgb.IsChecked == true)
                         {
-                            type = Dradevio.CalibType.Rgb;
+                            type = Dradevio.CalibType.THREE_DIMENSION;
                         }
                         else if (rbtnRgbW.IsChecked == true)
                         {
-                            type = Dradevio.CalibType.RgbW;
+                            type = Dradevio.CalibType.FOUR_DIMENSION;
                         }
                         else
                         {
-                            type = Dradevio.CalibType.OnePoint;
+                            type = Dradevio.CalibType.ONE_DIMENSION;
                         }
                         Dradevio.UserCalibData calibData = new Dradevio.UserCalibData();
                         calibData.Id = id;
@@ -112,31 +112,31 @@ namespace Peaks_LightColorApplication.View
                                     ret = SetCalibrateData(Dradevio.ColorMode.Lv, ch, measureList, correctList, ref calibData);
                                 }
                                 break;
-                            case Dradevio.ColorMode.xyY:
+                            case Dradevio.ColorMode.Lvxy:
                                 {
                                     List<Dradevio.Lvxy> measureList = new List<Dradevio.Lvxy>();
                                     List<Dradevio.Lvxy> correctList = new List<Dradevio.Lvxy>();
                                     MakeSendLvxyData(out measureList, out correctList);
                                     //データ送出
-                                    ret = SetCalibrateData(Dradevio.ColorMode.xyY, ch, measureList, correctList, ref calibData);
+                                    ret = SetCalibrateData(Dradevio.ColorMode.Lvxy, ch, measureList, correctList, ref calibData);
                                 }
                                 break;
-                            case Dradevio.ColorMode.u_v_:
+                            case Dradevio.ColorMode.Lvudvd:
                                 {
                                     List<Dradevio.Lvudvd> measureList = new List<Dradevio.Lvudvd>();
                                     List<Dradevio.Lvudvd> correctList = new List<Dradevio.Lvudvd>();
                                     MakeSendLvudvdData(out measureList, out correctList);
                                     //データ送出
-                                    ret = SetCalibrateData(Dradevio.ColorMode.u_v_, ch, measureList, correctList, ref calibData);
+                                    ret = SetCalibrateData(Dradevio.ColorMode.Lvudvd, ch, measureList, correctList, ref calibData);
                                 }
                                 break;
-                            case Dradevio.ColorMode.TduvLv:
+                            case Dradevio.ColorMode.LvTcpDuv:
                                 {
                                     List<Dradevio.LvTcpDuv> measureList = new List<Dradevio.LvTcpDuv>();
                                     List<Dradevio.LvTcpDuv> correctList = new List<Dradevio.LvTcpDuv>();
                                     MakeSendLvTcpDuvData(out measureList, out correctList);
                                     //データ送出
-                                    ret = SetCalibrateData(Dradevio.ColorMode.TduvLv, ch, measureList, correctList, ref calibData);
+                                    ret = SetCalibrateData(Dradevio.ColorMode.LvTcpDuv, ch, measureList, correctList, ref calibData);
                                 }
                                 break;
                             case Dradevio.ColorMode.XYZ:
@@ -148,13 +148,13 @@ namespace Peaks_LightColorApplication.View
                                     ret = SetCalibrateData(Dradevio.ColorMode.XYZ, ch, measureList, correctList, ref calibData);
                                 }
                                 break;
-                            case Dradevio.ColorMode.DWPE:
+                            case Dradevio.ColorMode.LvDwPe:
                                 {
                                     List<Dradevio.LvDwPe> measureList = new List<Dradevio.LvDwPe>();
                                     List<Dradevio.LvDwPe> correctList = new List<Dradevio.LvDwPe>();
                                     MakeSendLvDwPeData(out measureList, out correctList);
                                     //データ送出
-                                    ret = SetCalibrateData(Dradevio.ColorMode.DWPE, ch, measureList, correctList, ref calibData);
+                                    ret = SetCalibrateData(Dradevio.ColorMode.LvDwPe, ch, measureList, correctList, ref calibData);
                                 }
                                 break;
                         }
@@ -320,19 +320,19 @@ namespace Peaks_LightColorApplication.View
                         // the default message is returned.
                         ret = MainWindow.MainInstance.PeaksApi.CalcColorValueCalibCoef((List<Dradevio.Lv>)measureList, (List<Dradevio.Lv>)correctList, ref calibData);
                         break;
-                    case Dradevio.ColorMode.xyY:
+                    case Dradevio.ColorMode.Lvxy:
                         ret = MainWindow.MainInstance.PeaksApi.CalcColorValueCalibCoef((List<Dradevio.Lvxy>)measureList, (List<Dradevio.Lvxy>)correctList, ref calibData);
                         break;
-                    case Dradevio.ColorMode.u_v_:
+                    case Dradevio.ColorMode.Lvudvd:
                         ret = MainWindow.MainInstance.PeaksApi.CalcColorValueCalibCoef((List<Dradevio.Lvudvd>)measureList, (List<Dradevio.Lvudvd>)correctList, ref calibData);
                         break;
-                    case Dradevio.ColorMode.TduvLv:
+                    case Dradevio.ColorMode.LvTcpDuv:
                         ret = MainWindow.MainInstance.PeaksApi.CalcColorValueCalibCoef((List<Dradevio.LvTcpDuv>)measureList, (List<Dradevio.LvTcpDuv>)correctList, ref calibData);
                         break;
                     case Dradevio.ColorMode.XYZ:
                         ret = MainWindow.MainInstance.PeaksApi.CalcColorValueCalibCoef((List<Dradevio.XYZ>)measureList, (List<Dradevio.XYZ>)correctList, ref calibData);
                         break;
-                    case Dradevio.ColorMode.DWPE:
+                    case Dradevio.ColorMode.LvDwPe:
                         ret = MainWindow.MainInstance.PeaksApi.CalcColorValueCalibCoef((List<Dradevio.LvDwPe>)measureList, (List<Dradevio.LvDwPe>)correctList, ref calibData);
                         break;
                 }
@@ -357,19 +357,19 @@ namespace Peaks_LightColorApplication.View
                         // CalibType already set on it and does not change the caller's copy.
                         ret = ((Dradevio.LightColorMISDK)MainWindow.MainInstance.PeaksApi).SetMatrixCalib(ch, (List<Dradevio.Lv>)measureList, (List<Dradevio.Lv>)correctList, calibData.CalibType, calibData.Id, 0);
                         break;
-                    case Dradevio.ColorMode.xyY:
+                    case Dradevio.ColorMode.Lvxy:
                         ret = ((Dradevio.LightColorMISDK)MainWindow.MainInstance.PeaksApi).SetMatrixCalib(ch, (List<Dradevio.Lvxy>)measureList, (List<Dradevio.Lvxy>)correctList, calibData.CalibType, calibData.Id, 0);
                         break;
-                    case Dradevio.ColorMode.u_v_:
+                    case Dradevio.ColorMode.Lvudvd:
                         ret = ((Dradevio.LightColorMISDK)MainWindow.MainInstance.PeaksApi).SetMatrixCalib(ch, (List<Dradevio.Lvudvd>)measureList, (List<Dradevio.Lvudvd>)correctList, calibData.CalibType, calibData.Id, 0);
                         break;
-                    case Dradevio.ColorMode.TduvLv:
+                    case Dradevio.ColorMode.LvTcpDuv:
                         ret = ((Dradevio.LightColorMISDK)MainWindow.MainInstance.PeaksApi).SetMatrixCalib(ch, (List<Dradevio.LvTcpDuv>)measureList, (List<Dradevio.LvTcpDuv>)correctList, calibData.CalibType, calibData.Id, 0);
                         break;
                     case Dradevio.ColorMode.XYZ:
                         ret = ((Dradevio.LightColorMISDK)MainWindow.MainInstance.PeaksApi).SetMatrixCalib(ch, (List<Dradevio.XYZ>)measureList, (List<Dradevio.XYZ>)correctList, calibData.CalibType, calibData.Id, 0);
                         break;
-                    case Dradevio.ColorMode.DWPE:
+                    case Dradevio.ColorMode.LvDwPe:
                         ret = ((Dradevio.LightColorMISDK)MainWindow.MainInstance.PeaksApi).SetMatrixCalib(ch, (List<Dradevio.LvDwPe>)measureList, (List<Dradevio.LvDwPe>)correctList, calibData.CalibType, calibData.Id, 0);
                         break;
                 }
@@ -613,11 +613,11 @@ namespace Peaks_LightColorApplication.View
                             if (calibData[ch].MeasurementDataList != null)
                             {
                                 //校正済みの場合
-                                if (calibData[ch].CalibData.CalibType == Dradevio.CalibType.Rgb)
+                                if (calibData[ch].CalibData.CalibType == Dradevio.CalibType.THREE_DIMENSION)
                                 {
                                     SetMeasurementType(rbtnRgb, CaliblationType.Rgb);
                                 }
-                                else if (calibData[ch].CalibData.CalibType == Dradevio.CalibType.RgbW)
+                                else if (calibData[ch].CalibData.CalibType == Dradevio.CalibType.FOUR_DIMENSION)
                                 {
                                     SetMeasurementType(rbtnRgbW, CaliblationType.Rgbw);
                                 }
@@ -660,11 +660,11 @@ namespace Peaks_LightColorApplication.View
                                         // fetch has filled calibData[ch].
                                         if (retCalib.errorCode == Dradevio.ErrorDefine.KmSuccess)
                                         {
-                                            if (calibData[ch].CalibData.CalibType == Dradevio.CalibType.Rgb)
+                                            if (calibData[ch].CalibData.CalibType == Dradevio.CalibType.THREE_DIMENSION)
                                             {
                                                 SetMeasurementType(rbtnRgb, CaliblationType.Rgb);
                                             }
-                                            else if (calibData[ch].CalibData.CalibType == Dradevio.CalibType.RgbW)
+                                            else if (calibData[ch].CalibData.CalibType == Dradevio.CalibType.FOUR_DIMENSION)
                                             {
                                                 SetMeasurementType(rbtnRgbW, CaliblationType.Rgbw);
                                             }

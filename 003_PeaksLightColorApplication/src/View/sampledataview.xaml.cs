@@ -118,11 +118,11 @@ namespace Peaks_LightColorApplication.View
                 switch(mode)
                 {
                     // Tristimulus fills only X, because the Y and Z columns have been removed.
-                    case Dradevio.ColorMode.measModeTristimulus:
+                    case Dradevio.ColorMode.Lv:
                         measuredX = value.LvValue.lv;
                         xformat = (int)DisplayChromaticity.lv;
                         break;
-                    case Dradevio.ColorMode.measModeXyY:
+                    case Dradevio.ColorMode.Lvxy:
                         measuredX = value.LvxyValue.Lv;
                         xformat = (int)DisplayChromaticity.lv;
                         measuredY = value.LvxyValue.x;
@@ -130,7 +130,7 @@ namespace Peaks_LightColorApplication.View
                         measuredZ = value.LvxyValue.y;
                         zformat = (int)DisplayChromaticity.y;
                         break;
-                    case Dradevio.ColorMode.measModeUDVD:
+                    case Dradevio.ColorMode.Lvudvd:
                         measuredX = value.LvudvdValue.Lv;
                         xformat = (int)DisplayChromaticity.lv;
                         measuredY = value.LvudvdValue.ud;
@@ -138,7 +138,7 @@ namespace Peaks_LightColorApplication.View
                         measuredZ = value.LvudvdValue.vd;
                         zformat = (int)DisplayChromaticity.vd;
                         break;
-                    case Dradevio.ColorMode.measModeTcpDuv:
+                    case Dradevio.ColorMode.LvTcpDuv:
                         measuredX = value.LvTcpduv.Lv;
                         xformat = (int)DisplayChromaticity.lv;
                         measuredY = value.LvTcpduv.Tcp;
@@ -146,7 +146,7 @@ namespace Peaks_LightColorApplication.View
                         measuredZ = value.LvTcpduv.duv;
                         zformat = (int)DisplayChromaticity.uv;
                         break;
-                    case Dradevio.ColorMode.measModeXYZ:
+                    case Dradevio.ColorMode.XYZ:
                         measuredX = value.XyzValue.X;
                         xformat = (int)DisplayChromaticity.X;
                         measuredY = value.XyzValue.Y;
@@ -154,7 +154,7 @@ namespace Peaks_LightColorApplication.View
                         measuredZ = value.XyzValue.Z;
                         zformat = (int)DisplayChromaticity.Z;
                         break;
-                    case Dradevio.ColorMode.measModeDominantwavelength:
+                    case Dradevio.ColorMode.LvDwPe:
                         measuredX = value.LvDwPeValue.Lv;
                         xformat = (int)DisplayChromaticity.lv;
                         measuredY = value.LvDwPeValue.Dw;
@@ -175,7 +175,7 @@ namespace Peaks_LightColorApplication.View
                 string strZ = string.Empty;
                    // Tristimulus rows keep empty Y and Z strings, matching the two removed
                    // columns.
-                   if(mode != Dradevio.ColorMode.measModeTristimulus)
+                   if(mode != Dradevio.ColorMode.Lv)
                    {
                        strY = di.ConvertDisplayValueString(measuredY, yformat, ds, ZeroSuppress.ValstrNormal, true);
                        strZ = di.ConvertDisplayValueString(measuredZ, zformat, ds, ZeroSuppress.ValstrNormal, true);
@@ -231,15 +231,15 @@ namespace Peaks_LightColorApplication.View
              // 9:5:3. A format not listed returns an empty string.
              switch (format)
             {
-                case Dradevio.DateFormat.Mdy:
+                case Dradevio.DateFormat.MDY:
                     str = string.Format("{0}/{1}/{2} {3}:{4}:{5}", month, day, year, hour, minute, second);
                     break;
 
-                case Dradevio.DateFormat.Dmy:
+                case Dradevio.DateFormat.DMY:
                     str = string.Format("{0}/{1}/{2} {3}:{4}:{5}", day, month, year, hour, minute, second);
                     break;
 
-                case Dradevio.DateFormat.Ymd:
+                case Dradevio.DateFormat.YMD:
                     str = string.Format("{0}/{1}/{2} {3}:{4}:{5}", year, month, day, hour, minute, second);
                     break;
             }
@@ -257,7 +257,7 @@ namespace Peaks_LightColorApplication.View
             // Indices assume the full five-column layout from the XAML. prm needs one entry in
             // tristimulus mode and three otherwise. Index 4 is removed before 3 so index 3 still
             // points at the intended column.
-            if (mode == Dradevio.ColorMode.measModeTristimulus)
+            if (mode == Dradevio.ColorMode.Lv)
             {
                 ((GridView)this.listSambleData.View).Columns[2].Header = prm[0].Replace(":", string.Empty);
                 ((GridView)this.listSambleData.View).Columns.RemoveAt(4);
