@@ -16,9 +16,9 @@ namespace Peaks_LightColorApplication
         public int GetSampleDataList(bool suspend = true)
         {
             int saveCnt;
-            Dradevio.ReturnMessage returnMsg = ((Dradevio.LightColorMISDK)peaksApi).GetNumberOfSampleData(out saveCnt, (byte)Dradevio.Options.StorageType.SpectrumStorage);
+            Dradevio.ReturnMessage returnMsg = ((Dradevio.LightColorMISDK)peaksApi).GetNumberOfSampleData(out saveCnt, 0);
 
-            if (returnMsg.errorCode == (int)Dradevio.ReturnCode.ModelDataCommunicationSuccess)
+            if (returnMsg.errorCode == Dradevio.ErrorDefine.KmSuccess)
             {
                 // NowSaveDataCnt is compared with OldSaveDataCnt by SetCountEvent; saveDataCnt is
                 // the count it checks each chunk end against.
@@ -402,11 +402,11 @@ namespace Peaks_LightColorApplication
 
                     if (IsTypeLs())
                     {
-                        displayItemsData.RenewalData((int)Dradevio.ProductType.LD);
+                        displayItemsData.RenewalData(1);
                     }
                     else
                     {
-                        displayItemsData.RenewalData((int)Dradevio.ProductType.C1);
+                        displayItemsData.RenewalData(0);
                     }
 
                     // 表示項目を変更する
@@ -624,7 +624,7 @@ namespace Peaks_LightColorApplication
         public int GetMeasurementWatingTime()
         {
             int msec = loadStep;
-            if (AutoManual == (int)Dradevio.MeasurementType.Auto)
+            if (AutoManual == (int)Dradevio.MeasTimeMode.Auto)
             {
                 // （暫定）2秒以内で計測した場合確認ダイアログが出力されるのを防ぐ為ここで待つ
                 msec = 1000;
@@ -764,7 +764,7 @@ namespace Peaks_LightColorApplication
                 {
                     ini = new Model.InifileUtility(InitialLs);
                 }
-                uint language = ini.ReadIntProperty("DisplayCondition", "Language", (uint)Model.LanguageType.Japanese);
+                uint language = ini.ReadIntProperty("DisplayCondition", "Language", (int)Model.LanguageType.Japanese);
 
                 return Convert.ToString(language);
             }

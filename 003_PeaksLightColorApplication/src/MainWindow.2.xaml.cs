@@ -1,12 +1,7 @@
 using DevExpress.Utils;
 using DevExpress.Xpf.Charts;
-using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
-using Selretec.Data;
-using Selretec.Diag;
 using Selretec.Translation;
-using Selretec.Translation.Diag;
-using Selretec.Translation.UI;
 using Dradevio;
 using Peaks_LightColorApplication.Model;
 using Peaks_LightColorApplication.Properties;
@@ -256,12 +251,12 @@ namespace Peaks_LightColorApplication
 
                                     SetControlWhenConnect();
                                     ChangeActiveMinorTab(ActiveTab.MEASUREMENTCOND);
-                                    if (infoData.ColorMode == Dradevio.ColorMode.CCT_Mode)
+                                    if (infoData.ColorMode == Dradevio.ColorMode.LvTcpDuv)
                                     {
                                         // In CCT mode, the Cp and Dp display types show only two
                                         // values, so the third field is cleared.
-                                        if (infoData.DisplayType == Dradevio.DispType.LvCp ||
-                                            infoData.DisplayType == Dradevio.DispType.LvDp)
+                                        if (infoData.DisplayType == Dradevio.DispType.Cct ||
+                                            infoData.DisplayType == Dradevio.DispType.Cc)
                                         {
                                             SampleData3.Text = string.Empty;
                                         }
@@ -274,7 +269,7 @@ namespace Peaks_LightColorApplication
                                     if (ret.errorCode == 0)
                                     {
                                         //周期校正通知が0
-                                        if (infoData.PeriodicalCaribration == Dradevio.PeriodicCalibNotify.Enable)
+                                        if (infoData.PeriodicalCaribration == Dradevio.PeriodicCalibNotify.ON)
                                         {
                                             //周期校正通知ダイアログを表示
                                             DisplayPeriodicalCalibDlg(devInfo.PeriodicCalibrationExpirationDate, InstDate);
@@ -293,7 +288,7 @@ namespace Peaks_LightColorApplication
                                         }
                                         else
                                         {
-                                            ret = ((LightColorMISDK)peaksApi).SetTriggerOnOff(TriggerStatus.StateOff, 0);
+                                            ret = ((LightColorMISDK)peaksApi).SetTriggerOnOff(TriggerStatus.Off, 0);
                                         }
                                     }
                                 }
@@ -375,30 +370,30 @@ namespace Peaks_LightColorApplication
             {
                 switch (dispData.ColorModeId)
                 {
-                    case ColorMode.LF_As_Mode:
+                    case ColorMode.Lv:
                         currentData.DispData.Value1 = dispData.ColorSpaceValue["Lv"];
                         break;
-                    case ColorMode.XYZ_Mode:
+                    case ColorMode.Lvxy:
                         currentData.DispData.Value1 = dispData.ColorSpaceValue["Lv"];
                         currentData.DispData.Value2 = dispData.ColorSpaceValue["x"];
                         currentData.DispData.Value3 = dispData.ColorSpaceValue["y"];
                         break;
-                    case ColorMode.UdVd_Mode:
+                    case ColorMode.Lvudvd:
                         currentData.DispData.Value1 = dispData.ColorSpaceValue["Lv"];
                         currentData.DispData.Value2 = dispData.ColorSpaceValue["ud"];
                         currentData.DispData.Value3 = dispData.ColorSpaceValue["vd"];
                         break;
-                    case ColorMode.CCT_Mode:
+                    case ColorMode.LvTcpDuv:
                         currentData.DispData.Value1 = dispData.ColorSpaceValue["Lv"];
                         currentData.DispData.Value2 = dispData.ColorSpaceValue["Tcp"];
                         currentData.DispData.Value3 = dispData.ColorSpaceValue["Duv"];
                         break;
-                    case ColorMode.XYZ_Tristimulus_Mode:
+                    case ColorMode.XYZ:
                         currentData.DispData.Value1 = dispData.ColorSpaceValue["X"];
                         currentData.DispData.Value2 = dispData.ColorSpaceValue["Y"];
                         currentData.DispData.Value3 = dispData.ColorSpaceValue["Z"];
                         break;
-                    case ColorMode.DWPE_Mode:
+                    case ColorMode.LvDwPe:
                         currentData.DispData.Value1 = dispData.ColorSpaceValue["Lv"];
                         currentData.DispData.Value2 = dispData.ColorSpaceValue["Dw"];
                         currentData.DispData.Value3 = dispData.ColorSpaceValue["Pe"];
@@ -435,28 +430,28 @@ namespace Peaks_LightColorApplication
                     {
                         switch (pair.Key)
                         {
-                            case (Int32)ColorMode.LF_As_Mode:
-                                getCurrentData.MeasValue.LvValue = (Lv)(object)dic[(Int32)ColorMode.LF_As_Mode];
+                            case (Int32)ColorMode.Lv:
+                                getCurrentData.MeasValue.LvValue = (Lv)(object)dic[(Int32)ColorMode.Lv];
                                 break;
 
-                            case (Int32)ColorMode.XYZ_Mode:
-                                getCurrentData.MeasValue.LvxyValue = (Lvxy)(object)dic[(Int32)ColorMode.XYZ_Mode];
+                            case (Int32)ColorMode.Lvxy:
+                                getCurrentData.MeasValue.LvxyValue = (Lvxy)(object)dic[(Int32)ColorMode.Lvxy];
                                 break;
 
-                            case (Int32)ColorMode.UdVd_Mode:
-                                getCurrentData.MeasValue.LvudvdValue = (Lvudvd)(object)dic[(Int32)ColorMode.UdVd_Mode];
+                            case (Int32)ColorMode.Lvudvd:
+                                getCurrentData.MeasValue.LvudvdValue = (Lvudvd)(object)dic[(Int32)ColorMode.Lvudvd];
                                 break;
 
-                            case (Int32)ColorMode.CCT_Mode:
-                                getCurrentData.MeasValue.LvTcpduv = (LvTcpDuv)(object)dic[(Int32)ColorMode.CCT_Mode];
+                            case (Int32)ColorMode.LvTcpDuv:
+                                getCurrentData.MeasValue.LvTcpduv = (LvTcpDuv)(object)dic[(Int32)ColorMode.LvTcpDuv];
                                 break;
 
-                            case (Int32)ColorMode.XYZ_Tristimulus_Mode:
-                                getCurrentData.MeasValue.XyzValue = (XYZ)(object)dic[(Int32)ColorMode.XYZ_Tristimulus_Mode];
+                            case (Int32)ColorMode.XYZ:
+                                getCurrentData.MeasValue.XyzValue = (XYZ)(object)dic[(Int32)ColorMode.XYZ];
                                 break;
 
-                            case (Int32)ColorMode.DWPE_Mode:
-                                getCurrentData.MeasValue.LvDwPeValue = (LvDwPe)(object)dic[(Int32)ColorMode.DWPE_Mode];
+                            case (Int32)ColorMode.LvDwPe:
+                                getCurrentData.MeasValue.LvDwPeValue = (LvDwPe)(object)dic[(Int32)ColorMode.LvDwPe];
                                 break;
                         }
                     }
@@ -510,7 +505,7 @@ namespace Peaks_LightColorApplication
                     // mode is set.
                     if (IsTypeLs())
                     {
-                        testColor = ColorMode.LF_As_Mode;
+                        testColor = ColorMode.Lv;
                     }
                     else
                     {
@@ -582,11 +577,11 @@ namespace Peaks_LightColorApplication
             Itemname3.Text = monitordata.Display3;
             // A cd/m² unit stays as it is in cd mode and becomes fL in fL mode, or is left blank
             // for language index 1.
-            if (monitordata.Unit1 == cdm2 && MainInstance.GetInfoData().Unit == Dradevio.LuminanceUnit.Lv_cd) 
+            if (monitordata.Unit1 == cdm2 && MainInstance.GetInfoData().Unit == Dradevio.LuminanceUnit.cdm2) 
             {
                 Unit1.Text = cdm2;
             }
-            else if (monitordata.Unit1 == cdm2 && MainInstance.GetInfoData().Unit == Dradevio.LuminanceUnit.Lv_fL)
+            else if (monitordata.Unit1 == cdm2 && MainInstance.GetInfoData().Unit == Dradevio.LuminanceUnit.fL)
             {
                 if (DispLanguage == 1) 
                 {
@@ -607,7 +602,7 @@ namespace Peaks_LightColorApplication
 
             // Only the Lv and Lvxy modes change x/y digits: 3 decimals when NumberOfFigures is 0,
             // otherwise 4.
-            if (infoData.ColorMode == Dradevio.ColorMode.LF_As_Mode || infoData.ColorMode == Dradevio.ColorMode.XYZ_Mode)
+            if (infoData.ColorMode == Dradevio.ColorMode.Lv || infoData.ColorMode == Dradevio.ColorMode.Lvxy)
             {
                 if (infoData.NumberOfFigures == 0)
                 {
@@ -623,7 +618,7 @@ namespace Peaks_LightColorApplication
         }
         public void UpdateLuminanceUnit()
         {
-            if (MainInstance.GetInfoData().Unit == Dradevio.LuminanceUnit.Lv_cd)
+            if (MainInstance.GetInfoData().Unit == Dradevio.LuminanceUnit.cdm2)
             {
                 menuLv.Header = "Lv[cd/m²]";
                 if (monitordata.Unit1 == cdm2)
@@ -678,11 +673,11 @@ namespace Peaks_LightColorApplication
             {
                 if (null != coefArray[loopCount].TargetList)
                 {
-                    ChangeTargetDataList(unit, coefArray[loopCount].TargetList, ColorMode.LF_As_Mode);
-                    ChangeTargetDataList(unit, coefArray[loopCount].TargetList, ColorMode.XYZ_Mode);
-                    ChangeTargetDataList(unit, coefArray[loopCount].TargetList, ColorMode.UdVd_Mode);
-                    ChangeTargetDataList(unit, coefArray[loopCount].TargetList, ColorMode.CCT_Mode);
-                    ChangeTargetDataList(unit, coefArray[loopCount].TargetList, ColorMode.DWPE_Mode);
+                    ChangeTargetDataList(unit, coefArray[loopCount].TargetList, ColorMode.Lv);
+                    ChangeTargetDataList(unit, coefArray[loopCount].TargetList, ColorMode.Lvxy);
+                    ChangeTargetDataList(unit, coefArray[loopCount].TargetList, ColorMode.Lvudvd);
+                    ChangeTargetDataList(unit, coefArray[loopCount].TargetList, ColorMode.LvTcpDuv);
+                    ChangeTargetDataList(unit, coefArray[loopCount].TargetList, ColorMode.LvDwPe);
                 }
             }
 
@@ -713,7 +708,7 @@ namespace Peaks_LightColorApplication
                 baseLuminanceValue[0] = baseLuminanceValue[3] = cdValue;
                 // The unit given is the new one. Switching to cd converts the stored fL value to
                 // cd, and the other way round.
-                if (unit == Dradevio.LuminanceUnit.Lv_cd)
+                if (unit == Dradevio.LuminanceUnit.cdm2)
                 {
                     calcLuminanceValue = convValue.ConvertFlToCd(baseLuminanceValue);
                 }
@@ -837,7 +832,7 @@ namespace Peaks_LightColorApplication
                 {
                     Double waitTimeForCount;
 
-                    if (MainInstance.GetInfoData().AutoManual == MeasTimeMode.ManualMode)
+                    if (MainInstance.GetInfoData().AutoManual == MeasTimeMode.Manual)
                     {
                         // In manual mode the wait scales with the manual time: twice the manual
                         // time plus half a second.

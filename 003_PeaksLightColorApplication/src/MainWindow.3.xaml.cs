@@ -19,7 +19,6 @@ using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Charts;
 using System.Windows.Forms;
-using DevExpress.Xpf.Core;
 using DevExpress.Utils;
 
 namespace Peaks_LightColorApplication
@@ -46,7 +45,7 @@ namespace Peaks_LightColorApplication
             triggerModeOn = true;
 
             // The toggle state is read once, before the loop starts.
-            ToggleMode toggleMode = mainInstance.GetInfoData().ToggleOnOff;
+            ToggleStatus toggleMode = mainInstance.GetInfoData().ToggleOnOff;
             Task task = Task.Factory.StartNew(() =>
             {
                 // The instrument updates this flag by ref. It is true while an
@@ -617,12 +616,12 @@ namespace Peaks_LightColorApplication
         {
             switch (infoData.ColorMode)
             {
-                case ColorMode.Absorbanc:
+                case ColorMode.Lv:
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, Constants.COUNT_0, ColorSpaceId.Lv, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
                     SampleData2.Text = string.Empty;
                     SampleData3.Text = string.Empty;
                     break;
-                case ColorMode.Tristimulus:
+                case ColorMode.Lvxy:
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, Constants.COUNT_0, ColorSpaceId.Lv, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
 
                     // Only the low 5 bits of ErrorInfo are compared. When they equal 6, the
@@ -641,7 +640,7 @@ namespace Peaks_LightColorApplication
                         DisplayDispValue(SampleData3, currentData.DispData.Value3, Constants.COUNT_2, ColorSpaceId.y, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
                     }
                     break;
-                case ColorMode.Chromaticitie:
+                case ColorMode.Lvudvd:
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, Constants.COUNT_0, ColorSpaceId.Lv, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
 
                     if ((currentData.DispData.ErrorInfo & 31) == 6)
@@ -657,7 +656,7 @@ namespace Peaks_LightColorApplication
                         DisplayDispValue(SampleData3, currentData.DispData.Value3, Constants.COUNT_2, ColorSpaceId.SvDash, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
                     }
                     break;
-                case ColorMode.CCT:
+                case ColorMode.LvTcpDuv:
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, Constants.COUNT_0, ColorSpaceId.Lv, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
                     
                     if ((currentData.DispData.ErrorInfo & 31) == 6)
@@ -692,12 +691,12 @@ namespace Peaks_LightColorApplication
                         }
                     }
                     break;
-                case ColorMode.Xyz:
+                case ColorMode.XYZ:
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, Constants.COUNT_0, ColorSpaceId.X, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
                     DisplayDispValue(SampleData2, currentData.DispData.Value2, Constants.COUNT_1, ColorSpaceId.Y, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
                     DisplayDispValue(SampleData3, currentData.DispData.Value3, Constants.COUNT_2, ColorSpaceId.Z, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
                     break;
-				case ColorMode.Rgb:
+				case ColorMode.LvDwPe:
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, Constants.COUNT_0, ColorSpaceId.Lv, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
                     
                     if ((currentData.DispData.ErrorInfo & 31) == 6)
@@ -728,66 +727,66 @@ namespace Peaks_LightColorApplication
             ColorMode nowColor = color;
             switch (nowColor)
             {
-                case ColorMode.Absorbanc:
+                case ColorMode.Lv:
                     this.SampleData1.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value1,
-                                            Constants.DISPLAY_COLUMN_COUNT_LV, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_LV, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData2.Text = string.Empty;
                     this.SampleData3.Text = string.Empty;
                     break;
-                case ColorMode.Tristimulus:
+                case ColorMode.Lvxy:
                     this.SampleData1.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value1,
-                                            Constants.DISPLAY_COLUMN_COUNT_LV, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_LV, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData2.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value2,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE1, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE1, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData3.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value3,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE2, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE2, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     break;
-                case ColorMode.Chromaticitie:
+                case ColorMode.Lvudvd:
                     this.SampleData1.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value1,
-                                            Constants.DISPLAY_COLUMN_COUNT_LV, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_LV, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData2.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value2,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE4, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE4, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData3.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value3,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE5, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE5, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     break;
-                case ColorMode.CCT:
+                case ColorMode.LvTcpDuv:
                     this.SampleData1.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value1,
-                                            Constants.DISPLAY_COLUMN_COUNT_LV, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_LV, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData2.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value2,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE6, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE6, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData3.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value3,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE7, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE7, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     break;
-                case ColorMode.Xyz:
+                case ColorMode.XYZ:
                     this.SampleData1.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value1,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE8, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE8, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData2.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value2,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE9, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE9, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData3.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value3,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE10, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE10, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     break;
-                case ColorMode.Rgb:
+                case ColorMode.LvDwPe:
                     this.SampleData1.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value1,
-                                            Constants.DISPLAY_COLUMN_COUNT_LV, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_LV, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData2.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value2,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE11, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE11, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     this.SampleData3.Text = displayItemsData.ConvertDisplayValueString(currentData.DispData.Value3,
-                                            Constants.DISPLAY_COLUMN_COUNT_VALUE13, this.infoData.DisplayType,
+                                            Constants.DISPLAY_COLUMN_COUNT_VALUE13, (DisplayStyle)this.infoData.DisplayType,
                                             ZeroSuppress.ValstrNormal, true);
                     break;
             }
@@ -847,11 +846,11 @@ namespace Peaks_LightColorApplication
             TrengGraph.Series.BeginInit();
             
             this.graphCtrl.AddData(
-                this.TrendchartControl, meas.DataList, this.sampleMeas, this.graphColorSpaceType, isTargetData: false);
+                this.TrendchartControl, meas.DataList, this.sampleMeas, this.graphColorSpaceType, isUpdate: false);
             
             // The return value of the target add decides how the chart is redrawn.
             var targetFlag = this.graphCtrl.AddDataforTarget(
-                this.TrendchartControl, meas.DataList, this.targetMeas, this.graphColorSpaceType, isTargetData: true);
+                this.TrendchartControl, meas.DataList, this.targetMeas, this.graphColorSpaceType, isUpdate: true);
             
             RenewalChartDrawing(targetFlag);
             
@@ -864,12 +863,12 @@ namespace Peaks_LightColorApplication
         private void AddGraphForReadData()
         {
             this.graphCtrl.AddData(
-                this.TrendchartControl, meas.DataList, this.sampleMeas, this.graphColorSpaceType, isTargetData: false);
+                this.TrendchartControl, meas.DataList, this.sampleMeas, this.graphColorSpaceType, isUpdate: false);
 
             // The read path does not redraw here. Data_Read_Click calls RenewalChartDrawing(true)
             // once after all the rows are loaded.
             this.graphCtrl.AddDataforTarget(
-                this.TrendchartControl, meas.DataList, this.targetMeas, this.graphColorSpaceType, isTargetData: false);
+                this.TrendchartControl, meas.DataList, this.targetMeas, this.graphColorSpaceType, isUpdate: false);
 
         }
 

@@ -1,13 +1,12 @@
 using DevExpress.Xpf.Grid;
+using DevExpress.Xpf.Bars;
 using Selretec.Translation;
 using Selretec.Constants;
 using Dradevio;
 using Microsoft.Win32;
 using Peaks_LightColorApplication.Model;
 using Peaks_LightColorApplication.Properties;
-using Peaks_LightColorApplication.Utilities;
 using Peaks_LightColorApplication.View;
-using Peaks_LightColorApplication.Lib;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -330,13 +329,12 @@ namespace Peaks_LightColorApplication
                 {
                     List<string> listDays = new List<string>();
 
-                    System.Windows.Forms.TextBox textBox = sender as System.Windows.Forms.TextBox;
+                    System.Windows.Controls.TextBox textBox = sender as System.Windows.Controls.TextBox;
                     // 入力した時間を判断
                     if (null == textBox)
                     {
-                        // A sender that is not a Windows Forms TextBox is parsed as empty text,
-                        // which yields a single "00" entry and so never reaches the three-field
-                        // branch below.
+                        // A sender that is not a TextBox is parsed as empty text, which yields a
+                        // single "00" entry and so never reaches the three-field branch below.
                         GetTimeDays(string.Empty, ref listDays);
                     }
                     else
@@ -631,7 +629,7 @@ namespace Peaks_LightColorApplication
                 {
                     // With external sync the integration time is not sent at all, and trigger mode
                     // is not toggled.
-                    if (infoData.SyncMode != SyncMode.External)
+                    if (infoData.SyncMode != SyncMode.SyncExternal)
                     {
                         TriggerModeOff();
 

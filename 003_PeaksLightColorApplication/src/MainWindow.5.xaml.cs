@@ -13,9 +13,6 @@ using Peaks_LightColorApplication.ViewModel;
 using Peaks_LightColorApplication.Model;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Charts;
-using DevExpress.Xpf.Docking;
-using DevExpress.Xpf.Core;
-using DevExpress.Xpf.Grid.Printing;
 using Selretec.Translation;
 using Selretec.Constants;
 using Dradevio;
@@ -25,7 +22,6 @@ using System.Windows.Media;
 using DevExpress.Xpf.Editors;
 
 using System.Windows.Media.Animation;
-using DevExpress.Xpf.Grid.Native;
 
 
 namespace Peaks_LightColorApplication
@@ -90,7 +86,7 @@ namespace Peaks_LightColorApplication
             DeleteMarker(); // 全部のマーカーの削除
 
             // Called last, after the tabs and markers have been reset.
-            bn(this, true);
+            ControlSettingEvent?.Invoke(this, true);
         }
 
         /// <summary>
@@ -305,7 +301,7 @@ namespace Peaks_LightColorApplication
             List<Dradevio.MeasurementData> correctDataList = userCalibData.CorrectDataList;
             // Calibration values are rescaled only outside TriStimulusColorimeter mode, and only
             // element 0 of each list. Both lists must hold at least one entry, or indexing throws.
-            if (mode != Dradevio.ColorMode.TriStimulusColorimeter)
+            if (mode != Dradevio.ColorMode.XYZ)
             {
                 ChangeCalibData(calibDataList[0], unit);
                 ChangeCalibData(correctDataList[0], unit);
@@ -324,7 +320,7 @@ namespace Peaks_LightColorApplication
             // Converts in the opposite direction of the target unit. When switching to Cd the
             // stored value is assumed to be in fL, and the other way round, so calling this twice
             // for the same switch would convert twice.
-            if (unit == Dradevio.LuminanceUnit.Cd)
+            if (unit == Dradevio.LuminanceUnit.cdm2)
             {
                 lvValue = conv.ConvertFlToCd(tmp);
             }
@@ -669,14 +665,15 @@ namespace Peaks_LightColorApplication
             }
         }
          
-        private void ChangeDisplayColorMode(object sender, Dradevio.DispType dispType, Dradevio.ColorMode mode)
+        private int ChangeDisplayColorMode(object sender, Dradevio.DispType dispType, Dradevio.ColorMode mode)
         {
+            ReturnMessage ret = new ReturnMessage();
             // No command is sent when the requested mode already matches. The checkbox is updated
             // only after both the mode change and the read-back succeed.
             if (infoData.ColorMode != mode)
             {
                 double[] dispValue;
-                ReturnMessage ret = sendCmd.SelectColorMode(sender, mode);
+                ret = sendCmd.SelectColorMode(sender, mode);
                 if (ret.errorCode == Dradevio.ErrorDefine.KmSuccess)
                 {
 
@@ -692,6 +689,7 @@ namespace Peaks_LightColorApplication
                 ErrorCompleteProcess(ret.errorCode);
 
             }
+            return ret.errorCode;
         }
 
         #region タブ色セット

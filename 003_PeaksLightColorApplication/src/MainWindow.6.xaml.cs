@@ -13,8 +13,6 @@ using Peaks_LightColorApplication.ViewModel;
 using Peaks_LightColorApplication.Model;
 
 using DevExpress.Xpf.Charts;
-using DevExpress.Xpf.Docking;
-using DevExpress.Xpf.Editors.Helpers;
 using DevExpress.Xpf.Grid;
 
 using System.CodeDom;

@@ -37,7 +37,7 @@ namespace Peaks_LightColorApplication
             errCode = 0;
 
             // With no sample yet, errCode stays 0, which is the same code as a reading where every
-            // judgement is AcceptOK and no alarm is set.
+            // judgement is Normal and no alarm is set.
             if (currentSampleData != null)
             {
                 // 測定値
@@ -46,9 +46,9 @@ namespace Peaks_LightColorApplication
                 // 判定値に複製していく
                 switch (color)
                 {
-                    // Abs shows luminance only, so slots 1 and 2 stay DataNone and Lv is repeated
+                    // Lv shows luminance only, so slots 1 and 2 stay DataNone and Lv is repeated
                     // in slot 3 for the limit check.
-                    case Dradevio.ColorMode.Abs:
+                    case Dradevio.ColorMode.Lv:
                         // 色空間の割り当て
                         value = new double[] { measvalues.LvValue.lv, DataNone, DataNone, measvalues.LvValue.lv };
                         break;
@@ -56,7 +56,7 @@ namespace Peaks_LightColorApplication
                     // The layout is Lv, first coordinate, second coordinate, Lv.
                     // LimitCheckMeasValue reads slot 0 as the luminance to convert and copies the
                     // converted value into slot 3.
-                    case Dradevio.ColorMode.Yxy:
+                    case Dradevio.ColorMode.Lvxy:
                         //値の再代入
                         value = new double[] { measvalues.LvxyValue.Lv,
                                                measvalues.LvxyValue.x,
@@ -64,7 +64,7 @@ namespace Peaks_LightColorApplication
                                                measvalues.LvxyValue.Lv };
                         break;
 
-                    case Dradevio.ColorMode.UdVd:
+                    case Dradevio.ColorMode.Lvudvd:
                         // 色空間の割り当て
                         value = new double[] { measvalues.LvudvdValue.Lv,
                                                    measvalues.LvudvdValue.ud,
@@ -72,7 +72,7 @@ namespace Peaks_LightColorApplication
                                                    measvalues.LvudvdValue.Lv };
                         break;
 
-                    case Dradevio.ColorMode.Tcpuv:
+                    case Dradevio.ColorMode.LvTcpDuv:
                         //値の再代入
                         value = new double[] { measvalues.LvTcpduv.Lv,
                                                measvalues.LvTcpduv.Tcp,
@@ -89,9 +89,9 @@ namespace Peaks_LightColorApplication
                                                    measvalues.XyzValue.Z, measvalues.XyzValue.Y }; // yにLv情報を入れておく
                         break;
 
-                    // TBR follows the same Lv, a, b, Lv layout as Yxy, so it takes the
+                    // LvDwPe follows the same Lv, a, b, Lv layout as Lvxy, so it takes the
                     // luminance-conversion path.
-                    case Dradevio.ColorMode.TBR:
+                    case Dradevio.ColorMode.LvDwPe:
                         // 色空間の割り当て
                         value = new double[] { measvalues.LvDwPeValue.Lv, measvalues.LvDwPeValue.Dw,
                                                    measvalues.LvDwPeValue.Pe, measvalues.LvDwPeValue.Lv };
@@ -128,7 +128,7 @@ namespace Peaks_LightColorApplication
 
             /////////////////////////////////////////////////////////
             // 結果
-            if (color <= Dradevio.ColorMode.Abs)
+            if (color <= Dradevio.ColorMode.Lv)
             {
                 // インスタンス作成
                 Peaks_LightColorApplication.Model.DisplayValueConversion disp = new Peaks_LightColorApplication.Model.DisplayValueConversion();
@@ -144,7 +144,7 @@ namespace Peaks_LightColorApplication
                     // 測定値の単位_各色空間用_ → cd単位に
                     value[3] = inputValue[0]; //lv
                     double[] tmp_value;
-                    disp.ChangeFromFlToCd(value, meas_unit, Dradevio.LuminanceUnit.cd, color, out tmp_value);
+                    disp.ChangeFromFlToCd(value, meas_unit, Dradevio.LuminanceUnit.cdm2, color, out tmp_value);
                     // Both slots 0 and 3 take the converted luminance, so the judged and displayed
                     // Lv match the unit used for the limit check.
                     value[0] = value[3] = tmp_value[0];
@@ -186,11 +186,11 @@ namespace Peaks_LightColorApplication
             int distStatus = 0;
 
             // 各判定結果
-            int cdstatus = (Peaks_LightColorApplication.Model.ValueJudge.AcceptOK == judge[0]) ? 0 : 1;
-            // Each component contributes 1 when it is anything other than AcceptOK. Components 1
+            int cdstatus = (Peaks_LightColorApplication.Model.ValueJudge.Normal == judge[0]) ? 0 : 1;
+            // Each component contributes 1 when it is anything other than Normal. Components 1
             // and 2 are the two chromaticity values, not the luminance.
-            int cxstatus = (Peaks_LightColorApplication.Model.ValueJudge.AcceptOK == judge[1]) ? 0 : 1;
-            int cystatus = (Peaks_LightColorApplication.Model.ValueJudge.AcceptOK == judge[2]) ? 0 : 1;
+            int cxstatus = (Peaks_LightColorApplication.Model.ValueJudge.Normal == judge[1]) ? 0 : 1;
+            int cystatus = (Peaks_LightColorApplication.Model.ValueJudge.Normal == judge[2]) ? 0 : 1;
 
             // ビットシフト
             cdstatus <<= 7;
@@ -213,11 +213,11 @@ namespace Peaks_LightColorApplication
                 // 計算不能
                 alarm = 6;
             }
-            else if (Peaks_LightColorApplication.Model.ValueJudge.AcceptOK == judge[0])
+            else if (Peaks_LightColorApplication.Model.ValueJudge.Normal == judge[0])
             {
                 // Lvが正常判定
-                if ((Peaks_LightColorApplication.Model.ValueJudge.AcceptOK != judge[1]) ||
-                    (Peaks_LightColorApplication.Model.ValueJudge.AcceptOK != judge[2]))
+                if ((Peaks_LightColorApplication.Model.ValueJudge.Normal != judge[1]) ||
+                    (Peaks_LightColorApplication.Model.ValueJudge.Normal != judge[2]))
                 {
                     // xyは低下
                     alarm = loadStep;
@@ -260,7 +260,7 @@ namespace Peaks_LightColorApplication
             // and 230 & 31 = 6.
             distStatus = alarm + cdstatus + cxstatus + cystatus;
 
-            // A result of 0 means all three judgements are AcceptOK and no alarm was raised.
+            // A result of 0 means all three judgements are Normal and no alarm was raised.
             return distStatus;
         }
 
@@ -320,18 +320,18 @@ namespace Peaks_LightColorApplication
             // An unrecognised color mode leaves all three fields untouched.
             switch (color)
             {
-                case Dradevio.ColorMode.Abs:
+                case Dradevio.ColorMode.Lv:
                 {
                     //値変更
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, 0, ColorSpaceId.Lv, currentData.DispData.DisplayMode, currentData.DispData.ErrorInfo);
-                    // Abs has only a luminance value, so the other two fields are cleared rather
+                    // Lv has only a luminance value, so the other two fields are cleared rather
                     // than left showing a previous mode's numbers.
                     SampleData2.Text = string.Empty;
                     SampleData3.Text = string.Empty;
                 }
                 break;
 
-                case Dradevio.ColorMode.Yxy:
+                case Dradevio.ColorMode.Lvxy:
                 {
                     //値変更
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, 0, ColorSpaceId.Lv, currentData.DispData.DisplayMode, currentData.DispData.ErrorInfo);
@@ -354,7 +354,7 @@ namespace Peaks_LightColorApplication
                 }
                 break;
 
-                case Dradevio.ColorMode.UdVd:
+                case Dradevio.ColorMode.Lvudvd:
                 {
                     //値変更
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, 0, ColorSpaceId.Lv, currentData.DispData.DisplayMode, currentData.DispData.ErrorInfo);
@@ -374,7 +374,7 @@ namespace Peaks_LightColorApplication
                 }
                 break;
 
-                case Dradevio.ColorMode.Tcpuv:
+                case Dradevio.ColorMode.LvTcpDuv:
                 {
                     //値変更
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, 0, ColorSpaceId.Lv, currentData.DispData.DisplayMode, currentData.DispData.ErrorInfo);
@@ -425,7 +425,7 @@ namespace Peaks_LightColorApplication
                 }
                 break;
 
-                case Dradevio.ColorMode.TBR:
+                case Dradevio.ColorMode.LvDwPe:
                 {
                     //値変更
                     DisplayDispValue(SampleData1, currentData.DispData.Value1, 0, ColorSpaceId.Lv, currentData.DispData.DisplayMode, currentData.DispData.ErrorInfo);
@@ -489,7 +489,7 @@ namespace Peaks_LightColorApplication
                     Abstab.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(115, 115, 115));
                     Abstab.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(240, 240, 240));
                 }
-                else if (display == DispType.AbsDisp)
+                else if (display == DispType.DispAbs)
                 {
                     Abstab.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(80, 180, 200));
                     Abstab.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 255, 255));
@@ -520,7 +520,7 @@ namespace Peaks_LightColorApplication
                 //測定作動中でない
                 if (activeTabMajor == MainWindow.ActiveTab.MEASURE)
                 {
-                    // SettingTabControls index 0 corresponds to PreferenceTab value 2, so the
+                    // SettingTabControls index 0 corresponds to ActiveTab value 2, so the
                     // index is offset by 2 before comparing with the enum. The same offset is used
                     // in RenewalUserCalibrationDialog.
                     int selectedTab = SettingTabControls.SelectedIndex + 2;
@@ -528,19 +528,19 @@ namespace Peaks_LightColorApplication
                     switch (selectedTab)
                     {
 
-                        case (int)MainWindow.PreferenceTab.MEASCOND:
+                        case (int)MainWindow.ActiveTab.MEASUREMENTCOND:
                             // 測定条件
                             MeasureCond.SetMeasuringSpecification();
                             break;
-                        case (int)MainWindow.PreferenceTab.TARGETSET:
+                        case (int)MainWindow.ActiveTab.TARGETSETTING:
                             // ターゲット値情報
                             TargetSetting.InitializeData();
                             TargetSetting.ChangeLanguage();
                             break;
-                        case (int)MainWindow.PreferenceTab.USERCALI:
+                        case (int)MainWindow.ActiveTab.USERCALIB:
                             UserCalibration.InitializeData();
                             break;
-                        case (int)MainWindow.PreferenceTab.DISPCOND:
+                        case (int)MainWindow.ActiveTab.DISPCOND:
                             DispCond.InitializeData();
                             break;
                     }
@@ -564,7 +564,7 @@ namespace Peaks_LightColorApplication
             // Same offset of 2 as in SettingTab_PreviewMouseLeftButtonDown.
             int selectedTab = SettingTabControls.SelectedIndex + 2;
             // ユーザー校正
-            if ((int)MainWindow.PreferenceTab.USERCALI == selectedTab)
+            if ((int)MainWindow.ActiveTab.USERCALIB == selectedTab)
             {
                 //-----------------------------------------------------------
                 // ユーザー校正
@@ -687,20 +687,20 @@ namespace Peaks_LightColorApplication
             // changes value2.
             double[] tempData = value2;
 
-            Dradevio.ColorMode color = Dradevio.ColorMode.Abs;
+            Dradevio.ColorMode color = Dradevio.ColorMode.Lv;
             // Products whose name contains InitialCs are judged with the two colour components in
-            // Yxy. All others are judged on luminance alone in Abs, with slots 1 and 2 left as
+            // Lvxy. All others are judged on luminance alone in Lv, with slots 1 and 2 left as
             // DataNone.
             if (strItem.Contains(InitialCs))
             {
                 // 各色空間の情報
                 tempData[1] = value[1];
                 tempData[2] = value[2];
-                color = Dradevio.ColorMode.Yxy;
+                color = Dradevio.ColorMode.Lvxy;
             }
 
             // 測定値の単位_各色空間用_ → cd単位に
-            disp.ChangeFromFlToCd(tempData, unit, Dradevio.LuminanceUnit.cd, color, out ret);
+            disp.ChangeFromFlToCd(tempData, unit, Dradevio.LuminanceUnit.cdm2, color, out ret);
 
             // Only slot 3 takes the cd-converted luminance. Slot 0 keeps the value in the sample's
             // own unit.
@@ -709,11 +709,11 @@ namespace Peaks_LightColorApplication
             // 判定処理
             if (strItem.Contains(InitialCs))
             {
-                disp.UpdateJudge(strItem, Dradevio.ColorMode.Yxy, 0, tempData, out judgeInput, out judges);
+                disp.UpdateJudge(strItem, Dradevio.ColorMode.Lvxy, 0, tempData, out judgeInput, out judges);
             }
             else
             {
-                disp.UpdateJudge(strItem, Dradevio.ColorMode.Abs, 0, tempData, out judgeInput, out judges);
+                disp.UpdateJudge(strItem, Dradevio.ColorMode.Lv, 0, tempData, out judgeInput, out judges);
             }
 
             // 代入
@@ -1307,7 +1307,7 @@ namespace Peaks_LightColorApplication
 
             //--
             // XLV初期化
-            bn(this, false);  // BackendNotify
+            ControlSettingEvent?.Invoke(this, false);  // BackendNotify
 
             // メインタブを光度計測にする
             MainTabCntrol.SelectedIndex = 0;

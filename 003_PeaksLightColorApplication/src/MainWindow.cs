@@ -265,10 +265,10 @@ namespace Peaks_LightColorApplication
             // The λd entry uses loadStep as its graph index, where the other items use fixed
             // numbers 0..11. SetTargetData relies on loadStep falling between 9 and 11 for this
             // item's range.
-            if (this.graphColorSpaceType != this.loadStep)
+            if (this.graphColorSpaceType != loadStep)
             {
                 this.SetCursole();
-                this.graphColorSpaceType = this.loadStep;
+                this.graphColorSpaceType = loadStep;
                 this.SendDisplayItemClick("λd[nm]");
             }
         }
@@ -313,7 +313,7 @@ namespace Peaks_LightColorApplication
         internal MessageBoxResult DisplayIntervalWarningMessage(double manuTime)
         {
             double time;
-            if (this.MainInstance.GetInfoData().AutoManual == Dradevio.MeasTimeMode.Manual)
+            if (MainInstance.GetInfoData().AutoManual == Dradevio.MeasTimeMode.Manual)
             {
                 // Manual mode needs twice the manual time plus 0.5 s between shots. For example,
                 // 2.0 s gives 4.5 s. Auto mode uses a fixed 5.0 s.
@@ -326,10 +326,10 @@ namespace Peaks_LightColorApplication
 
             // The warning is shown only for OneShot when not cancelling. Any other case returns OK
             // so the caller goes ahead.
-            if (this.IntervalTime <= time && this.MeasureType == MeasurementSystem.OneShot && !this.cancelflag)
+            if (this.IntervalTime <= time && this.MeasureType == MeasurementSystem.OneShot && !cancelflag)
             {
                 Peaks_LightColorApplication.Model.ErrorMessageTable dispMsg = new Model.ErrorMessageTable();
-                MessageBoxResult pushKey = dispMsg.DisplayErrorMessage(this.MainInstance, 1010, Peaks_LightColorApplication.Model.ErrorIcon.Warning, MessageBoxButton.OKCancel);
+                MessageBoxResult pushKey = dispMsg.DisplayErrorMessage(MainInstance, 1010, Peaks_LightColorApplication.Model.ErrorIcon.Warning, MessageBoxButton.OKCancel);
                 return pushKey;
             }
 
@@ -416,13 +416,40 @@ namespace Peaks_LightColorApplication
                         for (int i = 0; i < this.columnNum; i++)
                         {
                             // columnMap must hold at least columnNum entries. Each one maps a
-                            // display column to an index in paramList.
+                            // display column to the display value it shows.
                             int index = this.columnMap[i];
                             displayItemsData.SetValueData(ref paramList, i, index, 1);
                         }
 
                         mainWin.SetErrorData(paramList);
                     }));
+        }
+
+        /// <summary>
+        /// モニターの表示列数（表示値1～3）
+        /// </summary>
+        private int columnNum = 3;
+
+        /// <summary>
+        /// 表示列ごとの表示値の番号（0：DisplaySampleValue1 ～ 2：DisplaySampleValue3）
+        /// </summary>
+        private int[] columnMap = new int[] { 0, 1, 2 };
+
+        /// <summary>
+        /// 表示値を表示する画面
+        /// </summary>
+        private MainWindow mainWin
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 表示値をモニターに表示する（GetDisplayValueで読んだ値と同じ表示）
+        /// </summary>
+        /// <param name="paramList">表示タイプ、表示データ、エラー情報、表示列ごとの表示値</param>
+        private void SetErrorData(List<object> paramList)
+        {
+            this.ChangeMeasurementDisplayValue((double[])paramList[3], (Dradevio.DispType)paramList[0], this.infoData.ColorMode, (int)paramList[2]);
         }
 
         private void SettingComboBoxEnable(bool flg)
@@ -507,9 +534,9 @@ namespace Peaks_LightColorApplication
             }), System.Windows.Threading.DispatcherPriority.ApplicationIdle);
 
             // A color-mode change is allowed only while connected, idle (no measurement button, no
-            // sampling, not Trigger), and with a ColorMode inside the range 0..LvWL. Mlamp is
+            // sampling, not Trigger), and with a ColorMode inside the range 0..LvDwPe. Lv is
             // excluded because it is the modulus used for the wrap below.
-            if (!this.infoData.ColorMode.Equals(Dradevio.ColorMode.Mlamp) && !this.measurementButtonOn && !this.samplingStart && this.MeasureType != MeasurementSystem.Trigger && 0 <= this.infoData.ColorMode && this.infoData.ColorMode <= Dradevio.ColorMode.LvWL)
+            if (!this.infoData.ColorMode.Equals(Dradevio.ColorMode.Lv) && !measurementButtonOn && !this.samplingStart && this.MeasureType != MeasurementSystem.Trigger && 0 <= this.infoData.ColorMode && this.infoData.ColorMode <= Dradevio.ColorMode.LvDwPe)
             {
                 // Trigger handling stays off while the mode changes. It is turned back on whether
                 // the change succeeds or fails, so every exit after this point must call
@@ -522,13 +549,13 @@ namespace Peaks_LightColorApplication
                 // Lv, λd, Peは選択出来ない、選択不可条件として全てFlagがFalseはあり得ない
                 for (int i = 1; i < 5; i++)
                 {
-                    // Steps through the color modes in a ring of size ColorMode.Mlamp, so the
+                    // Steps through the color modes in a ring of size ColorMode.Lv (5), so the
                     // index wraps back to zero after the last mode. For example, with 5 modes and
                     // the current mode at 3, i=1..4 tries 4, 0, 1, 2 in that order. It never
-                    // reaches the current mode itself; if no other mode is DispOn, nextMode keeps
+                    // reaches the current mode itself; if no other mode is Display, nextMode keeps
                     // the current mode.
-                    int num = ((int)this.infoData.ColorMode + i) % (int)Dradevio.ColorMode.Mlamp;
-                    if (this.infoData.DisplayColorPresence[num] == Dradevio.ColorModeDisplay.DispOn)
+                    int num = ((int)this.infoData.ColorMode + i) % (int)Dradevio.ColorMode.Lv;
+                    if (this.infoData.DisplayColorPresence[num] == Dradevio.ColorModeDisplay.Display)
                     {
                         nextMode = (Dradevio.ColorMode)num;
                         break;
@@ -568,7 +595,7 @@ namespace Peaks_LightColorApplication
                 this.isProcessing = false;
             }), System.Windows.Threading.DispatcherPriority.ApplicationIdle);
 
-            if (!this.infoData.ColorMode.Equals(Dradevio.ColorMode.Mlamp) && !this.measurementButtonOn && !this.samplingStart && this.MeasureType != MeasurementSystem.Trigger && 0 <= this.infoData.ColorMode && this.infoData.ColorMode <= Dradevio.ColorMode.LvWL)
+            if (!this.infoData.ColorMode.Equals(Dradevio.ColorMode.Lv) && !measurementButtonOn && !this.samplingStart && this.MeasureType != MeasurementSystem.Trigger && 0 <= this.infoData.ColorMode && this.infoData.ColorMode <= Dradevio.ColorMode.LvDwPe)
             {
                 TriggerModeOff();
 
@@ -580,10 +607,10 @@ namespace Peaks_LightColorApplication
                 {
                     // The same ring in reverse. i runs from 4 down to 0, so with 5 modes and the
                     // current mode at 3 it tries 2, 1, 0, 4 and finally 3 itself, which selects
-                    // the previous shown mode. This relies on Mlamp being 5. With a different
+                    // the previous shown mode. This relies on Lv being 5. With a different
                     // count, +4 would not be the same as going back one step.
-                    int num = ((int)this.infoData.ColorMode + i) % (int)Dradevio.ColorMode.Mlamp;
-                    if (this.infoData.DisplayColorPresence[num] == Dradevio.ColorModeDisplay.DispOn)
+                    int num = ((int)this.infoData.ColorMode + i) % (int)Dradevio.ColorMode.Lv;
+                    if (this.infoData.DisplayColorPresence[num] == Dradevio.ColorModeDisplay.Display)
                     {
                         nextMode = (Dradevio.ColorMode)num;
                         break;
@@ -615,16 +642,16 @@ namespace Peaks_LightColorApplication
             // 表示色モードは非表示にする
             switch (colorMode)
             {
-                case Dradevio.ColorMode.LvWL:
+                case Dradevio.ColorMode.LvDwPe:
                     this.MeasureCond.chkLvLambdadPe.IsEnabled = false;
                     break;
                 case Dradevio.ColorMode.Lvxy:
                     this.MeasureCond.chkLvxy.IsEnabled = false;
                     break;
-                case Dradevio.ColorMode.LvTcp:
+                case Dradevio.ColorMode.LvTcpDuv:
                     this.MeasureCond.chkLvTcpDuv.IsEnabled = false;
                     break;
-                case Dradevio.ColorMode.Luv:
+                case Dradevio.ColorMode.Lvudvd:
                     this.MeasureCond.chkLvuv.IsEnabled = false;
                     break;
                 case Dradevio.ColorMode.XYZ:
@@ -640,9 +667,9 @@ namespace Peaks_LightColorApplication
                 return;
             }
 
-            if (this.infoData.DisplayType != Dradevio.DispType.Abs && !this.measurementButtonOn && !this.samplingStart && this.MeasureType != MeasurementSystem.Trigger)
+            if (this.infoData.DisplayType != Dradevio.DispType.DispAbs && !measurementButtonOn && !this.samplingStart && this.MeasureType != MeasurementSystem.Trigger)
             {
-                int ret = this.ChangeDisplayMode(sender, Dradevio.DispType.Abs);
+                int ret = this.ChangeDisplayMode(sender, Dradevio.DispType.DispAbs);
 
                 // The tab highlight moves only when the device accepted the new display type. On
                 // failure the previous tab stays marked.
@@ -665,9 +692,9 @@ namespace Peaks_LightColorApplication
                 return;
             }
 
-            if (this.infoData.DisplayType != Dradevio.DispType.Difference && !this.measurementButtonOn && !this.samplingStart && this.MeasureType != MeasurementSystem.Trigger)
+            if (this.infoData.DisplayType != Dradevio.DispType.DiffDisp && !measurementButtonOn && !this.samplingStart && this.MeasureType != MeasurementSystem.Trigger)
             {
-                int ret = this.ChangeDisplayMode(sender, Dradevio.DispType.Difference);
+                int ret = this.ChangeDisplayMode(sender, Dradevio.DispType.DiffDisp);
 
                 if (ret == Dradevio.ErrorDefine.KmSuccess)
                 {
@@ -686,9 +713,9 @@ namespace Peaks_LightColorApplication
                 return;
             }
 
-            if (this.infoData.DisplayType != Dradevio.DispType.Ratio && !this.measurementButtonOn && !this.samplingStart && this.MeasureType != MeasurementSystem.Trigger)
+            if (this.infoData.DisplayType != Dradevio.DispType.RateDisp && !measurementButtonOn && !this.samplingStart && this.MeasureType != MeasurementSystem.Trigger)
             {
-                int ret = this.ChangeDisplayMode(sender, Dradevio.DispType.Ratio);
+                int ret = this.ChangeDisplayMode(sender, Dradevio.DispType.RateDisp);
 
                 if (ret == Dradevio.ErrorDefine.KmSuccess)
                 {
@@ -782,7 +809,7 @@ namespace Peaks_LightColorApplication
                 {
                     // The wait cursor is restored on leave only while a PC-driven run is active or
                     // a cancel is pending.
-                    if (this.pcStart || this.cancelflag)
+                    if (pcStart || cancelflag)
                     {
                         Dispatcher.BeginInvoke(
                         new Action(() =>
@@ -845,7 +872,7 @@ namespace Peaks_LightColorApplication
         public Dradevio.ReturnMessage SetTargetData()
         {
             Dradevio.ReturnMessage ret = new Dradevio.ReturnMessage();
-            Dradevio.LuminanceUnit unit = this.MainInstance == null ? Dradevio.LuminanceUnit.Cd : this.MainInstance.GetInfoData().Unit;
+            Dradevio.LuminanceUnit unit = MainInstance == null ? Dradevio.LuminanceUnit.cdm2 : MainInstance.GetInfoData().Unit;
             Dradevio.Lv popLv = new Dradevio.Lv(unit, 0);
             Dradevio.Lvxy popLvxy = new Dradevio.Lvxy(unit, 0, 0, 0);
             Dradevio.Lvudvd popLvudvd = new Dradevio.Lvudvd(unit, 0, 0, 0);
@@ -861,7 +888,7 @@ namespace Peaks_LightColorApplication
                 {
                     if (0 < this.infoData.TargetValueCh)
                     {                        
-                        ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popLv, Dradevio.ColorMode.Lvxy);
+                        ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popLv, 0);
                         // The sentinel DataNotyet (no target stored) is shown as 0 on the graph.
                         // The comparison uses a 1e-6 tolerance because these are doubles.
                         this.graphCtrl.TargetData[0] = (Math.Abs(popLv.lv - DataNotyet) < 0.000001) ? 0 : popLv.lv;
@@ -871,7 +898,7 @@ namespace Peaks_LightColorApplication
                 {
                     if (0 < this.infoData.TargetValueCh)
                     {                        
-                        ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popLvxy, Dradevio.ColorMode.Lvxy);
+                        ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popLvxy, 0);
                         this.graphCtrl.TargetData[0] = (Math.Abs(popLvxy.Lv - DataNotyet) < 0.000001) ? 0 : popLvxy.Lv;
                     }
                 }
@@ -880,7 +907,7 @@ namespace Peaks_LightColorApplication
             {
                 // The x/y and later items read the target without checking that the channel is
                 // above 0.
-                ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popLvxy, Dradevio.ColorMode.Lvxy);
+                ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popLvxy, 0);
                 if (1 == this.graphColorSpaceType)
                 {
                     this.graphCtrl.TargetData[1] = (Math.Abs(popLvxy.x - DataNotyet) < 0.000001) ? 0 : popLvxy.x;
@@ -892,7 +919,7 @@ namespace Peaks_LightColorApplication
             }
             else if ((3 <= this.graphColorSpaceType) && (this.graphColorSpaceType <= 4))
             {
-                ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popLvudvd, Dradevio.ColorMode.Lvxy);
+                ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popLvudvd, 0);
                 if (3 == this.graphColorSpaceType)
                 {
                     this.graphCtrl.TargetData[3] = (Math.Abs(popLvudvd.ud - DataNotyet) < 0.000001) ? 0 : popLvudvd.ud;
@@ -904,7 +931,7 @@ namespace Peaks_LightColorApplication
             }
             else if ((5 <= this.graphColorSpaceType) && (this.graphColorSpaceType <= 6))
             {
-                ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popLvtcpduv, Dradevio.ColorMode.Lvxy);
+                ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popLvtcpduv, 0);
                 if (5 == this.graphColorSpaceType)
                 {
                     this.graphCtrl.TargetData[5] = (Math.Abs(popLvtcpduv.Tcp - DataNotyet) < 0.000001) ? 0 : popLvtcpduv.Tcp;
@@ -916,7 +943,7 @@ namespace Peaks_LightColorApplication
             }
             else if ((7 <= this.graphColorSpaceType) && (this.graphColorSpaceType <= 9))
             {
-                ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popXYZ, Dradevio.ColorMode.Lvxy);
+                ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popXYZ, 0);
                 if (7 == this.graphColorSpaceType)
                 {
                     this.graphCtrl.TargetData[7] = (Math.Abs(popXYZ.X - DataNotyet) < 0.000001) ? 0 : popXYZ.X;
@@ -930,12 +957,12 @@ namespace Peaks_LightColorApplication
                     this.graphCtrl.TargetData[9] = (Math.Abs(popXYZ.Z - DataNotyet) < 0.000001) ? 0 : popXYZ.Z;
                 }
             }
-            else if ((this.loadStep <= this.graphColorSpaceType) && (this.graphColorSpaceType <= 11))
+            else if ((loadStep <= this.graphColorSpaceType) && (this.graphColorSpaceType <= 11))
             {
-                ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popWLPe, Dradevio.ColorMode.Lvxy);
-                if (this.loadStep == this.graphColorSpaceType)
+                ret = peaksApi.ReadTargetData(this.infoData.TargetValueCh, popWLPe, 0);
+                if (loadStep == this.graphColorSpaceType)
                 {
-                    this.graphCtrl.TargetData[this.loadStep] = (Math.Abs(popWLPe.Dw - DataNotyet) < 0.000001) ? 0 : popWLPe.Dw;
+                    this.graphCtrl.TargetData[loadStep] = (Math.Abs(popWLPe.Dw - DataNotyet) < 0.000001) ? 0 : popWLPe.Dw;
                 }
                 else
                 {
@@ -1009,7 +1036,7 @@ namespace Peaks_LightColorApplication
             // units, on the display language.
             if (yAxis.ToString() == "Lv")
             {
-                if (this.MainInstance.GetInfoData().Unit == Dradevio.LuminanceUnit.Cd)
+                if (MainInstance.GetInfoData().Unit == Dradevio.LuminanceUnit.cdm2)
                 {
                     yAxis = yAxis + "[cd/m²]";
                 }
@@ -1211,7 +1238,7 @@ namespace Peaks_LightColorApplication
         {
             // Swaps the decimal separator in the sample texts to match the current setting. Only
             // the first matching character is checked, then all occurrences are replaced.
-            if (this.MainInstance.NumberDecimalSep.Equals(","))
+            if (MainInstance.NumberDecimalSep.Equals(","))
             {
                 this.SampleData1 = this.ChangeLanguageData(this.SampleData1, ".", ",");
                 this.SampleData2 = this.ChangeLanguageData(this.SampleData2, ".", ",");
@@ -1238,15 +1265,15 @@ namespace Peaks_LightColorApplication
         private void DisplayDispValue(TextBlock block, double data, int index, Peaks_LightColorApplication.Model.ColorSpaceId id, Dradevio.DispType ty, int errCode)
         {
             Peaks_LightColorApplication.Model.DisplayStatus displayStatus = new Model.DisplayStatus();
-            Model.RowStatus rowStatus = Model.RowStatus.NotDecided;
+            Model.RowStatus rowStatus;
             block.Foreground = this.GetNormalColor();
-            // The row status decides the color. NotDecided and any other status keep the normal
-            // color and the current text.
+            // The row status decides the color. Any other status keeps the normal color and the
+            // current text.
             rowStatus = displayStatus.JudgementDisplayValue(errCode, data, index);
             if (rowStatus.Equals(Model.RowStatus.OutsideArea))
             {
                 block.Foreground = this.GetEnableColor();
-                string strData = this.displayItemsData.ConvertDisplayValueString(data, (int)id, ty, Model.ZeroSuppress.ValstrNormal);
+                string strData = this.displayItemsData.ConvertDisplayValueString(data, (int)id, (Model.DisplayStyle)ty, Model.ZeroSuppress.ValstrNormal);
                 // When out of range, the text is replaced by dashes only if the value could be
                 // formatted. An empty result leaves the old text in place.
                 if (!strData.Equals(string.Empty))
@@ -1257,12 +1284,12 @@ namespace Peaks_LightColorApplication
             else if (rowStatus.Equals(Model.RowStatus.WithoutLightingUp))
             {
                 block.Foreground = this.GetEnableColor();
-                block.Text = this.displayItemsData.ConvertDisplayValueString(data, (int)id, ty, Model.ZeroSuppress.ValstrNormal);
+                block.Text = this.displayItemsData.ConvertDisplayValueString(data, (int)id, (Model.DisplayStyle)ty, Model.ZeroSuppress.ValstrNormal);
             }
             else if (rowStatus.Equals(Model.RowStatus.Flash))
             {
                 block.Foreground = this.GetErrorColor();
-                block.Text = this.displayItemsData.ConvertDisplayValueString(data, (int)id, ty, Model.ZeroSuppress.ValstrNormal);
+                block.Text = this.displayItemsData.ConvertDisplayValueString(data, (int)id, (Model.DisplayStyle)ty, Model.ZeroSuppress.ValstrNormal);
             }
 
             if (Peaks_LightColorApplication.Model.ColorSpaceId.Tcp == id)
