@@ -1,8 +1,5 @@
 namespace Peaks_LightColorApplication.Model
 {
-    using Selretec.LC;
-    using Selretec.LC.Instrument.Configuration;
-
     /// <summary>
     /// Fixed-size array of calibration entries. The bounds low and up are taken as [low, up), so
     /// the array holds up-low entries.

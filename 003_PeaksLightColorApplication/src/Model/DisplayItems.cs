@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Selretec.Constants.Result;
-using Peaks.Constants;
 using Selretec.Translation;
 using Peaks_LightColorApplication.ViewModel;
 

@@ -1,5 +1,4 @@
 using System;
-using Peaks.Constants;
 using Peaks_LightColorApplication.Properties;
 
 namespace Peaks_LightColorApplication.Model

@@ -16,6 +16,10 @@ namespace Peaks_LightColorApplication.Model
         /// <summary>
         /// 相対色度
         /// </summary>
-        Ratio
+        Ratio,
+        /// <summary>
+        /// 実測値（絶対値と同じ）
+        /// </summary>
+        ValReal = Absolute
     }
 }

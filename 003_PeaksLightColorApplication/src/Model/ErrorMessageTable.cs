@@ -42,7 +42,7 @@ namespace Peaks_LightColorApplication.Model
         private ErrorTable[] comMessageTable =
         new ErrorTable[]
         {
-              new ErrorTable { Code = (int)MainWindowErrorCode.ID_OK   , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.SDKErrorCode0).ToString() }
+              new ErrorTable { Code = (int)DisplaySDKErrorCode.ErrorCode0, Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.SDKErrorCode0).ToString() }
             , new ErrorTable { Code = (int)SDKErrorCode.ERROR_PORT_OPEN, Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.SDKErrorCode10).ToString() }
             , new ErrorTable { Code = (int)SDKErrorCode.SEND_ID_ERR    , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.SDKErrorCode25).ToString() }
             , new ErrorTable { Code = (int)SDKErrorCode.SEND_PARAM_ERR , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.SDKErrorCode30).ToString() }
@@ -79,18 +79,18 @@ namespace Peaks_LightColorApplication.Model
         private ErrorTable[] mainWindowTable =
         new ErrorTable[]
         {
-             new ErrorTable { Code = (int)MainWindowErrorCode.MONITOR_INDICATION_ERR   , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorMonitorIndication).ToString() }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.DATA_READ_ERR            , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorDetaRead).ToString() }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.CSV_WRITE_ERR            , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorCsvPreservationWriting).ToString() + inputMessage1 }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.CSV_OPEN_ERR             , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorCsvPreservationOpening).ToString() }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.TAB_MEASUREMENT_COMM_ERR , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorMeasurementCommunication).ToString() }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.TAB_DIPLAY_WRMSG_ERR    , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorMeasurementWarning).ToString() }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.DATAGRID_ERR             , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorDataGrid).ToString() }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.GRAPH_SET_ERR            , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorGraphProperty).ToString() }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.PEAKSAPPLICATION_ERR     , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorEndApplication).ToString() }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.TIMERSET_CHANGE_ERR      , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorChangeCondition).ToString() }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.TIMER_INTERVAL_ERR       , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorIntervalWarning).ToString() }
-            ,new ErrorTable { Code = (int)MainWindowErrorCode.GRAPH_INPUT_ERR          , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorInputGraphProperty).ToString() }
+             new ErrorTable { Code = (int)MainWindowErrorCode.MonitorIndication        , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorMonitorIndication).ToString() }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.DetaRead                 , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorDetaRead).ToString() }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.CsvPreservationWriting   , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorCsvPreservationWriting).ToString() + inputMessage1 }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.CsvPreservationOpening   , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorCsvPreservationOpening).ToString() }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.MeasurementCommunication , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorMeasurementCommunication).ToString() }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.MeasurementWarning       , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorMeasurementWarning).ToString() }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.DataGrid                 , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorDataGrid).ToString() }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.GraphProperty            , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorGraphProperty).ToString() }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.EndApplication           , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorEndApplication).ToString() }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.ChangeCondition          , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorChangeCondition).ToString() }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.IntervalWarning          , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorIntervalWarning).ToString() }
+            ,new ErrorTable { Code = (int)MainWindowErrorCode.ErrorInputGraphProperty  , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorInputGraphProperty).ToString() }
         };
         #endregion "MainWindowTable"
 
@@ -99,22 +99,22 @@ namespace Peaks_LightColorApplication.Model
         private ErrorTable[] measurementTabTable =
         new ErrorTable[]
         {
-             new ErrorTable { Code = (int)SettingTabErrorCode.TAB_SET_APPLY_ERROR       , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorApply).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.TAB_TIME_SET_READ_ERROR   , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTimeSetting).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.LOAD_FILE_READ_ERROR      , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorFileRead).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.LOAD_FILE_WRITE_ERROR     , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorFileWrite).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.TAB_MEASUREMENT_ERROR     , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorMeasurement).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.TAB_MANUAL_TG_E_ERROR     , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTargetColorSpace).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.TAB_MANUAL_TG_W_ERROR     , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTargetConvert).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.TARGET_FILE_READ_ERROR    , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTargetFileRead).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.TARGET_FILE_WRITE_ERROR   , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTargetFileWrite).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.TAB_TARGET_SAMPLE_ERROR   , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTargetSampleRead).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.USER_CALIB_MES_ERROR      , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorUserCalibMeasurement).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.USER_CALIB_VALUE_ERROR    , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorUserCalibValue).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.USER_CALIB_FILE_WR_ERROR  , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorUserCalibWrite).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.USER_CALIB_FILE_RD_ERROR  , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorUserCalibRead).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.STATUS_REMOTE_OFF_ERROR   , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorRemoteOff).ToString() }
-            ,new ErrorTable { Code = (int)SettingTabErrorCode.USER_CALIB_RANGE_ERROR    , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorOutsideArea).ToString() }
+             new ErrorTable { Code = (int)SettingTabErrorCode.Apply                     , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorApply).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.TimeSetting               , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTimeSetting).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.FileRead                  , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorFileRead).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.FileWrite                 , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorFileWrite).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.Measurement               , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorMeasurement).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.TargetColorSpace          , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTargetColorSpace).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.TargetConvert             , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTargetConvert).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.TargetFileRead            , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTargetFileRead).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.TargetFileWrite           , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTargetFileWrite).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.TargetSampleRead          , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorTargetSampleRead).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.UserCalibMeasurement      , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorUserCalibMeasurement).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.UserCalibValue            , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorUserCalibValue).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.UserCalibWrite            , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorUserCalibWrite).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.UserCalibRead             , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorUserCalibRead).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.RemoteOff                 , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorRemoteOff).ToString() }
+            ,new ErrorTable { Code = (int)SettingTabErrorCode.OutsideArea               , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorOutsideArea).ToString() }
         };
         #endregion "MeasuremenTabTable"
 
@@ -123,15 +123,15 @@ namespace Peaks_LightColorApplication.Model
         private ErrorTable[] measurementValueTable =
         new ErrorTable[]
         {
-             new ErrorTable { Code = (int)DisplayValueErrorCode.VALID_OK             , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeValueOK).ToString() }
-            ,new ErrorTable { Code = (int)DisplayValueErrorCode.DISPLAY_OVER         , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeDisplayOver).ToString() }
-            ,new ErrorTable { Code = (int)DisplayValueErrorCode.PERFORMANCE_OVER     , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodePerformance).ToString() }
-            ,new ErrorTable { Code = (int)DisplayValueErrorCode.NO_TARGET            , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeNoTarget).ToString() }
-            ,new ErrorTable { Code = (int)DisplayValueErrorCode.COUNT_VALUE_OVER     , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeCountValue).ToString() }
-            ,new ErrorTable { Code = (int)DisplayValueErrorCode.MULTI_CALC_OVER      , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeCalculation).ToString() }
-            ,new ErrorTable { Code = (int)DisplayValueErrorCode.AD_OFFSET_OVER       , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeADOffset).ToString() }
-            ,new ErrorTable { Code = (int)DisplayValueErrorCode.AD_CONVERSION_UNDER  , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeADConversion).ToString() }
-            ,new ErrorTable { Code = (int)DisplayValueErrorCode.AUTO_NAMING_GRAPH_ERR, Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeAutoNaming).ToString() }
+             new ErrorTable { Code = (int)DisplayValueErrorCode.ValueOk              , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeValueOK).ToString() }
+            ,new ErrorTable { Code = (int)DisplayValueErrorCode.DisplayOver          , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeDisplayOver).ToString() }
+            ,new ErrorTable { Code = (int)DisplayValueErrorCode.Performance          , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodePerformance).ToString() }
+            ,new ErrorTable { Code = (int)DisplayValueErrorCode.NoTarget             , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeNoTarget).ToString() }
+            ,new ErrorTable { Code = (int)DisplayValueErrorCode.CountValue           , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeCountValue).ToString() }
+            ,new ErrorTable { Code = (int)DisplayValueErrorCode.Calculation          , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeCalculation).ToString() }
+            ,new ErrorTable { Code = (int)DisplayValueErrorCode.ADOffset             , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeADOffset).ToString() }
+            ,new ErrorTable { Code = (int)DisplayValueErrorCode.ADConversion         , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeADConversion).ToString() }
+            ,new ErrorTable { Code = (int)DisplayValueErrorCode.AutoNaming           , Message = TranslationManager.Instance.Translate(ErrorMessageTableconst.ErrorValueErrorCodeAutoNaming).ToString() }
         };
         #endregion "MeasuremenValueTable"
 
@@ -165,7 +165,7 @@ namespace Peaks_LightColorApplication.Model
                 // default and returns an empty string.
                 switch (index)
                 {
-                    case ErrorTableIndex.COM:
+                    case ErrorTableIndex.CommunicationCode:
                         // Returns the first COM entry whose Code equals the given code.
                         result = this.GetMessageData(code, comMessageTable);
                         break;
