@@ -188,7 +188,7 @@ namespace Peaks_LightColorApplication.View
                 // Must run after the list exists above. SetColorSpaceValue replaces the entry for
                 // the mode, and it silently does nothing when the list is still null.
                 this.SetColorSpaceValue(colorSpace, ch, d1, d2, d3);
-                coefArray[ch].ColorMode = colorSpace;
+                coefArray[ch].ColorModeId = colorSpace;
                 ClearLabelColor();
                 btnCancelforTarget.IsEnabled = true;
                 IsEnableButton(true);

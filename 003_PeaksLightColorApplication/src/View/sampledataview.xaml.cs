@@ -111,56 +111,56 @@ namespace Peaks_LightColorApplication.View
 
                 // These defaults apply to modes not listed below: such rows show zero in all three
                 // columns with the lv, x and y formats.
-                int xformat = (int)DisplayChromaticity.lv;
-                int yformat = (int)DisplayChromaticity.x;
-                int zformat = (int)DisplayChromaticity.y;
+                int xformat = (int)ColorSpaceId.Lv;
+                int yformat = (int)ColorSpaceId.x;
+                int zformat = (int)ColorSpaceId.y;
 
                 switch(mode)
                 {
                     // Tristimulus fills only X, because the Y and Z columns have been removed.
                     case Dradevio.ColorMode.Lv:
                         measuredX = value.LvValue.lv;
-                        xformat = (int)DisplayChromaticity.lv;
+                        xformat = (int)ColorSpaceId.Lv;
                         break;
                     case Dradevio.ColorMode.Lvxy:
                         measuredX = value.LvxyValue.Lv;
-                        xformat = (int)DisplayChromaticity.lv;
+                        xformat = (int)ColorSpaceId.Lv;
                         measuredY = value.LvxyValue.x;
-                        yformat = (int)DisplayChromaticity.x;
+                        yformat = (int)ColorSpaceId.x;
                         measuredZ = value.LvxyValue.y;
-                        zformat = (int)DisplayChromaticity.y;
+                        zformat = (int)ColorSpaceId.y;
                         break;
                     case Dradevio.ColorMode.Lvudvd:
                         measuredX = value.LvudvdValue.Lv;
-                        xformat = (int)DisplayChromaticity.lv;
+                        xformat = (int)ColorSpaceId.Lv;
                         measuredY = value.LvudvdValue.ud;
-                        yformat = (int)DisplayChromaticity.ud;
+                        yformat = (int)ColorSpaceId.SuDash;
                         measuredZ = value.LvudvdValue.vd;
-                        zformat = (int)DisplayChromaticity.vd;
+                        zformat = (int)ColorSpaceId.SvDash;
                         break;
                     case Dradevio.ColorMode.LvTcpDuv:
                         measuredX = value.LvTcpduv.Lv;
-                        xformat = (int)DisplayChromaticity.lv;
+                        xformat = (int)ColorSpaceId.Lv;
                         measuredY = value.LvTcpduv.Tcp;
-                        yformat = (int)DisplayChromaticity.cp;
+                        yformat = (int)ColorSpaceId.Tcp;
                         measuredZ = value.LvTcpduv.duv;
-                        zformat = (int)DisplayChromaticity.uv;
+                        zformat = (int)ColorSpaceId.Duv;
                         break;
                     case Dradevio.ColorMode.XYZ:
                         measuredX = value.XyzValue.X;
-                        xformat = (int)DisplayChromaticity.X;
+                        xformat = (int)ColorSpaceId.X;
                         measuredY = value.XyzValue.Y;
-                        yformat = (int)DisplayChromaticity.Y;
+                        yformat = (int)ColorSpaceId.Y;
                         measuredZ = value.XyzValue.Z;
-                        zformat = (int)DisplayChromaticity.Z;
+                        zformat = (int)ColorSpaceId.Z;
                         break;
                     case Dradevio.ColorMode.LvDwPe:
                         measuredX = value.LvDwPeValue.Lv;
-                        xformat = (int)DisplayChromaticity.lv;
+                        xformat = (int)ColorSpaceId.Lv;
                         measuredY = value.LvDwPeValue.Dw;
-                        yformat = (int)DisplayChromaticity.dw;
+                        yformat = (int)ColorSpaceId.Ramdad;
                         measuredZ = value.LvDwPeValue.Pe;
-                        zformat = (int)DisplayChromaticity.pe;
+                        zformat = (int)ColorSpaceId.Pe;
                         break;
                 }
 
