@@ -32,11 +32,10 @@ namespace Peaks_LightColorApplication.Model
         /// <returns>選択アイテムのインデックス</returns>
         public override int FindData(string data)
         {
-            // The search runs over the inherited Items of this collection, not ItemsData, so it
-            // finds only entries added to this object directly. It returns -1 when nothing
-            // matches, and a null ComboData in the list throws NullReferenceException.
+            // It returns -1 when nothing matches, and a null ComboData in the list throws
+            // NullReferenceException.
             int index = 0;
-            foreach (var item in Items)
+            foreach (var item in ItemsData)
             {
                 if (item.ComboData.Equals(data))
                 {

@@ -352,8 +352,7 @@ namespace Peaks_LightColorApplication.Model
             name = string.Empty;
             try
             {
-                // The first key below 9999 in enumeration order wins, not the lowest key. With
-                // keys {5, 3} enumerated in that order, 5 is chosen.
+                // The lowest key below 9999 wins, the same port that Connect(0) connects.
                 int findNum = 9999;
 
                 foreach (KeyValuePair<int, string> kvp in deviceList)
@@ -364,7 +363,7 @@ namespace Peaks_LightColorApplication.Model
                         num = kvp.Key;
                         name = kvp.Value;
                         ret = true;
-                        break;
+                        findNum = kvp.Key;
                     }
                 }
             }

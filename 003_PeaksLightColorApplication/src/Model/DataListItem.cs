@@ -296,9 +296,7 @@ namespace Peaks_LightColorApplication.Model
             set
             {
                 peakvalley = value;
-                // The change is raised as "Peak/Valley", not "PeakValley"; a listener has to match
-                // this exact string.
-                OnPropertyChanged("Peak/Valley");
+                OnPropertyChanged("PeakValley");
             }
         }
 
@@ -363,9 +361,7 @@ namespace Peaks_LightColorApplication.Model
             set
             {
                 chromadigit = value;
-                // Raised as "Chromadigit" with a lower-case d, which differs from the property
-                // name ChromaDigit.
-                OnPropertyChanged("Chromadigit");
+                OnPropertyChanged("ChromaDigit");
             }
         }
 
@@ -508,8 +504,7 @@ namespace Peaks_LightColorApplication.Model
             set
             {
                 sx = value;
-                // Raised as "x" rather than "Sx". Sy follows the same pattern and raises "y".
-                OnPropertyChanged("x");
+                OnPropertyChanged("Sx");
             }
         }
 
@@ -522,7 +517,7 @@ namespace Peaks_LightColorApplication.Model
             set
             {
                 sy = value;
-                OnPropertyChanged("y");
+                OnPropertyChanged("Sy");
             }
         }
 
@@ -535,10 +530,7 @@ namespace Peaks_LightColorApplication.Model
             set
             {
                 su = value;
-                // Raised as "u'". The property name spells the apostrophe as its character code
-                // 0x0027 because a C# identifier cannot contain one. V0x0027 does the same for
-                // "v'".
-                OnPropertyChanged("u'");
+                OnPropertyChanged("U0x0027");
             }
         }
 
@@ -551,7 +543,7 @@ namespace Peaks_LightColorApplication.Model
             set
             {
                 sv = value;
-                OnPropertyChanged("v'");
+                OnPropertyChanged("V0x0027");
             }
         }
 
@@ -564,8 +556,7 @@ namespace Peaks_LightColorApplication.Model
             set
             {
                 tcp = value;
-                // Raised as "Tcp", without the JIS suffix that the property name carries.
-                OnPropertyChanged("Tcp");
+                OnPropertyChanged("TcpJIS");
             }
         }
 
@@ -632,9 +623,7 @@ namespace Peaks_LightColorApplication.Model
             set
             {
                 rd = value;
-                // Raised under the label "λd[nm]", which includes the unit, rather than under the
-                // property name Ramdad.
-                OnPropertyChanged("λd[nm]");
+                OnPropertyChanged("Ramdad");
             }
         }
 
@@ -647,9 +636,7 @@ namespace Peaks_LightColorApplication.Model
             set
             {
                 rc = value;
-                // Raised under the label "λc[nm]", which includes the unit, rather than under the
-                // property name Ramdac.
-                OnPropertyChanged("λc[nm]");
+                OnPropertyChanged("Ramdac");
             }
         }
         /// <summary>

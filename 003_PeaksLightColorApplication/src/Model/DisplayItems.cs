@@ -213,9 +213,9 @@ namespace Peaks_LightColorApplication.Model
                 nameData.CsLsSelectd = sel;
                 csLsSelected = sel;
 
-                // With the CS tables there are 21 data attributes, 13 colour space items and 16
-                // conditions, giving 50 entries. Their ids are 0..20, 23..35 and 36..51. With the
-                // LS tables there are 21, 1 and 16 entries, giving 38.
+                // With the CS tables there are 23 data attributes, 13 colour space items and 18
+                // conditions, giving 54 entries. Their ids are 0..22, 23..35 and 36..53. With the
+                // LS tables there are 23, 1 and 18 entries, giving 42.
                 int targetIndex = 0;
                 int arrayIndex = 1;
 

@@ -93,9 +93,17 @@ namespace Peaks_LightColorApplication.Model
         /// </summary>
         private static string LuminanceUnit = "MeasCondLuminanceUnit";
         /// <summary>
+        /// Auto power off
+        /// </summary>
+        private static string AutoPowerOff = "MeasCondAutoPowerOff";
+        /// <summary>
         /// Brightness
         /// </summary>
         private static string Brightness = "MeasCondBrightness";
+        /// <summary>
+        /// Date format
+        /// </summary>
+        private static string DateFormat = "MeasCondDateFormat";
         /// <summary>
         /// Language
         /// </summary>
@@ -113,11 +121,11 @@ namespace Peaks_LightColorApplication.Model
         private string[][] csItemsName = new string[][]
         {
             new string[]{DataName, MeasurementDate, InstrumentName, SerialNumber, DataCheck, MeasurementTime, Target, UserClibCH, PeakValley, string.Empty,
-		    MeasurementMode, CloseupLens, ColorSpace, Figure, DisplayType, DataAquisition, MeasurementButton, LuminanceUnit, Brightness, Language,
+		    MeasurementMode, CloseupLens, ColorSpace, Figure, DisplayType, DataAquisition, MeasurementButton, LuminanceUnit, AutoPowerOff, Brightness, DateFormat, Language,
 		    PeriodicalCalibration},
             new string[]{"Lv", "x", "y", "UDash", "VDash", "Tcp", "duv", "CapX","CapY", "CapZ", "λd", "λc", "Pe"},
             new string[]{MeasurementTime, Target, UserClibCH, PeakValley, string.Empty, MeasurementMode, CloseupLens, ColorSpace, Figure, DisplayType,
-		    DataAquisition,MeasurementButton, LuminanceUnit, Brightness, Language, PeriodicalCalibration}
+		    DataAquisition,MeasurementButton, LuminanceUnit, AutoPowerOff, Brightness, DateFormat, Language, PeriodicalCalibration}
         };
 
         /// <summary>
@@ -126,10 +134,10 @@ namespace Peaks_LightColorApplication.Model
         private string[][] lsItemsName = new string[][]
         {
             new string[]{DataName, MeasurementDate, InstrumentName, SerialNumber, DataCheck, MeasurementTime, Target, UserClibCH, PeakValley, CCF, MeasurementMode, CloseupLens,
-		    string.Empty, string.Empty, DisplayType, DataAquisition, MeasurementButton, LuminanceUnit, Brightness, Language, PeriodicalCalibration},
+		    string.Empty, string.Empty, DisplayType, DataAquisition, MeasurementButton, LuminanceUnit, AutoPowerOff, Brightness, DateFormat, Language, PeriodicalCalibration},
             new string[]{"Lv"},
             new string[]{MeasurementTime, Target, UserClibCH, PeakValley, CCF, MeasurementMode, CloseupLens, string.Empty, string.Empty, DisplayType, DataAquisition,
-		    MeasurementButton, LuminanceUnit, Brightness, Language, PeriodicalCalibration} 
+		    MeasurementButton, LuminanceUnit, AutoPowerOff, Brightness, DateFormat, Language, PeriodicalCalibration} 
         };
 
         /// <summary>
@@ -159,11 +167,11 @@ namespace Peaks_LightColorApplication.Model
             string[][] csItemsName = new string[][]
             {
                 new string[]{DataName, MeasurementDate, InstrumentName, SerialNumber, DataCheck, MeasurementTime, Target, UserClibCH, PeakValley, string.Empty,
-		        MeasurementMode, CloseupLens, ColorSpace, Figure, DisplayType, DataAquisition, MeasurementButton, LuminanceUnit, Brightness, Language,
+		        MeasurementMode, CloseupLens, ColorSpace, Figure, DisplayType, DataAquisition, MeasurementButton, LuminanceUnit, AutoPowerOff, Brightness, DateFormat, Language,
 		        PeriodicalCalibration},
                 new string[]{"Lv", "x", "y", "UDash", "VDash", "Tcp", "duv", "CapX","CapY", "CapZ", "λd", "λc", "Pe"},
                 new string[]{MeasurementTime, Target, UserClibCH, PeakValley, string.Empty, MeasurementMode, CloseupLens, ColorSpace, Figure, DisplayType,
-		        DataAquisition,MeasurementButton, LuminanceUnit, Brightness, Language, PeriodicalCalibration}
+		        DataAquisition,MeasurementButton, LuminanceUnit, AutoPowerOff, Brightness, DateFormat, Language, PeriodicalCalibration}
             };
 
             // Fresh arrays replace the old fields, so arrays returned earlier by the getters are
@@ -174,10 +182,10 @@ namespace Peaks_LightColorApplication.Model
             string[][] lsItemsName = new string[][]
             {
                 new string[]{DataName, MeasurementDate, InstrumentName, SerialNumber, DataCheck, MeasurementTime, Target, UserClibCH, PeakValley, CCF, MeasurementMode, CloseupLens,
-		        string.Empty, string.Empty, DisplayType, DataAquisition, MeasurementButton, LuminanceUnit, Brightness, Language, PeriodicalCalibration},
+		        string.Empty, string.Empty, DisplayType, DataAquisition, MeasurementButton, LuminanceUnit, AutoPowerOff, Brightness, DateFormat, Language, PeriodicalCalibration},
                 new string[]{"Lv"},
                 new string[]{MeasurementTime, Target, UserClibCH, PeakValley, CCF, MeasurementMode, CloseupLens, string.Empty, string.Empty, DisplayType, DataAquisition,
-		        MeasurementButton, LuminanceUnit, Brightness, Language, PeriodicalCalibration} 
+		        MeasurementButton, LuminanceUnit, AutoPowerOff, Brightness, DateFormat, Language, PeriodicalCalibration} 
             };
 
             this.lsItemsName = lsItemsName;

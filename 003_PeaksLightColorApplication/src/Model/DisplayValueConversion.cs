@@ -992,7 +992,7 @@ namespace Peaks_LightColorApplication.Model
                     switch (mode)
                     {
                         // 三刺激値(XYZ)
-                        case Dradevio.ColorMode.ColorModeTriStimulus:
+                        case Dradevio.ColorMode.XYZ:
                             // Tristimulus is the one mode with no Lv in slot 0, so its differences
                             // are in X, Y and Z units.
                             wkData[0] = targetData.ColorSpaceValue["X"];
@@ -1001,35 +1001,35 @@ namespace Peaks_LightColorApplication.Model
                             break;
 
                         // 輝度
-                        case Dradevio.ColorMode.ColorModeU:
+                        case Dradevio.ColorMode.Lv:
                             // Luminance mode fills only slot 0. Slots 1 and 2 stay at 0, so their
                             // differences equal the raw sample values.
                             wkData[0] = targetData.ColorSpaceValue["Lv"];
                             break;
 
                         // Yxy
-                        case Dradevio.ColorMode.ColorModeYxy:
+                        case Dradevio.ColorMode.Lvxy:
                             wkData[0] = targetData.ColorSpaceValue["Lv"];
                             wkData[1] = targetData.ColorSpaceValue["x"];
                             wkData[2] = targetData.ColorSpaceValue["y"];
                             break;
 
                         // YuV
-                        case Dradevio.ColorMode.ColorModeYuv:
+                        case Dradevio.ColorMode.Lvudvd:
                             wkData[0] = targetData.ColorSpaceValue["Lv"];
                             wkData[1] = targetData.ColorSpaceValue["ud"];
                             wkData[2] = targetData.ColorSpaceValue["vd"];
                             break;
 
                         // YCT
-                        case Dradevio.ColorMode.ColorModeYCT:
+                        case Dradevio.ColorMode.LvTcpDuv:
                             wkData[0] = targetData.ColorSpaceValue["Lv"];
                             wkData[1] = targetData.ColorSpaceValue["Tcp"];
                             wkData[2] = targetData.ColorSpaceValue["Duv"];
                             break;
 
                         // 主光線(λdPe)
-                        case Dradevio.ColorMode.ColorModeLambda:
+                        case Dradevio.ColorMode.LvDwPe:
                             wkData[0] = targetData.ColorSpaceValue["Lv"];
                             wkData[1] = targetData.ColorSpaceValue["Dw"];
                             wkData[2] = targetData.ColorSpaceValue["Pe"];
@@ -1045,7 +1045,7 @@ namespace Peaks_LightColorApplication.Model
                     }
 
                     // PeのMax値が100%を超える場合
-                    if (Dradevio.ColorMode.ColorModeLambda == mode)
+                    if (Dradevio.ColorMode.LvDwPe == mode)
                     {
                         // The stored purity is capped at 100 before differencing. With a stored Pe
                         // of 104 and a sample of 90, the difference is 90 - 100 = -10.
@@ -1101,7 +1101,7 @@ namespace Peaks_LightColorApplication.Model
                     switch (mode)
                     {
                         // 輝度
-                        case Dradevio.ColorMode.ColorModeU:
+                        case Dradevio.ColorMode.Lv:
                             {
                                 // Luminance mode yields a one-element result. The CopyTo below
                                 // then overwrites only ratioData[0], and the rest keep FltMax.
@@ -1113,7 +1113,7 @@ namespace Peaks_LightColorApplication.Model
                             }
 
                         // Yxy
-                        case Dradevio.ColorMode.ColorModeYxy:
+                        case Dradevio.ColorMode.Lvxy:
                             {
                                 // Lv becomes a percentage of the reference, while x and y become
                                 // differences.
@@ -1125,7 +1125,7 @@ namespace Peaks_LightColorApplication.Model
                             }
 
                         // YuV
-                        case Dradevio.ColorMode.ColorModeYuv:
+                        case Dradevio.ColorMode.Lvudvd:
                             {
                                 // u' and v' are handled like x and y: Lv as a percentage, u' and
                                 // v' as differences.
@@ -1137,7 +1137,7 @@ namespace Peaks_LightColorApplication.Model
                             }
 
                         // YCT
-                        case Dradevio.ColorMode.ColorModeYCT:
+                        case Dradevio.ColorMode.LvTcpDuv:
                             {
                                 // Duv is read, but CalculatePercentLvDeltaTcp sets slot 2 to
                                 // DataNone, so no Duv comparison is shown.
@@ -1149,7 +1149,7 @@ namespace Peaks_LightColorApplication.Model
                             }
 
                         // 三刺激値(XYZ)
-                        case Dradevio.ColorMode.ColorModeTriStimulus:
+                        case Dradevio.ColorMode.XYZ:
                             {
                                 // All three tristimulus values become percentages of the
                                 // reference.
@@ -1161,7 +1161,7 @@ namespace Peaks_LightColorApplication.Model
                             }
 
                         // 主光線(λdPe)
-                        case Dradevio.ColorMode.ColorModeLambda:
+                        case Dradevio.ColorMode.LvDwPe:
                             {
                                 // The dominant wavelength and purity become differences in nm and
                                 // percentage points, and Lv a percentage.
@@ -1340,7 +1340,7 @@ namespace Peaks_LightColorApplication.Model
 
             // The capacity check is skipped for tristimulus and when value[3] is DataNone. value
             // must therefore have at least four elements.
-            if (!mode.Equals(Dradevio.ColorMode.ColorModeTriStimulus) &&
+            if (!mode.Equals(Dradevio.ColorMode.XYZ) &&
                 value[3] != DataNone)
             {
                 #region
@@ -1464,7 +1464,7 @@ namespace Peaks_LightColorApplication.Model
             }
 
             // fL→cd/㎡
-            if ((Dradevio.LuminanceUnit.UnitFl == unit) && (mode != Dradevio.ColorMode.ColorModeTriStimulus))
+            if ((Dradevio.LuminanceUnit.fL == unit) && (mode != Dradevio.ColorMode.XYZ))
             {
                 // ConvertFlToCd returns a four-element array. Only slots 0 to 2 are used below.
                 lums = this.ConvertFlToCd(value);
@@ -1547,13 +1547,13 @@ namespace Peaks_LightColorApplication.Model
             }
 
             // Any unit other than fL or cd/m² leaves result as three zeros.
-            if (measureUnit == Dradevio.LuminanceUnit.UnitFl)
+            if (measureUnit == Dradevio.LuminanceUnit.fL)
             {
                 // mode is not consulted here. Unlike CheckValueRange, tristimulus values would
                 // also be scaled in slot 0.
                 result = ConvertFlToCd(value);
             }
-            else if (measureUnit == Dradevio.LuminanceUnit.UnitCd)
+            else if (measureUnit == Dradevio.LuminanceUnit.cdm2)
             {
                 result = ConvertCdToFl(value);
             }
@@ -1581,7 +1581,7 @@ namespace Peaks_LightColorApplication.Model
             this.GetColorStringMap(globalColorMode, dispType, inputVal, out label, out tempVal);
             // 主光線Pe存在チェック
             // 未測定もしくは計算できない値の場合DP数が変わるようにする
-            if (globalColorMode == Dradevio.ColorMode.ColorModeLambda && inputVal[1] < 0)
+            if (globalColorMode == Dradevio.ColorMode.LvDwPe && inputVal[1] < 0)
             {
                 // 絶対値表示
                 if (dispType == Dradevio.DispType.DispAbs)
@@ -1648,9 +1648,9 @@ namespace Peaks_LightColorApplication.Model
             out IdsDisplayArea[] label, out double[] dispValue)
         {
             // 範囲外のカラーモードはラベルを割り当てない
-            if (color > Dradevio.ColorMode.ColorModeU)
+            if (color > Dradevio.ColorMode.Lv)
             {
-                // For a colour mode ordered after ColorModeU in the enum, the display type is
+                // For a colour mode ordered after Lv in the enum, the display type is
                 // forced to an undefined value. The switch then takes the default branch, and all
                 // labels stay at their default member.
                 dispType = (Dradevio.DispType)Byte.MaxValue;
@@ -1671,12 +1671,12 @@ namespace Peaks_LightColorApplication.Model
                         this.GetAbsColorId(color, out label);
                         break;
                     }
-                case Dradevio.DispType.DispDiff: // 差分表示
+                case Dradevio.DispType.DiffDisp: // 差分表示
                     {
                         this.GetDiffColorId(color, out label);
                         break;
                     }
-                case Dradevio.DispType.DispRatio: // 指示比表示
+                case Dradevio.DispType.RateDisp: // 指示比表示
                     {
                         this.GetRationColorId(color, out label);
                         break;
@@ -1700,8 +1700,8 @@ namespace Peaks_LightColorApplication.Model
             {
                 // Luminance mode shares the Yxy labels, so rows 1 and 2 are range-checked as x and
                 // y.
-                case Dradevio.ColorMode.ColorModeYxy:
-                case Dradevio.ColorMode.ColorModeU:
+                case Dradevio.ColorMode.Lvxy:
+                case Dradevio.ColorMode.Lv:
                     {
                         // 1行目 絶対値
                         label[0] = IdsDisplayArea.IdsLv;
@@ -1711,7 +1711,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsSy;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeYuv:
+                case Dradevio.ColorMode.Lvudvd:
                     {
                         // 1行目 絶対値
                         label[0] = IdsDisplayArea.IdsLv;
@@ -1723,7 +1723,7 @@ namespace Peaks_LightColorApplication.Model
                     }
                 // The third row is labelled Duv in absolute mode but IdsNull in difference and
                 // ratio modes, because no Duv comparison is computed.
-                case Dradevio.ColorMode.ColorModeYCT:// 色温度 Tcp in K
+                case Dradevio.ColorMode.LvTcpDuv:// 色温度 Tcp in K
                     {
                         // 1行目 絶対値
                         label[0] = IdsDisplayArea.IdsLv;
@@ -1733,7 +1733,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsDsuv;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeTriStimulus:// 三刺激値
+                case Dradevio.ColorMode.XYZ:// 三刺激値
                     {
                         // 1行目 絶対値
                         label[0] = IdsDisplayArea.IdsX;
@@ -1743,7 +1743,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsZ;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeLambda:// 主波長  λd in nm
+                case Dradevio.ColorMode.LvDwPe:// 主波長  λd in nm
                     {
                         // 1行目 絶対値
                         label[0] = IdsDisplayArea.IdsLv;
@@ -1772,8 +1772,8 @@ namespace Peaks_LightColorApplication.Model
             label = new IdsDisplayArea[3];
             switch (mode)
             {
-                case Dradevio.ColorMode.ColorModeYxy:
-                case Dradevio.ColorMode.ColorModeU:
+                case Dradevio.ColorMode.Lvxy:
+                case Dradevio.ColorMode.Lv:
                     {
                         // 1行目 差分表示
                         label[0] = IdsDisplayArea.IdsDLv;
@@ -1783,7 +1783,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsDSy;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeYuv:
+                case Dradevio.ColorMode.Lvudvd:
                     {
                         // 1行目 差分表示
                         label[0] = IdsDisplayArea.IdsDLv;
@@ -1793,7 +1793,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsDSvDash;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeYCT:// 色温度 Tcp in K
+                case Dradevio.ColorMode.LvTcpDuv:// 色温度 Tcp in K
                     {
                         // 1行目 差分表示
                         label[0] = IdsDisplayArea.IdsDLv;
@@ -1803,7 +1803,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsNull;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeTriStimulus:// 三刺激値
+                case Dradevio.ColorMode.XYZ:// 三刺激値
                     {
                         // 1行目 差分表示
                         label[0] = IdsDisplayArea.IdsDX;
@@ -1813,7 +1813,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsDZ;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeLambda:// 主波長  λd in nm
+                case Dradevio.ColorMode.LvDwPe:// 主波長  λd in nm
                     {
                         // 1行目 差分表示
                         label[0] = IdsDisplayArea.IdsDLv;
@@ -1842,8 +1842,8 @@ namespace Peaks_LightColorApplication.Model
             label = new IdsDisplayArea[3];
             switch (mode)
             {
-                case Dradevio.ColorMode.ColorModeYxy:
-                case Dradevio.ColorMode.ColorModeU:
+                case Dradevio.ColorMode.Lvxy:
+                case Dradevio.ColorMode.Lv:
                     {
                         // 1行目 指示比
                         label[0] = IdsDisplayArea.IdsRLv;
@@ -1853,7 +1853,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsDSy;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeYuv:
+                case Dradevio.ColorMode.Lvudvd:
                     {
                         // 1行目 指示比
                         label[0] = IdsDisplayArea.IdsRLv;
@@ -1863,7 +1863,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsDSvDash;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeYCT:// 色温度 Tcp in K
+                case Dradevio.ColorMode.LvTcpDuv:// 色温度 Tcp in K
                     {
                         // 1行目 指示比
                         label[0] = IdsDisplayArea.IdsRLv;
@@ -1873,7 +1873,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsNull;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeTriStimulus:// 三刺激値
+                case Dradevio.ColorMode.XYZ:// 三刺激値
                     {
                         // 1行目 指示比
                         label[0] = IdsDisplayArea.IdsRX;
@@ -1883,7 +1883,7 @@ namespace Peaks_LightColorApplication.Model
                         label[2] = IdsDisplayArea.IdsRZ;
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeLambda:// 主波長  λd in nm
+                case Dradevio.ColorMode.LvDwPe:// 主波長  λd in nm
                     {
                         // 1行目 指示比
                         label[0] = IdsDisplayArea.IdsRLv;
@@ -1990,22 +1990,22 @@ namespace Peaks_LightColorApplication.Model
 
             switch (mode)
             {
-                case Dradevio.ColorMode.ColorModeYxy:  /* Yxy       Y */
+                case Dradevio.ColorMode.Lvxy:  /* Yxy       Y */
                 // Luminance mode is treated as Yxy. Slots 1 and 2 must still hold usable x and y,
                 // or the formula divides by y.
-                case Dradevio.ColorMode.ColorModeU:    /* 輝度       Y */
+                case Dradevio.ColorMode.Lv:    /* 輝度       Y */
                     {
                         ret = this.ConvertYxyToXYZ(srData, out calculatedData);
                         calculatedData.CopyTo(xyz, 0);
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeYuv:  /* Y′u′v′     Y */
+                case Dradevio.ColorMode.Lvudvd:  /* Y′u′v′     Y */
                     {
                         ret = this.ConvertYuvToXYZ(srData, out calculatedData);
                         calculatedData.CopyTo(xyz, 0);
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeYCT:  /* YCT        Y */
+                case Dradevio.ColorMode.LvTcpDuv:  /* YCT        Y */
                     {
                         // The Tcp and Duv conversion always uses the 2° tables, whatever the
                         // actual observer.
@@ -2021,13 +2021,13 @@ namespace Peaks_LightColorApplication.Model
                         }
                         break;
                     }
-                case Dradevio.ColorMode.ColorModeTriStimulus: // XYZ       XYZ
+                case Dradevio.ColorMode.XYZ: // XYZ       XYZ
                     {
                         // Tristimulus data is already XYZ and is copied as is.
                         srData.CopyTo(xyz, 0);
                         break;
                     }       
-                case Dradevio.ColorMode.ColorModeLambda: // λdpe     Y
+                case Dradevio.ColorMode.LvDwPe: // λdpe     Y
                     {
                         // The third element tells dominant (+1) from complementary (-1). A
                         // complementary wavelength arrives negative and is made positive for the
