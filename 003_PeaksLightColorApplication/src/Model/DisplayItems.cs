@@ -555,6 +555,26 @@ namespace Peaks_LightColorApplication.Model
             return displayValue;
         }
 
+        /// <summary>
+        /// Set the display value of one monitor column. The list holds display type, display data
+        /// (DisplaySampleValue1..3) and error code as sent by the measurement; the values per
+        /// column are kept in a fourth entry, added on first use.
+        /// </summary>
+        /// <param name="paramList">Display type, display data, error code (and values per column)</param>
+        /// <param name="column">Monitor column</param>
+        /// <param name="index">Number of the display value (0:DisplaySampleValue1 - 2:DisplaySampleValue3)</param>
+        /// <param name="pass">0: first fill, 1: fill after the screen has been drawn (both write the same value)</param>
+        public void SetValueData(ref List<object> paramList, int column, int index, int pass)
+        {
+            if (paramList.Count < 4)
+            {
+                paramList.Add(new double[3]);
+            }
+
+            Dradevio.MeasurementData data = (Dradevio.MeasurementData)paramList[1];
+            ((double[])paramList[3])[column] = data.ColorSpaceValue["DisplaySampleValue" + (index + 1)];
+        }
+
         #region Private method
         /// <summary>
         /// Search id from item name.
