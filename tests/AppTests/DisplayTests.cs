@@ -3,7 +3,6 @@ using System.Globalization;
 using Dradevio;
 using Peaks_LightColorApplication.Model;
 using Peaks_LightColorApplication.Properties;
-using Peaks_LightColorApplication.ViewModel;
 using Selretec.Translation;
 using Xunit;
 
@@ -23,7 +22,7 @@ namespace AppTests
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             TranslationManager.Instance.TranslationProvider = new ResxTranslationProvider(
-                "Peaks_LightColorApplication.Properties.Resources", typeof(MainWindowViewModel).Assembly);
+                "Peaks_LightColorApplication.Properties.Resources", typeof(DisplayItems).Assembly);
         }
 
         /// <summary>
