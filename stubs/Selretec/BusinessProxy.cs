@@ -35,14 +35,11 @@ namespace Selretec.BusinessProxy
     public static class DeviceHandlerBALProxy
     {
         /// <summary>
-        /// Runs one job against the instrument.
+        /// Runs one job against the simulated instrument.
         /// </summary>
         public static DeviceJobResponse ExecuteJob(DeviceJob job, UserIdentity user)
         {
-            DeviceJobResponse response = new DeviceJobResponse { FailMessage = "No instrument" };
-            response.OutputValue["IdsObjReturnValue"] = new Dictionary<string, object>();
-            response.OutputValue["IDS_OBJ_VIEW_COMM_STATUS"] = new ViewCommunicationStatus { CommunicationErrorCode = "IDS_MS_COM_ERR" };
-            return response;
+            return SimulatedInstrument.Execute(job, user);
         }
     }
 }

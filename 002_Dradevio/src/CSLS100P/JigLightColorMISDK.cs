@@ -681,8 +681,8 @@ namespace Dradevio.CSLS100P
 
             //构造DeviceJob
             deviceJob = FillConnectObject(ref user, "SET_SUPPORT_MEMO", comPort);
-            // Only the memo fields are sent with the request. The number parameter is not added
-            // here.
+            // The memo number and the memo fields that are set are sent with the request.
+            deviceJob.InputSettings.Add("SupportNoteNo", number);
             SetInputSettingsExcludeNullItem(supportMemo);
 
             //调用代理，获取处理中心对象
