@@ -154,7 +154,7 @@ namespace Selretec.BusinessProxy
                     y = values[2];
                     break;
                 case 1:
-                    u = values[1] * 2 / 3;
+                    u = values[1];
                     v = values[2] * 2 / 3;
                     x = 3 * u / (2 * u - 8 * v + 4);
                     y = 2 * v / (2 * u - 8 * v + 4);

@@ -145,7 +145,8 @@ namespace Selretec.BusinessProxy
                     case "CALC_COLOR_VALUE_CALIB_COEF":
                         return Calibrate(input, 0);
                 }
-                if (connectedPort == null || user.ComPort != connectedPort)
+                // "COM-1" (the SDK's Target.All) addresses whichever instrument is connected.
+                if (connectedPort == null || (user.ComPort != connectedPort && user.ComPort != "COM-1"))
                 {
                     return NoLink(user.ComPort);
                 }
