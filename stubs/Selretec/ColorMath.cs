@@ -1,5 +1,5 @@
-// Stand-in for the instrument behind the maker's device-handling layer (written for this project):
-// the colour arithmetic of the simulated meter, worked from the public CIE definitions.
+// Stand-in for the maker's device-handling layer and the instrument behind it (written for this
+// project): the colour arithmetic of the simulated meter, worked from the public CIE definitions.
 using System;
 using System.Collections.Generic;
 

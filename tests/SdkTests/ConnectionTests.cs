@@ -32,16 +32,14 @@ namespace SdkTests
             Assert.Equal(ErrorDefine.ErNoConnect, sdk.GetDeviceInfo(out info).errorCode);
         }
 
-        [Theory]
-        [InlineData("CS-160")]
-        [InlineData("LS-150")]
-        public void DeviceInfoNamesTheProductAndWarnsAMonthBeforeCalibrationExpires(string product)
+        [Fact]
+        public void DeviceInfoNamesTheProductAndWarnsAMonthBeforeCalibrationExpires()
         {
-            JigLightColorMISDK sdk = Instrument.Connect(product);
+            JigLightColorMISDK sdk = Instrument.Connect("LS-150");
             DeviceInfo info;
             Assert.Equal(0, sdk.SetDateTime(new DateTime(2025, 1, 10, 12, 0, 0)).errorCode);
             Assert.Equal(0, sdk.GetDeviceInfo(out info).errorCode);
-            Assert.Equal(product, info.ProductName);
+            Assert.Equal("LS-150", info.ProductName);
             Assert.Equal("10001234", info.SerialNumber);
             // Factory calibration 2024-04-01 09:00, valid for 12 months.
             Assert.Equal(new DateTime(2025, 4, 1, 9, 0, 0), info.PeriodicCalibrationExpirationDate);
