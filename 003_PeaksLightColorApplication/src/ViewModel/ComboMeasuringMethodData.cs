@@ -104,7 +104,7 @@ namespace Peaks_LightColorApplication.ViewModel
             int i = 0;
             // Returns the zero-based position of the first exact, case-sensitive match. Returns -1
             // when none matches or data is null.
-            foreach (ComboValue<string> item in this.Items)
+            foreach (ComboValue<string> item in this.ItemsData)
             {
                 if (item.ComboData.Equals(data))
                 {

@@ -105,7 +105,7 @@ namespace Peaks_LightColorApplication.ViewModel
             int i = 0;
             // Returns the zero-based position of the first exact, case-sensitive match, or -1. The
             // texts are those translated at the last rebuild.
-            foreach (ComboValue<string> item in this.Items)
+            foreach (ComboValue<string> item in this.ItemsData)
             {
                 if (item.ComboData.Equals(data))
                 {

@@ -150,8 +150,7 @@ namespace Peaks_LightColorApplication.ViewModel
         public void UpdateData(ChartControl chartcontrol, ObservableCollection<DataListItem> dataList, List<MeasuredDataForGraph> dataForGraph, int graphColor)
         {
             // The extremes are reset before a full rebuild. Points are numbered from 1, so the
-            // first point passes dataCount 1 indirectly through FindMAxMin's reset only when the
-            // list has one entry; for longer lists the reset values of 0 stay part of the range.
+            // first point resets them again in FindMAxMin.
             ClearMaxMin();
             // graphColor selects the measured quantity and is also the index into targetData. The
             // order of these branches must match the order of the target array. Values outside
@@ -164,7 +163,7 @@ namespace Peaks_LightColorApplication.ViewModel
                     // Values that cannot be parsed are plotted as 0 and also count towards the
                     // min/max.
                     AddNewData(dataForGraph, lvcount, ConvertToDaubleFromMeasureData(dataList[lvcount - 1].Lv));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[lvcount - 1].Lv), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[lvcount - 1].Lv), lvcount);
                 }
             }
             else if (graphColor == 1)
@@ -172,7 +171,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int sx = 1; sx <= dataList.Count; sx++)
                 {
                     AddNewData(dataForGraph, sx, ConvertToDaubleFromMeasureData(dataList[sx - 1].Sx));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[sx - 1].Sx), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[sx - 1].Sx), sx);
                 }
             }
             else if (graphColor == 2)
@@ -180,7 +179,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int sy = 1; sy <= dataList.Count; sy++)
                 {
                     AddNewData(dataForGraph, sy, ConvertToDaubleFromMeasureData(dataList[sy - 1].Sy));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[sy - 1].Sy), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[sy - 1].Sy), sy);
                 }
             }
             else if (graphColor == 3)
@@ -188,7 +187,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int U = 1; U <= dataList.Count; U++)
                 {
                     AddNewData(dataForGraph, U, ConvertToDaubleFromMeasureData(dataList[U - 1].U0x0027));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[U - 1].U0x0027), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[U - 1].U0x0027), U);
                 }
             }
             else if (graphColor == 4)
@@ -196,7 +195,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int V = 1; V <= dataList.Count; V++)
                 {
                     AddNewData(dataForGraph, V, ConvertToDaubleFromMeasureData(dataList[V - 1].V0x0027));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[V - 1].V0x0027), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[V - 1].V0x0027), V);
                 }
             }
             else if (graphColor == 5)
@@ -204,7 +203,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int Tcp = 1; Tcp <= dataList.Count; Tcp++)
                 {
                     AddNewData(dataForGraph, Tcp, ConvertToDaubleFromMeasureData(dataList[Tcp - 1].TcpJIS));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Tcp - 1].TcpJIS), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Tcp - 1].TcpJIS), Tcp);
                 }
             }
             else if (graphColor == 6)
@@ -212,7 +211,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int Duv = 1; Duv <= dataList.Count; Duv++)
                 {
                     AddNewData(dataForGraph, Duv, ConvertToDaubleFromMeasureData(dataList[Duv - 1].Duv));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Duv - 1].Duv), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Duv - 1].Duv), Duv);
                 }
             }
             else if (graphColor == 7)
@@ -220,7 +219,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int X = 1; X <= dataList.Count; X++)
                 {
                     AddNewData(dataForGraph, X, ConvertToDaubleFromMeasureData(dataList[X - 1].X));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[X - 1].X), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[X - 1].X), X);
                 }
             }
             else if (graphColor == 8)
@@ -228,7 +227,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int Y = 1; Y <= dataList.Count; Y++)
                 {
                     AddNewData(dataForGraph, Y, ConvertToDaubleFromMeasureData(dataList[Y - 1].Y));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Y - 1].Y), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Y - 1].Y), Y);
                 }
             }
             else if (graphColor == 9)
@@ -236,7 +235,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int Z = 1; Z <= dataList.Count; Z++)
                 {
                     AddNewData(dataForGraph, Z, ConvertToDaubleFromMeasureData(dataList[Z - 1].Z));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Z - 1].Z), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Z - 1].Z), Z);
                 }
             }
             else if (graphColor == 10)
@@ -244,7 +243,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int Ramdad = 1; Ramdad <= dataList.Count; Ramdad++)
                 {
                     AddNewData(dataForGraph, Ramdad, ConvertToDaubleFromMeasureData(dataList[Ramdad - 1].Ramdad));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Ramdad - 1].Ramdad), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Ramdad - 1].Ramdad), Ramdad);
                 }
             }
             else if (graphColor == 11)
@@ -252,7 +251,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 for (int Pe = 1; Pe <= dataList.Count; Pe++)
                 {
                     AddNewData(dataForGraph, Pe, ConvertToDaubleFromMeasureData(dataList[Pe - 1].Pe));
-                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Pe - 1].Pe), dataList.Count);
+                    FindMAxMin(ConvertToDaubleFromMeasureData(dataList[Pe - 1].Pe), Pe);
                 }
             }
             chartcontrol.UpdateData();

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Globalization;
 using Selretec.Translation;
 using Peaks_LightColorApplication;
+using Peaks_LightColorApplication.Model;
 
 namespace Peaks_LightColorApplication.ViewModel
 {
@@ -1846,9 +1847,7 @@ namespace Peaks_LightColorApplication.ViewModel
             this.Measure = TranslationManager.Instance.Translate("Measure").ToString();
             this.Sample = TranslationManager.Instance.Translate("Sample").ToString();
             this.PeakValley = TranslationManager.Instance.Translate("PeakValley").ToString();
-            // Reads the key "MeasurementTime", the same key as MeasurementTime below, so Meastime
-            // and MeasurementTime always hold the same text.
-            this.Meastime = TranslationManager.Instance.Translate("MeasurementTime").ToString();
+            this.Meastime = TranslationManager.Instance.Translate("Meastime").ToString();
             this.MeastimeSec = TranslationManager.Instance.Translate("MeastimeSec").ToString();
             this.Target = TranslationManager.Instance.Translate("Target").ToString();
             this.CalibCH = TranslationManager.Instance.Translate("CalibCH").ToString();
@@ -1999,8 +1998,6 @@ namespace Peaks_LightColorApplication.ViewModel
             FileList.Add(TranslationManager.Instance.Translate("Sample").ToString());
 
             FileList.Add(TranslationManager.Instance.Translate("PeakValley").ToString());
-            // Uses the key "Meastime", while the Meastime property above reads "MeasurementTime",
-            // so this entry and that property can show different texts.
             FileList.Add(TranslationManager.Instance.Translate("Meastime").ToString());
             FileList.Add(TranslationManager.Instance.Translate("Target").ToString());
             FileList.Add(TranslationManager.Instance.Translate("CalibCH").ToString());

@@ -1,5 +1,4 @@
 using System;
-using DevExpress.Xpf.Grid;
 using Selretec.Translation;
 using Dradevio;
 using Peaks_LightColorApplication.Model;
@@ -29,7 +28,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 TranslationManager.Instance.Translate("NO110").ToString() };
             Lv lv = datalist.MeasValue.LvValue;
             Lvxy lvxyvalue = datalist.MeasValue.LvxyValue;
-            LvUdVd lvudvd = datalist.MeasValue.LvudvdValue;
+            Lvudvd lvudvd = datalist.MeasValue.LvudvdValue;
             LvTcpDuv lvtcpduv = datalist.MeasValue.LvTcpduv;
             XYZ xyz = datalist.MeasValue.XyzValue;
             LvDwPe lvdwpe = datalist.MeasValue.LvDwPeValue;
@@ -90,7 +89,7 @@ namespace Peaks_LightColorApplication.ViewModel
                         CalibCh = dataitems.ConvertDisplayValueString(datalist.CalibDataCh, DisplayData.Calib_Ch,
                             displayStyle, ZeroSuppress.ValstrNormal, true),
                         PeakValley = Enum.GetName(typeof(PeakValley), datalist.MeasInfo.PeakValley),
-                        CCF = MainWindow.MainInstance.GetInfoData().CcfOnOff == CCFMode.Off ? MainWindow.MainInstance.GetMainWindowViewModel().Off : dataitems.ConvertDisplayValueString(datalist.MeasInfo.CCF, DisplayData.CCF_Filter,
+                        CCF = MainWindow.MainInstance.GetInfoData().CcfOnOff == CCFMode.CcfOff ? MainWindow.MainInstance.GetMainWindowViewModel().Off : dataitems.ConvertDisplayValueString(datalist.MeasInfo.CCF, DisplayData.CCF_Filter,
                             displayStyle, ZeroSuppress.ValstrNormal, true),
                         MeasurementMode = (datalist.MeasInfo.SyncMeasurement == SyncMode.SyncMeas) ? MainWindow.MainInstance.GetMainWindowViewModel().Off : dataitems.ConvertDisplayValueString(datalist.MeasInfo.SyncFreq, DisplayData.Meas_Mode,
                             displayStyle, ZeroSuppress.ValstrNormal, true),
@@ -147,7 +146,7 @@ namespace Peaks_LightColorApplication.ViewModel
                         CalibCh = dataitems.ConvertDisplayValueString(datalist.CalibDataCh, DisplayData.Calib_Ch,
                             displayStyle, ZeroSuppress.ValstrNormal, true),
                         PeakValley = Enum.GetName(typeof(PeakValley), datalist.MeasInfo.PeakValley),
-                        CCF = MainWindow.MainInstance.GetInfoData().CcfOnOff == CCFMode.Off ? MainWindow.MainInstance.GetMainWindowViewModel().Off : dataitems.ConvertDisplayValueString(datalist.MeasInfo.CCF, DisplayData.CCF_Filter,
+                        CCF = MainWindow.MainInstance.GetInfoData().CcfOnOff == CCFMode.CcfOff ? MainWindow.MainInstance.GetMainWindowViewModel().Off : dataitems.ConvertDisplayValueString(datalist.MeasInfo.CCF, DisplayData.CCF_Filter,
                             displayStyle, ZeroSuppress.ValstrNormal, true),
                         MeasurementMode = (datalist.MeasInfo.SyncMeasurement == SyncMode.SyncMeas) ? MainWindow.MainInstance.GetMainWindowViewModel().Off : dataitems.ConvertDisplayValueString(datalist.MeasInfo.SyncFreq, DisplayData.Meas_Mode,
                             displayStyle, ZeroSuppress.ValstrNormal, true),
@@ -182,7 +181,7 @@ namespace Peaks_LightColorApplication.ViewModel
             SampleCount++;
         }
         // 日付変更
-        private string GetDateTime(MeasurementTime dt, DateFormat format)
+        private string GetDateTime(MeasTime dt, DateFormat format)
         {
             // Empty string is the result for an unrecognised format.
             string _DateTime = string.Empty;

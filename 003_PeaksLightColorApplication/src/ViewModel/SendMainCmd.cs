@@ -81,7 +81,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 Model.MeasureSettingInfo mi = ((MainWindow)this.parentWnd).GetInfoData();
                 // Sends the command when the mode changes, or when the mode stays manual and the
                 // time differs. In auto mode a new tm alone is ignored.
-                if ((mi.AutoManual.Equals(MeasTimeMode.MeasTimeModeManual) && tm != mi.ManualTime) ||
+                if ((mi.AutoManual.Equals(MeasTimeMode.Manual) && tm != mi.ManualTime) ||
                      !mi.AutoManual.Equals(status))
                 {
                     message = mi.SetAutoManualMode(comApi, status, tm);
@@ -186,7 +186,7 @@ namespace Peaks_LightColorApplication.ViewModel
             {
                 CommonControl cc = new CommonControl(comApi, this.parentWnd);
                 // Falls back to cd/m2 when no main window instance exists yet.
-                LuminanceUnit unit = MainWindow.MainInstance == null ? LuminanceUnit.KM_UNIT_CDM2 : MainWindow.MainInstance.GetInfoData().Unit;
+                LuminanceUnit unit = MainWindow.MainInstance == null ? LuminanceUnit.cdm2 : MainWindow.MainInstance.GetInfoData().Unit;
 
                 Stopwatch sw = new Stopwatch();
                 sw.Reset();
@@ -262,7 +262,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 // 測定値読込み
                 Dictionary<string, Dictionary<string, double>> measurementDataList;
                 System.DateTime mesDate;
-                LuminanceUnit unit = MainWindow.MainInstance == null ? LuminanceUnit.KM_UNIT_CDM2 : MainWindow.MainInstance.GetInfoData().Unit;
+                LuminanceUnit unit = MainWindow.MainInstance == null ? LuminanceUnit.cdm2 : MainWindow.MainInstance.GetInfoData().Unit;
                 message = comApi.MeasurePollingReadLatestData(out measurementDataList, out mesDate,unit);
                 // Unlike the one-shot path, only code 140 is treated as success here. Codes 45 and
                 // 50 pass through as errors, but the data is still converted.
@@ -396,14 +396,14 @@ namespace Peaks_LightColorApplication.ViewModel
                     MeasStatus status;
                     message = this.comApi.PollingMeasurement(out status);
                     // finish is latched by the caller across calls. It turns on at MEAS_COMPLETE
-                    // and turns off only when the device returns to MEAS_IDLE. Display data is
+                    // and turns off only when the device returns to Standby. Display data is
                     // read on every poll while it is on, so one trigger can yield several data
                     // sets.
                     if ((!finish) && (status == MeasStatus.MEAS_COMPLETE))
                     {
                         finish = true;
                     }
-                    else if ((finish) && (status == MeasStatus.MEAS_IDLE))
+                    else if ((finish) && (status == MeasStatus.Standby))
                     {
                         finish = false;
                     }
@@ -446,69 +446,66 @@ namespace Peaks_LightColorApplication.ViewModel
 
             try
             {
-                LuminanceUnit unit = MainWindow.MainInstance == null ? LuminanceUnit.KM_UNIT_CDM2 : MainWindow.MainInstance.GetInfoData().Unit;
+                LuminanceUnit unit = MainWindow.MainInstance == null ? LuminanceUnit.cdm2 : MainWindow.MainInstance.GetInfoData().Unit;
 
                 // Looks up an entry in measDic. A missing key leaves zeros and an empty id, and
                 // the returned message still shows success.
                 switch (colorSpace)
                 {
-                    case ColorMode.ColorModeAbsoluteTristimulus:
-                        if (measDic.ContainsKey((int)ColorMode.ColorModeAbsoluteTristimulus))
+                    case ColorMode.Lv:
+                        if (measDic.ContainsKey((int)ColorMode.Lv))
                         {
-                            Lv lv = (Lv)measDic[(int)ColorMode.ColorModeAbsoluteTristimulus];
+                            Lv lv = (Lv)measDic[(int)ColorMode.Lv];
                             data1 = lv.lv;
                             data2 = 0;
                             data3 = 0;
                             id = lv.Id;
                         }
                         break;
-                    case ColorMode.ColorModeYxy:
-                        if (measDic.ContainsKey((int)ColorMode.ColorModeYxy))
+                    case ColorMode.Lvxy:
+                        if (measDic.ContainsKey((int)ColorMode.Lvxy))
                         {
-                            Lvxy lvxy = (Lvxy)measDic[(int)ColorMode.ColorModeYxy];
+                            Lvxy lvxy = (Lvxy)measDic[(int)ColorMode.Lvxy];
                             data1 = lvxy.Lv;
                             data2 = lvxy.x;
                             data3 = lvxy.y;
                             id = lvxy.Id;
                         }
                         break;
-                    case ColorMode.ColorModeLvUpVp:
-                        // This case checks the Yxy key but reads the LvUpVp entry. A dictionary
-                        // with Yxy but no LvUpVp throws, the empty catch swallows it, and the
-                        // zeros are returned.
-                        if (measDic.ContainsKey((int)ColorMode.ColorModeYxy))
+                    case ColorMode.Lvudvd:
+                        if (measDic.ContainsKey((int)ColorMode.Lvudvd))
                         {
-                            Lvudvd lvudvd = (Lvudvd)measDic[(int)ColorMode.ColorModeLvUpVp];
+                            Lvudvd lvudvd = (Lvudvd)measDic[(int)ColorMode.Lvudvd];
                             data1 = lvudvd.Lv;
                             data2 = lvudvd.ud;
                             data3 = lvudvd.vd;
                             id = lvudvd.Id;
                         }
                         break;
-                    case ColorMode.ColorModeLvTCPDuv:
-                        if (measDic.ContainsKey((int)ColorMode.ColorModeLvTCPDuv))
+                    case ColorMode.LvTcpDuv:
+                        if (measDic.ContainsKey((int)ColorMode.LvTcpDuv))
                         {
-                            LvTcpDuv lvTcpDuv = (LvTcpDuv)measDic[(int)ColorMode.ColorModeLvTCPDuv];
+                            LvTcpDuv lvTcpDuv = (LvTcpDuv)measDic[(int)ColorMode.LvTcpDuv];
                             data1 = lvTcpDuv.Lv;
                             data2 = lvTcpDuv.Tcp;
                             data3 = lvTcpDuv.duv;
                             id = lvTcpDuv.Id;
                         }
                         break;
-                    case ColorMode.ColorModeXYZ_:
-                        if (measDic.ContainsKey((int)ColorMode.ColorModeXYZ_))
+                    case ColorMode.XYZ:
+                        if (measDic.ContainsKey((int)ColorMode.XYZ))
                         {
-                            XYZ xyz = (XYZ)measDic[(int)ColorMode.ColorModeXYZ_];
+                            XYZ xyz = (XYZ)measDic[(int)ColorMode.XYZ];
                             data1 = xyz.X;
                             data2 = xyz.Y;
                             data3 = xyz.Z;
                             id = xyz.Id;
                         }
                         break;
-                    case ColorMode.ColorModeLvDwPe:
-                        if (measDic.ContainsKey((int)ColorMode.ColorModeLvDwPe))
+                    case ColorMode.LvDwPe:
+                        if (measDic.ContainsKey((int)ColorMode.LvDwPe))
                         {
-                            LvDwPe lvDwPe = (LvDwPe)measDic[(int)ColorMode.ColorModeLvDwPe];
+                            LvDwPe lvDwPe = (LvDwPe)measDic[(int)ColorMode.LvDwPe];
                             data1 = lvDwPe.Lv;
                             data2 = lvDwPe.Dw;
                             data3 = lvDwPe.Pe;
@@ -535,11 +532,11 @@ namespace Peaks_LightColorApplication.ViewModel
 
             try
             {
-                LuminanceUnit unit = MainWindow.MainInstance == null ? LuminanceUnit.KM_UNIT_CDM2 : MainWindow.MainInstance.GetInfoData().Unit;
+                LuminanceUnit unit = MainWindow.MainInstance == null ? LuminanceUnit.cdm2 : MainWindow.MainInstance.GetInfoData().Unit;
 
                 switch (colorSpace)
                 {
-                    case ColorMode.ColorModeAbsoluteTristimulus:
+                    case ColorMode.Lv:
                         Lv sendLv = new Lv(unit, 0);
                         // Uses MainWindow.MainInstance.PeaksApi rather than comApi. If
                         // MainInstance is null, the unit falls back to cd/m2, but this dereference
@@ -552,7 +549,7 @@ namespace Peaks_LightColorApplication.ViewModel
                             data3 = 0;
                         }
                         break;
-                    case ColorMode.ColorModeYxy:
+                    case ColorMode.Lvxy:
                         Lvxy sendLvxy = new Lvxy(unit, 0, 0,0);
                         message = MainWindow.MainInstance.PeaksApi.ReadLatestRawData(sendLvxy);
                         if (message.errorCode == 0)
@@ -562,7 +559,7 @@ namespace Peaks_LightColorApplication.ViewModel
                             data3 = sendLvxy.y;
                         }
                         break;
-                    case ColorMode.ColorModeLvUpVp:
+                    case ColorMode.Lvudvd:
                         Lvudvd sendLvudvd = new Lvudvd(unit, 0, 0, 0);
                         message = MainWindow.MainInstance.PeaksApi.ReadLatestRawData(sendLvudvd);
                         if (message.errorCode == 0)
@@ -572,7 +569,7 @@ namespace Peaks_LightColorApplication.ViewModel
                             data3 = sendLvudvd.vd;
                         }
                         break;
-                    case ColorMode.ColorModeLvTCPDuv:
+                    case ColorMode.LvTcpDuv:
                         LvTcpDuv sendLvTcpDuv = new LvTcpDuv(unit, 0, 0, 0);
                         message = MainWindow.MainInstance.PeaksApi.ReadLatestRawData(sendLvTcpDuv);
                         if (message.errorCode == 0)
@@ -582,7 +579,7 @@ namespace Peaks_LightColorApplication.ViewModel
                             data3 = sendLvTcpDuv.duv;
                         }
                         break;
-                    case ColorMode.ColorModeXYZ_:
+                    case ColorMode.XYZ:
                         XYZ sendXyz = new XYZ(0, 0, 0);
                         message = MainWindow.MainInstance.PeaksApi.ReadLatestRawData(sendXyz);
                         if (message.errorCode == 0)
@@ -592,7 +589,7 @@ namespace Peaks_LightColorApplication.ViewModel
                             data3 = sendXyz.Z;
                         }
                         break;
-                    case ColorMode.ColorModeLvDwPe:
+                    case ColorMode.LvDwPe:
                         LvDwPe sendLvDwPe = new LvDwPe(unit, 0, 0, 0);
                         message = MainWindow.MainInstance.PeaksApi.ReadLatestRawData(sendLvDwPe);
                         if (message.errorCode == 0)
@@ -648,84 +645,84 @@ namespace Peaks_LightColorApplication.ViewModel
                 {
                     // 選択している軸データ取得
                     object outputData1;
-                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.ColorModeAbsoluteTristimulus, out outputData1);
+                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.Lv, out outputData1);
                     workLv.lv = ((Lv)outputData1).lv;
                     workLv.Date = mesDate;
                     lock (tempDic)
                     {
                         // Stores the shared working object itself, so all returned dictionaries
                         // point at the same six instances.
-                        tempDic.Add((int)ColorMode.ColorModeAbsoluteTristimulus, workLv);
+                        tempDic.Add((int)ColorMode.Lv, workLv);
                     }
                 },
                 () =>
                 {
                     // 選択している軸データ取得
                     object outputData1;
-                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.ColorModeYxy, out outputData1);
+                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.Lvxy, out outputData1);
                     workLvxy.Lv = ((Lvxy)outputData1).Lv;
                     workLvxy.x = ((Lvxy)outputData1).x;
                     workLvxy.y = ((Lvxy)outputData1).y;
                     workLvxy.Date = mesDate;
                     lock (tempDic)
                     {
-                        tempDic.Add((int)ColorMode.ColorModeYxy, workLvxy);
+                        tempDic.Add((int)ColorMode.Lvxy, workLvxy);
                     }
                 },
                 () =>
                 {
                     // 選択している軸データ取得
                     object outputData1;
-                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.ColorModeLvUpVp, out outputData1);
+                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.Lvudvd, out outputData1);
                     workLvudvd.Lv = ((Lvudvd)outputData1).Lv;
                     workLvudvd.ud = ((Lvudvd)outputData1).ud;
                     workLvudvd.vd = ((Lvudvd)outputData1).vd;
                     workLvudvd.Date = mesDate;
                     lock (tempDic)
                     {
-                        tempDic.Add((int)ColorMode.ColorModeLvUpVp, workLvudvd);
+                        tempDic.Add((int)ColorMode.Lvudvd, workLvudvd);
                     }
                 },
                 () =>
                 {
                     // 選択している軸データ取得
                     object outputData1;
-                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.ColorModeLvTCPDuv, out outputData1);
+                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.LvTcpDuv, out outputData1);
                     workLvTcpduv.Lv = ((LvTcpDuv)outputData1).Lv;
                     workLvTcpduv.Tcp = ((LvTcpDuv)outputData1).Tcp;
                     workLvTcpduv.duv = ((LvTcpDuv)outputData1).duv;
                     workLvTcpduv.Date = mesDate;
                     lock (tempDic)
                     {
-                        tempDic.Add((int)ColorMode.ColorModeLvTCPDuv, workLvTcpduv);
+                        tempDic.Add((int)ColorMode.LvTcpDuv, workLvTcpduv);
                     }
                 },
                 () =>
                 {
                     // 選択している軸データ取得
                     object outputData1;
-                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.ColorModeXYZ_, out outputData1);
+                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.XYZ, out outputData1);
                     workXyz.X = ((XYZ)outputData1).X;
                     workXyz.Y = ((XYZ)outputData1).Y;
                     workXyz.Z = ((XYZ)outputData1).Z;
                     workXyz.Date = mesDate;
                     lock (tempDic)
                     {
-                        tempDic.Add((int)ColorMode.ColorModeXYZ_, workXyz);
+                        tempDic.Add((int)ColorMode.XYZ, workXyz);
                     }
                 },
                 () =>
                 {
                     // 選択している軸データ取得
                     object outputData1;
-                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.ColorModeLvDwPe, out outputData1);
+                    MainWindow.MainInstance.GetSelectedDataFromMeasurementData(measurementDataList, unit, ColorMode.LvDwPe, out outputData1);
                     workLvDwPe.Lv = ((LvDwPe)outputData1).Lv;
                     workLvDwPe.Dw = ((LvDwPe)outputData1).Dw;
                     workLvDwPe.Pe = ((LvDwPe)outputData1).Pe;
                     workLvDwPe.Date = mesDate;
                     lock (tempDic)
                     {
-                        tempDic.Add((int)ColorMode.ColorModeLvDwPe, workLvDwPe);
+                        tempDic.Add((int)ColorMode.LvDwPe, workLvDwPe);
                     }
                 }
                 );
@@ -746,7 +743,7 @@ namespace Peaks_LightColorApplication.ViewModel
         public ReturnMessage TriggerModeOff()
         {
             ReturnMessage message = null;
-            message = this.comApi.SetTriggerOnOff(TriggerStatus.TriggerModeOff);
+            message = this.comApi.SetTriggerOnOff(TriggerStatus.Off);
             return message;
         }
     }

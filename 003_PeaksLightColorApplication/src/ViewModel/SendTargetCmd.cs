@@ -91,9 +91,9 @@ namespace Peaks_LightColorApplication.ViewModel
         {
             ReturnMessage rtnMsg = new ReturnMessage();
             Dictionary<ColorMode, MeasurementData> tempTargetData = new Dictionary<ColorMode, MeasurementData>();
-            // Starts as CIExyLv and stays that way when the read fails or throws before a mode is
+            // Starts as Lvxy and stays that way when the read fails or throws before a mode is
             // known.
-            colorMode = ColorMode.CIExyLv;
+            colorMode = ColorMode.Lvxy;
             try
             {
                 rtnMsg = GetTargetDataList(comApi, ch, out tempTargetData, out colorMode);
@@ -139,27 +139,27 @@ namespace Peaks_LightColorApplication.ViewModel
                 // ReturnMessage.
                 switch (colorMode)
                 {
-                    case ColorMode.Luminance:                   // Lv 
+                    case ColorMode.Lv:                   // Lv 
                         rtnMsg = ((LightColorMISDK)comApi).WriteTargetData(ch, (Lv)data, 0);
                         break;
 
-                    case ColorMode.CIExyLv:                     // x y Lv 
+                    case ColorMode.Lvxy:                     // x y Lv 
                         rtnMsg = ((LightColorMISDK)comApi).WriteTargetData(ch, (Lvxy)data, 0);
                         break;
 
-                    case ColorMode.CIEu_vLv:                    // u v Lv 
+                    case ColorMode.Lvudvd:                    // u v Lv 
                         rtnMsg = ((LightColorMISDK)comApi).WriteTargetData(ch, (Lvudvd)data, 0);
                         break;
 
-                    case ColorMode.TcpLv:                       // Tcp Lv 
+                    case ColorMode.LvTcpDuv:                       // Tcp Lv 
                         rtnMsg = ((LightColorMISDK)comApi).WriteTargetData(ch, (LvTcpDuv)data, 0);
                         break;
 
-                    case ColorMode.CIEXYZ:                      // X Y Z 
+                    case ColorMode.XYZ:                      // X Y Z 
                         rtnMsg = ((LightColorMISDK)comApi).WriteTargetData(ch, (XYZ)data, 0);
                         break;
 
-                    case ColorMode.PcLv:                        // Pc Lv 
+                    case ColorMode.LvDwPe:                        // Pc Lv 
                         rtnMsg = ((LightColorMISDK)comApi).WriteTargetData(ch, (LvDwPe)data, 0);
                         break;
                 }
@@ -182,11 +182,11 @@ namespace Peaks_LightColorApplication.ViewModel
             targetDic = new Dictionary<ColorMode, MeasurementData>();
 
             //データ個別取得
-            LuminanceUnit unit = (this.parentWnd == null) ? LuminanceUnit.Cd_m2 : parentWindow.GetInfoData().Unit;
+            LuminanceUnit unit = (this.parentWnd == null) ? LuminanceUnit.cdm2 : parentWindow.GetInfoData().Unit;
             MeasurementData targetData = null;
 
             XYZ getXYZ = new XYZ(0, 0, 0);
-            colorMode = ColorMode.CIExyLv;
+            colorMode = ColorMode.Lvxy;
 
             #region 変数宣言
             //---- Target用変数 ----
@@ -219,43 +219,41 @@ namespace Peaks_LightColorApplication.ViewModel
 
                 // Only lv gets its ColorModeId set here; every colour-space object shares the
                 // stored target's Id and Date.
-                lv.ColorModeId = ColorMode.Luminance;
+                lv.ColorModeId = ColorMode.Lv;
                 lv.Id = lvxy.Id = lvudvd.Id = lvTcpDuv.Id = pXYZ.Id = lvDwPe.Id = targetData.Id;
                 lv.Date = lvxy.Date = lvudvd.Date = lvTcpDuv.Date = pXYZ.Date = lvDwPe.Date = targetData.Date;
 
                 switch (colorMode)
                 {
-                    // A luminance-only target fills lvxy.Lv here, not lv; lv.lv is set only in the
-                    // non-CS branch below.
-                    case ColorMode.Luminance:       // 輝度 (Y)
-                        lvxy.Lv = targetData.ColorSpaceValue["Lv"];
+                    case ColorMode.Lv:       // 輝度 (Y)
+                        lv.lv = targetData.ColorSpaceValue["Lv"];
                         break;
 
-                    case ColorMode.CIExyLv:         // CIE x,y Lv
+                    case ColorMode.Lvxy:         // CIE x,y Lv
                         lvxy.Lv = targetData.ColorSpaceValue["Lv"];
                         lvxy.x = targetData.ColorSpaceValue["x"];
                         lvxy.y = targetData.ColorSpaceValue["y"];
                         break;
 
-                    case ColorMode.CIEu_vLv:        // CIE u' v' Lv
+                    case ColorMode.Lvudvd:        // CIE u' v' Lv
                         lvudvd.Lv = targetData.ColorSpaceValue["Lv"];
                         lvudvd.ud = targetData.ColorSpaceValue["ud"];
                         lvudvd.vd = targetData.ColorSpaceValue["vd"];
                         break;
 
-                    case ColorMode.TcpLv:           // Tcp Lv
+                    case ColorMode.LvTcpDuv:           // Tcp Lv
                         lvTcpDuv.Lv = targetData.ColorSpaceValue["Lv"];
                         lvTcpDuv.Tcp = targetData.ColorSpaceValue["Tcp"];
                         lvTcpDuv.duv = targetData.ColorSpaceValue["Duv"];
                         break;
 
-                    case ColorMode.CIEXYZ:          // CIE X Y Z
+                    case ColorMode.XYZ:          // CIE X Y Z
                         pXYZ.X = targetData.ColorSpaceValue["X"];
                         pXYZ.Y = targetData.ColorSpaceValue["Y"];
                         pXYZ.Z = targetData.ColorSpaceValue["Z"];
                         break;
 
-                    case ColorMode.PcLv:            // Pc Lv
+                    case ColorMode.LvDwPe:            // Pc Lv
                         lvDwPe.Lv = targetData.ColorSpaceValue["Lv"];
                         lvDwPe.Dw = targetData.ColorSpaceValue["Dw"];
                         lvDwPe.Pe = targetData.ColorSpaceValue["Pe"];
@@ -272,7 +270,7 @@ namespace Peaks_LightColorApplication.ViewModel
                 if (MainWindow.MainInstance.IsProductTypeCs() == true)
                 {
                     //Target値のXYZを使用して残り全ての色度モードを取得することで色度グラフ上に表示する
-                    if (colorMode != ColorMode.CIEXYZ)
+                    if (colorMode != ColorMode.XYZ)
                     {
                         // A non-XYZ target needs a separate XYZ read; on failure the six entries
                         // are still added with whatever was filled so far, and the failing code is
@@ -281,12 +279,12 @@ namespace Peaks_LightColorApplication.ViewModel
                         if (rtnMsg.errorCode != 0)
                         {
                             //data ng
-                            targetDic.Add(ColorMode.Luminance, lv);
-                            targetDic.Add(ColorMode.CIExyLv, lvxy);
-                            targetDic.Add(ColorMode.CIEu_vLv, lvudvd);
-                            targetDic.Add(ColorMode.TcpLv, lvTcpDuv);
-                            targetDic.Add(ColorMode.CIEXYZ, pXYZ);
-                            targetDic.Add(ColorMode.PcLv, lvDwPe);
+                            targetDic.Add(ColorMode.Lv, lv);
+                            targetDic.Add(ColorMode.Lvxy, lvxy);
+                            targetDic.Add(ColorMode.Lvudvd, lvudvd);
+                            targetDic.Add(ColorMode.LvTcpDuv, lvTcpDuv);
+                            targetDic.Add(ColorMode.XYZ, pXYZ);
+                            targetDic.Add(ColorMode.LvDwPe, lvDwPe);
                             return rtnMsg;
                         }
                     }
@@ -309,7 +307,7 @@ namespace Peaks_LightColorApplication.ViewModel
 
                     // The mode that was actually stored keeps the instrument's own values; only
                     // the other modes are overwritten with derived ones.
-                    if (colorMode != ColorMode.CIExyLv)
+                    if (colorMode != ColorMode.Lvxy)
                     {
                         itemDic = tmpDic["Lvxy"];
                         lvxy.Lv = itemDic["Lv"];
@@ -329,7 +327,7 @@ namespace Peaks_LightColorApplication.ViewModel
                             lvxy.Lv = conValue[0];
                         }
                     }
-                    if (colorMode != ColorMode.CIEu_vLv)
+                    if (colorMode != ColorMode.Lvudvd)
                     {
                         // Clear acts on the dictionary the previous block pulled out of tmpDic,
                         // not on a local copy.
@@ -348,7 +346,7 @@ namespace Peaks_LightColorApplication.ViewModel
                             lvudvd.Lv = conValue[0];
                         }
                     }
-                    if (colorMode != ColorMode.TcpLv)
+                    if (colorMode != ColorMode.LvTcpDuv)
                     {
                         itemDic.Clear();
                         itemDic = tmpDic["LvTcpDuv"];
@@ -365,7 +363,7 @@ namespace Peaks_LightColorApplication.ViewModel
                             lvTcpDuv.Lv = conValue[0];
                         }
                     }
-                    if (colorMode != ColorMode.CIEXYZ)
+                    if (colorMode != ColorMode.XYZ)
                     {
                         // XYZ values are copied without fL conversion, unlike Lv in the other
                         // modes.
@@ -373,7 +371,7 @@ namespace Peaks_LightColorApplication.ViewModel
                         pXYZ.Y = getXYZ.Y;
                         pXYZ.Z = getXYZ.Z;
                     }
-                    if (colorMode != ColorMode.PcLv)
+                    if (colorMode != ColorMode.LvDwPe)
                     {
                         itemDic.Clear();
                         itemDic = tmpDic["LvDwPe"];
@@ -400,12 +398,12 @@ namespace Peaks_LightColorApplication.ViewModel
 
                 // On success all six modes are always present, so callers may index any ColorMode
                 // without a key check.
-                targetDic.Add(ColorMode.Luminance, lv);
-                targetDic.Add(ColorMode.CIExyLv, lvxy);
-                targetDic.Add(ColorMode.CIEu_vLv, lvudvd);
-                targetDic.Add(ColorMode.TcpLv, lvTcpDuv);
-                targetDic.Add(ColorMode.CIEXYZ, pXYZ);
-                targetDic.Add(ColorMode.PcLv, lvDwPe);
+                targetDic.Add(ColorMode.Lv, lv);
+                targetDic.Add(ColorMode.Lvxy, lvxy);
+                targetDic.Add(ColorMode.Lvudvd, lvudvd);
+                targetDic.Add(ColorMode.LvTcpDuv, lvTcpDuv);
+                targetDic.Add(ColorMode.XYZ, pXYZ);
+                targetDic.Add(ColorMode.LvDwPe, lvDwPe);
             }
             return rtnMsg;
         }

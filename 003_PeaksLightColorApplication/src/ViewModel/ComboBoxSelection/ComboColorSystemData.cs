@@ -10,7 +10,7 @@ namespace Peaks_LightColorApplication.ViewModel.ComboBoxSelection
         public ComboColorSystemData()
         { FillItemsData(); }
 
-        public override event PropertyChangedEventHandler PropertyChanged;
+        protected override event PropertyChangedEventHandler PropertyChanged;
 
         public ObservableCollection<ComboValue<string>> ItemsData
         {
@@ -26,7 +26,7 @@ namespace Peaks_LightColorApplication.ViewModel.ComboBoxSelection
         {
             int Index = 0;
 
-            foreach (ComboValue<string> item in this.Items)
+            foreach (ComboValue<string> item in this.ItemsData)
             {
                 // The first match wins, so a duplicate entry reports the lower index.
                 if (item.ComboData.Equals(data)) { return Index; }

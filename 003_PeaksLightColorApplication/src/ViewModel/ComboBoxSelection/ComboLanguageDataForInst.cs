@@ -104,7 +104,7 @@ namespace Peaks_LightColorApplication.ViewModel.ComboBoxSelection
             int i = 0;
             // Returns the zero-based position of the first item whose text matches exactly
             // (ordinal, case-sensitive). Returns -1 when nothing matches or data is null.
-            foreach (ComboValue<string> item in this.Items)
+            foreach (ComboValue<string> item in this.ItemsData)
             {
                 if (item.ComboData.Equals(data))
                 {

@@ -176,12 +176,12 @@ namespace Peaks_LightColorApplication.ViewModel.ComboBoxSelection
         }
 
         /// <summary>
-        /// Searches Items, not ItemsData, and returns the zero-based index or -1 when absent.
+        /// Searches ItemsData and returns the zero-based index or -1 when absent.
         /// </summary>
         public override int FindData(string data)
         {
             int posi = 0;
-            foreach (ComboValue<string> combo in this.Items)
+            foreach (ComboValue<string> combo in this.ItemsData)
             {
                 if (combo.ComboData.Equals(data))
                 {

@@ -171,12 +171,12 @@ namespace Peaks_LightColorApplication.ViewModel.ComboBoxSelection
         }
 
         /// <summary>
-        /// Searches Items, not ItemsData; returns the index or -1.
+        /// Searches ItemsData; returns the index or -1.
         /// </summary>
         public override int FindData(string data)
         {
             int posi = 0;
-            foreach (ComboValue<string> combo in this.Items)
+            foreach (ComboValue<string> combo in this.ItemsData)
             {
                 if (combo.ComboData.Equals(data))
                 {
