@@ -172,15 +172,13 @@ namespace Dradevio
     }
 
     /// <summary>
-    /// Display type: absolute, difference or ratio to the target, and the two CCT-mode types.
+    /// Display type: absolute, difference or ratio to the target.
     /// </summary>
     public enum DispType
     {
         DispAbs = 0,
         DiffDisp = 1,
-        RateDisp = 2,
-        Cct = 3,
-        Cc = 4
+        RateDisp = 2
     }
 
     /// <summary>

@@ -253,10 +253,10 @@ namespace Peaks_LightColorApplication
                                     ChangeActiveMinorTab(ActiveTab.MEASUREMENTCOND);
                                     if (infoData.ColorMode == Dradevio.ColorMode.LvTcpDuv)
                                     {
-                                        // In CCT mode, the Cp and Dp display types show only two
+                                        // In CCT mode, the difference and ratio display types show only two
                                         // values, so the third field is cleared.
-                                        if (infoData.DisplayType == Dradevio.DispType.Cct ||
-                                            infoData.DisplayType == Dradevio.DispType.Cc)
+                                        if (infoData.DisplayType == Dradevio.DispType.DiffDisp ||
+                                            infoData.DisplayType == Dradevio.DispType.RateDisp)
                                         {
                                             SampleData3.Text = string.Empty;
                                         }

@@ -663,10 +663,10 @@ namespace Peaks_LightColorApplication
                     {
                         SampleData2.Text = "-----";
                         SampleData2.Foreground = GetErrorColor();
-                        // In the Cct and Cc display modes the third field is left empty rather
+                        // In the difference and ratio display modes the third field is left empty rather
                         // than showing dashes.
-                        if (currentData.DispData.DisplayMode == DispType.Cct
-                         || currentData.DispData.DisplayMode == DispType.Cc)
+                        if (currentData.DispData.DisplayMode == DispType.DiffDisp
+                         || currentData.DispData.DisplayMode == DispType.RateDisp)
                         {
                             SampleData3.Text = string.Empty;
                         }
@@ -679,8 +679,8 @@ namespace Peaks_LightColorApplication
                     else
                     {
                         DisplayDispValue(SampleData2, currentData.DispData.Value2, Constants.COUNT_1, ColorSpaceId.Tcp, this.infoData.DisplayType, currentData.DispData.ErrorInfo);
-                        if (currentData.DispData.DisplayMode == DispType.Cct
-                         || currentData.DispData.DisplayMode == DispType.Cc)
+                        if (currentData.DispData.DisplayMode == DispType.DiffDisp
+                         || currentData.DispData.DisplayMode == DispType.RateDisp)
                         {
                             // NaNは入らないため特別な処理は必要ない
                             SampleData3.Text = "";
