@@ -59,7 +59,8 @@ namespace AppTests
             Type[] tables =
             {
                 typeof(ApplicationConst), typeof(ErrorMessageTableconst), typeof(DisplayListItemconst),
-                typeof(ComboCloseUpLensConst), typeof(ComboSyncDataConst)
+                typeof(ComboCloseUpLensConst), typeof(ComboSyncDataConst), typeof(AutoManualSaveDataConst),
+                typeof(ColorDispTypeDataConst)
             };
             foreach (Type table in tables)
             {

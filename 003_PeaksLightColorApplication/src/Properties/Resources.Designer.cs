@@ -174,7 +174,7 @@ namespace Peaks_LightColorApplication.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Performance security function - Chroma outside the allowable range (regular value within 30%).
+        ///   Looks up a localized string similar to Normal.
         /// </summary>
         public static string NORMAL_VALUE_STRING {
             get {
