@@ -60,7 +60,7 @@ namespace Selretec.BusinessProxy
             { "DisplayType", 0 }, { "ColorSpace", 0 }, { "MeasurementTimeMode", 0 }, { "ManualMeasurementTime", 1.0 },
             { "SynchronizingMode", 0 }, { "SynchronizingFrequency", 60.0 }, { "CloseUpLens", 0 }, { "LuminanceUnit", 0 },
             { "PeakValley", 0 }, { "SaveMode", 0 }, { "DisplayDigit", (short)4 }, { "CCFMode", 0 },
-            { "CCFCoefficient", 1.0 }, { "UserCalibrationNo", 0 }, { "TargetNo", 1 }, { "LuminanceUnitMenuEnable", 1 }
+            { "CCFCoefficient", 1.0 }, { "UserCalibrationNo", 0 }, { "TargetNo", 0 }, { "LuminanceUnitMenuEnable", 1 }
         };
 
         /// <summary>Product and maintenance information.</summary>
@@ -195,6 +195,8 @@ namespace Selretec.BusinessProxy
                         return NoData();
                     }
                     updated = false;
+                    // A one-shot measurement is over once its data has been read.
+                    measurementState = repeating ? measurementState : 0;
                     return Answer(SampleData(latest, command.Contains("NON_USER") ? latest.Raw : latest.Calibrated, unit, false));
                 case "READ_DISPLAY_VALUE":
                     return Answer(DisplayValues());
