@@ -50,6 +50,9 @@ namespace SdkTests
             InstrumentStatus status = InstrumentStatus.FileAccess;
             Assert.Equal(0, sdk.GetInstrumentStatus(ref status).errorCode);
             Assert.Equal(InstrumentStatus.Idle, status);
+            string version;
+            sdk.GetSDKVersion(out version);
+            Assert.Equal("Dradevio : 1.0.0.0", version);
         }
 
         [Fact]
