@@ -882,9 +882,17 @@ namespace Peaks_LightColorApplication
                     SettingTab.IsEnabled = true;
                 }
                 // The re-entry flag is cleared only after the dialog and button reset, and
-                // cutoffMesssage is set in the same step, so further calls stay blocked.
+                // cutoffMesssage is set in the same step, so further calls stay blocked until a
+                // reconnection clears it.
                 displayCutofBody = false;
                 cutoffMesssage = true;      // 切断メッセージフラグ設定
+
+                // Watches for the instrument again, as at start, while the reconnection dialog is
+                // open; ConnectDisplay closes it on a reconnection or on its return button.
+                connectTaskObj = new ConnectionWatchTask(this, peaksApi);
+                connectTaskObj.ConnectDisplayEvent += new ConnectDiplayEventHandler(ConnectDisplay);
+                connectTaskObj.InitializeTask();
+                Reconnection();
             }
         }
 

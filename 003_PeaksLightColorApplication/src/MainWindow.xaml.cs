@@ -601,6 +601,13 @@ namespace Peaks_LightColorApplication
                             MeasureCond.AllApplyColorClear();
                             UserCalibration.ClearLabelColor();
                             TargetSetting.ClearLabelColor();
+                            // Reconnected: the reconnection dialog closes (a closed one stays
+                            // closed), and a later loss is handled again.
+                            if (reconnectionDlg != null)
+                            {
+                                reconnectionDlg.Close();
+                            }
+                            cutoffMesssage = false;
                         }
                         else if (ret == loadStep)
                         {
@@ -713,6 +720,15 @@ namespace Peaks_LightColorApplication
                     else if (e.SequenceNumber == SequenceNumber.StartInterval)
                     {
                         StartIntervalMeasurement();
+                    }
+                    else if (e.SequenceNumber == SequenceNumber.Reconnection)
+                    {
+                        // The reconnection dialog's return: the watch stops and the program stays
+                        // disconnected. The watcher may itself be waiting in Dispatcher.Invoke, so
+                        // it is cancelled and waited for off the UI thread.
+                        ConnectionWatchTask watcher = connectTaskObj;
+                        System.Threading.Tasks.Task.Run(() => watcher.CancelTask());
+                        reconnectionDlg.Close();
                     }
                 };
                 // Dispatcher.Invoke is synchronous, so the device-side thread that raised this

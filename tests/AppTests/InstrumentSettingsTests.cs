@@ -9,6 +9,7 @@ namespace AppTests
     /// <summary>
     /// The settings cache read from and written to the instrument stand-in through the SDK.
     /// </summary>
+    [Collection("Instrument")]
     public class InstrumentSettingsTests
     {
         private readonly JigLightColorMISDK api = JigLightColorMISDK.GetInstance();

@@ -102,6 +102,9 @@ namespace Peaks_LightColorApplication.Model
                 // The lambdas capture this local, so the continuation sees the last code that
                 // ConnectStart returned, or KmSuccess if no device was ever found.
                 int ret = ErrorDefine.KmSuccess;
+                // A fresh watch: it loops until the instrument is connected again or it is stopped.
+                connectTaskStop = true;
+                comPreparations = false;
 
                 // 接続監視タスクを開始する
                 this.connectWatchTasks = Task.Factory.StartNew(() =>
@@ -109,8 +112,8 @@ namespace Peaks_LightColorApplication.Model
                     // Was cancellation already requested?
                     token.ThrowIfCancellationRequested();
 
-                    // connectTaskStop is static, starts true and is only ever set to false here.
-                    // Once any instance stops, a later ConnectTask call leaves this loop at once.
+                    // connectTaskStop is static and set true when a watch starts. Once any
+                    // instance stops, every running loop leaves at its next check.
                     while (connectTaskStop)
                     {
                         if (token.IsCancellationRequested == true)
