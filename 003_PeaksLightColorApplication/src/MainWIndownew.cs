@@ -191,8 +191,16 @@ namespace Peaks_LightColorApplication
                             MeasData.DataCheck = DataCheck;
 
                             // Settings missing from a target entry fall back to fixed values:
-                            // manual time 0.1, sync frequency 20.0, close-up Measurement, both
-                            // channels 0, CCF 1.0.
+                            // time mode Auto, manual time 0.1, sync mode off, sync frequency 20.0,
+                            // close-up Measurement, both channels 0, CCF 1.0.
+                            if (TargetDataList[Listidx].ContainsKey("MeasurementTimeMode"))
+                            {
+                                MeasData.MeasInfo.AutoManual = (Dradevio.MeasTimeMode)TargetDataList[Listidx]["MeasurementTimeMode"];
+                            }
+                            else
+                            {
+                                MeasData.MeasInfo.AutoManual = Dradevio.MeasTimeMode.Auto;
+                            }
                             if (TargetDataList[Listidx].ContainsKey("ManualMeasurementTime"))
                             {
                                 MeasData.MeasInfo.ManualTime = Convert.ToDouble(TargetDataList[Listidx]["ManualMeasurementTime"]);
@@ -200,6 +208,14 @@ namespace Peaks_LightColorApplication
                             else
                             {
                                 MeasData.MeasInfo.ManualTime = 0.1;
+                            }
+                            if (TargetDataList[Listidx].ContainsKey("SynchronizingMode"))
+                            {
+                                MeasData.MeasInfo.SyncMeasurement = (Dradevio.SyncMode)TargetDataList[Listidx]["SynchronizingMode"];
+                            }
+                            else
+                            {
+                                MeasData.MeasInfo.SyncMeasurement = Dradevio.SyncMode.SyncMeas;
                             }
                             if (TargetDataList[Listidx].ContainsKey("SynchronizingFrequency"))
                             {
