@@ -107,9 +107,9 @@ namespace Peaks_LightColorApplication.ViewModel
                         Language = Enum.GetName(typeof(DisplayLanguage), datalist.Language),
                         CalibrationAlert = Enum.GetName(typeof(PeriodicCalibNotify), datalist.PeriodicalCaribration)
                     };
-                    // With English display language, a foot-lambert unit is shown as "----" rather
+                    // With Japanese display language, a foot-lambert unit is shown as "----" rather
                     // than "fL". The cd/m² label is never replaced.
-                    if (item.LuminanceUnit == "fL" && MainWindow.MainInstance.DispLanguage == (int)Dradevio.DisplayLanguage.English)
+                    if (item.LuminanceUnit == "fL" && MainWindow.MainInstance.DispLanguage == (int)Dradevio.DisplayLanguage.Japanese)
                     {
                         item.LuminanceUnit = "----";
                     }
@@ -166,7 +166,7 @@ namespace Peaks_LightColorApplication.ViewModel
                     };
                     // Same unit masking rule as the luminance-only branch, so both model families
                     // label units identically.
-                    if (item.LuminanceUnit == "fL" && MainWindow.MainInstance.DispLanguage == (int)Dradevio.DisplayLanguage.English)
+                    if (item.LuminanceUnit == "fL" && MainWindow.MainInstance.DispLanguage == (int)Dradevio.DisplayLanguage.Japanese)
                     {
                         item.LuminanceUnit = "----";
                     }
