@@ -283,7 +283,7 @@ namespace Dradevio
                 correctDataDictionaryList.Add(xyz.ColorSpaceValue);
             }
             // XYZ data has no luminance unit, so candela per square metre is passed only to fill
-            // the parameter. HasLuminanceUnit returns false for COLOR_XYZ, so it is never sent.
+            // the parameter. HasLuminanceUnit returns false for ColorMode.XYZ, so it is never sent.
             ColorMode colorMode = ColorMode.XYZ;
             LuminanceUnit unit = LuminanceUnit.cdm2;
             return CommonSetMatrixCalib(calibrationCh, measurementDataDictionaryList, correctDataDictionaryList, type, id, colorMode, comPort, unit);

@@ -299,7 +299,7 @@ namespace Peaks_LightColorApplication
         {
             List<Dradevio.MeasurementData> calibDataList = userCalibData.MeasurementDataList;
             List<Dradevio.MeasurementData> correctDataList = userCalibData.CorrectDataList;
-            // Calibration values are rescaled only outside TriStimulusColorimeter mode, and only
+            // Calibration values are rescaled only outside ColorMode.XYZ mode, and only
             // element 0 of each list. Both lists must hold at least one entry, or indexing throws.
             if (mode != Dradevio.ColorMode.XYZ)
             {
