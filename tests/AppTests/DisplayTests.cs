@@ -11,6 +11,7 @@ namespace AppTests
     /// <summary>
     /// Judging, converting, formatting and decoding a reading for display.
     /// </summary>
+    [Collection("TranslationManager")]
     public class DisplayTests
     {
         private const double DataNone = float.MaxValue;
@@ -21,6 +22,7 @@ namespace AppTests
         public DisplayTests()
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            TranslationManager.Instance.CurrentLanguage = CultureInfo.InvariantCulture;
             TranslationManager.Instance.TranslationProvider = new ResxTranslationProvider(
                 "Peaks_LightColorApplication.Properties.Resources", typeof(DisplayItems).Assembly);
         }

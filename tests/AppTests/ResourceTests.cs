@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Resources;
 using Peaks_LightColorApplication;
 using Peaks_LightColorApplication.Model;
 using Peaks_LightColorApplication.Properties;
@@ -14,8 +15,10 @@ namespace AppTests
 {
     /// <summary>
     /// The program's texts: the captions the main view model loads, and a text for every key the
-    /// code looks up.
+    /// code looks up. Languageload changes the language of the one TranslationManager, so these
+    /// tests do not run beside DisplayTests.
     /// </summary>
+    [Collection("TranslationManager")]
     public class ResourceTests
     {
         /// <summary>
@@ -28,29 +31,30 @@ namespace AppTests
         }
 
         /// <summary>
-        /// English ("0") reads the neutral texts; Japanese ("1") has no texts of its own and falls
-        /// back to them.
+        /// English ("0") reads the neutral texts, Japanese ("1") the texts of the ja satellite.
         /// </summary>
         [Theory]
-        [InlineData("0")]
-        [InlineData("1")]
-        public void LanguageloadTakesTheCaptionsFromTheResources(string languageIndex)
+        [InlineData("0", "Measure", "Peak/Valley", "Error & Warning Message", "Measurement time")]
+        [InlineData("1", "測定", "ピーク・バレー", "エラー・警告メッセージ", "測定時間")]
+        public void LanguageloadTakesTheCaptionsFromTheResources(string languageIndex, string measure,
+            string peakValley, string errorWarningMessage, string measurementTime)
         {
             MainWindowViewModel viewmodel = new MainWindowViewModel();
             viewmodel.LanguageIndex = languageIndex;
 
             viewmodel.Languageload();
 
-            Assert.Equal("Measure", viewmodel.MeasBtn);
-            Assert.Equal("Peak/Valley", viewmodel.PeakValley);
-            Assert.Equal("Error & Warning Message", viewmodel.ErrorWarningMessage);
+            Assert.Equal(measure, viewmodel.MeasBtn);
+            Assert.Equal(peakValley, viewmodel.PeakValley);
+            Assert.Equal(errorWarningMessage, viewmodel.ErrorWarningMessage);
             Assert.Equal(13, viewmodel.FileList.Count);
-            Assert.Equal("Measurement time", viewmodel.FileList[4]);
+            Assert.Equal(measurementTime, viewmodel.FileList[4]);
         }
 
         /// <summary>
         /// The keys come from the code itself: the constant key tables, the column names of the
-        /// measurement list for both instrument kinds, and the properties of Resources.
+        /// measurement list for both instrument kinds, and the properties of Resources. The Japanese
+        /// set is read without fallback, so a key it lacks counts as missing.
         /// </summary>
         [Fact]
         public void EveryKeyTheCodeReadsHasAText()
@@ -77,9 +81,13 @@ namespace AppTests
             keys.AddRange(typeof(Resources).GetProperties(BindingFlags.Public | BindingFlags.Static)
                 .Where(property => property.PropertyType == typeof(string)).Select(property => property.Name));
 
+            ResourceSet japanese = Resources.ResourceManager.GetResourceSet(new CultureInfo("ja"), true, false);
+            Assert.NotNull(japanese);
+
             // An empty name is a blank column, not a key.
             List<string> missing = keys.Where(key => key.Length > 0).Distinct()
-                .Where(key => Resources.ResourceManager.GetString(key, CultureInfo.InvariantCulture) == null).ToList();
+                .Where(key => Resources.ResourceManager.GetString(key, CultureInfo.InvariantCulture) == null
+                    || japanese.GetString(key) == null).ToList();
 
             Assert.True(keys.Count > 250);
             Assert.Empty(missing);
