@@ -60,17 +60,17 @@ namespace Peaks_LightColorApplication.Model
         }
         public string DLValue
         {
-            set { this.dlValue = value; this.OnPropertyChanged("dLValue"); }
+            set { this.dlValue = value; this.OnPropertyChanged("DLValue"); }
             get { return this.dlValue; }
         }
         public string DAValue
         {
-            set { this.daValue = value; this.OnPropertyChanged("dAValue"); }
+            set { this.daValue = value; this.OnPropertyChanged("DAValue"); }
             get { return this.daValue; }
         }
         public string DBValue
         {
-            set { this.dbValue = value; this.OnPropertyChanged("dBValue"); }
+            set { this.dbValue = value; this.OnPropertyChanged("DBValue"); }
             get { return this.dbValue; }
         }
     }
