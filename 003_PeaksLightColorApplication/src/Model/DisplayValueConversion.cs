@@ -2157,16 +2157,16 @@ namespace Peaks_LightColorApplication.Model
             double srcT = 1000000 / data[0];
             // The table row spacing is 10 mireds, so the nearest row is round(srcT/10), which is
             // 15 for 153.8. Byte.MinValue adds 0. Convert.ToInt32 uses banker's rounding.
-            int inc = Byte.MinValue + Convert.ToInt32(srcT / 10);
+            int inc = Math.Min(Byte.MinValue + Convert.ToInt32(srcT / 10), tableTcp.Length - 2);
 
             // a = (Tcp / 10) - i
             double a = srcT / 10 - Convert.ToDouble(inc);
             // u = r(i+1) + a((r(i+1) - r(i)) / 2) + (a^2(((r(i+1)+r(i)) / 2) - r(i)))
             double u = tableTcp[inc].TcpU + a * (tableTcp[inc + 1].TcpU - tableTcp[inc - 1].TcpU) / 2
-                + (Math.Pow(a, 2) * ((tableTcp[inc + 1].TcpU + tableTcp[inc - 1].TcpU) / 2) - tableTcp[inc].TcpU);
+                + (Math.Pow(a, 2) * (((tableTcp[inc + 1].TcpU + tableTcp[inc - 1].TcpU) / 2) - tableTcp[inc].TcpU));
             // v = t(i+1) + a((t(i+1) - t(i)) / 2) + (a^2(((t(i+1)+t(i)) / 2) - t(i)))
             double v = tableTcp[inc].TcpV + a * (tableTcp[inc + 1].TcpV - tableTcp[inc - 1].TcpV) / 2
-                + (Math.Pow(a, 2) * ((tableTcp[inc + 1].TcpV + tableTcp[inc - 1].TcpV) / 2) - tableTcp[inc].TcpV);
+                + (Math.Pow(a, 2) * (((tableTcp[inc + 1].TcpV + tableTcp[inc - 1].TcpV) / 2) - tableTcp[inc].TcpV));
             // m = M(i) + ((M(i+1) - M(i)) * (x-x(i))) / (x(i+1) - x(i))
             double M = tableTcp[inc].TcpM + (tableTcp[inc + 1].TcpM - tableTcp[inc].TcpM)
                 * (srcT - tableTcp[inc].TcpMs) / (tableTcp[inc + 1].TcpMs - tableTcp[inc].TcpMs);
