@@ -894,8 +894,8 @@ namespace Peaks_LightColorApplication
             {
                 int intdigit = box.Text.IndexOf(box_text) + 1;
                 int decdigit = box.Text.Length - intdigit;
-                // Number of characters before the separator, sign included.
-                int intmaxlen = box.Text.Length - decdigit - 1;
+                // Number of digits before the separator, sign excluded.
+                int intmaxlen = box.Text.Length - decdigit - 1 - (box.Text.Contains("-") ? 1 : 0);
 
                 if (box.SelectionStart >= intdigit)
                 {
