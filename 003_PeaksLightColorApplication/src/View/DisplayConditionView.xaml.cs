@@ -206,12 +206,12 @@ namespace Peaks_LightColorApplication.View
             List<string> langData = new List<string>();
 
             // The tab index saved for each move selects the list kind. Index 1, the Data Attribute
-            // tab, matches the MESCOND case and so reads its text from a ListMeasCond.
+            // tab, matches the MESCOND case and so reads its text from a ListDataAttribute.
             switch (selectedItemList.SelectedParentListIndex)
             {
                 case (int)ActiveTab.MESCOND:
                     {
-                        ListMeasCond measList = new ListMeasCond();
+                        ListDataAttribute measList = new ListDataAttribute();
                         measList.DefaultItems(0);
 
                         ObservableCollection<ComboValue<string>> newComboCollect = measList.ItemsData;
