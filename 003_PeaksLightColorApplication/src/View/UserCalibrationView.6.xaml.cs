@@ -674,7 +674,7 @@ namespace Peaks_LightColorApplication.View
                 else if (true == this.rbtnRgb.IsChecked)
                 {
                     // 白以外のテキストボックスを判定
-                    if (!cmp.Name.Contains("white"))
+                    if (!cmp.Name.Contains("white") && !cmp.Name.Equals("txtIdforCalib"))
                     {
                         if (cmp.Text.Equals(string.Empty))
                         {
