@@ -1150,9 +1150,9 @@ namespace Peaks_LightColorApplication
         private void GetCultureInformation(ScreenLib scr)
         {
             string displayName;
-            string englishname;
+            string numDecSep;
             string name;
-            scr.GetCurrentCultureInfo(out name, out englishname, out displayName);
+            scr.GetCurrentCultureInfo(out name, out numDecSep, out displayName);
             this.CultureDisplayName = displayName;
         }
 
@@ -1168,12 +1168,12 @@ namespace Peaks_LightColorApplication
             System.Globalization.CultureInfo.CurrentCulture.ClearCachedData();
 
             string name;
-            string englishname;
+            string numDecSep;
             string displayName;
-            scr.GetCurrentCultureInfo(out name, out englishname, out displayName);
-            // The separator is read before the culture changes, from the englishname output of
-            // ScreenLib.
-            this.NumberDecimalSep = englishname;
+            scr.GetCurrentCultureInfo(out name, out numDecSep, out displayName);
+            // The separator is that of the thread's culture, which ChangeCulture below leaves as
+            // it is, so it matches the one ScreenLib checks input against.
+            this.NumberDecimalSep = numDecSep;
 
             // Unknown indexes fall back to Japanese.
             string cultureName = "ja-JP";

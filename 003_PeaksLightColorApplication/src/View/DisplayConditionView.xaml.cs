@@ -211,10 +211,10 @@ namespace Peaks_LightColorApplication.View
             {
                 case (int)ActiveTab.MESCOND:
                     {
-                        ListDataAttribute measList = new ListDataAttribute();
-                        measList.DefaultItems(0);
+                        ListDataAttribute dataAttributeList = new ListDataAttribute();
+                        dataAttributeList.DefaultItems(0);
 
-                        ObservableCollection<ComboValue<string>> newComboCollect = measList.ItemsData;
+                        ObservableCollection<ComboValue<string>> newComboCollect = dataAttributeList.ItemsData;
                         // The indices were recorded against the live collection at the time of the
                         // move. Here they are applied to a new default collection.
                         foreach (int index in selectedItemList.SelectedChildIndex)
