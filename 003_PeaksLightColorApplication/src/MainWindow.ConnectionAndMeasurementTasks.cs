@@ -431,27 +431,27 @@ namespace Peaks_LightColorApplication
                         switch (pair.Key)
                         {
                             case (Int32)ColorMode.Lv:
-                                getCurrentData.MeasValue.LvValue = (Lv)(object)dic[(Int32)ColorMode.Lv];
+                                getCurrentData.MeasValue.LvValue = (Lv)dic[(Int32)ColorMode.Lv];
                                 break;
 
                             case (Int32)ColorMode.Lvxy:
-                                getCurrentData.MeasValue.LvxyValue = (Lvxy)(object)dic[(Int32)ColorMode.Lvxy];
+                                getCurrentData.MeasValue.LvxyValue = (Lvxy)dic[(Int32)ColorMode.Lvxy];
                                 break;
 
                             case (Int32)ColorMode.Lvudvd:
-                                getCurrentData.MeasValue.LvudvdValue = (Lvudvd)(object)dic[(Int32)ColorMode.Lvudvd];
+                                getCurrentData.MeasValue.LvudvdValue = (Lvudvd)dic[(Int32)ColorMode.Lvudvd];
                                 break;
 
                             case (Int32)ColorMode.LvTcpDuv:
-                                getCurrentData.MeasValue.LvTcpduv = (LvTcpDuv)(object)dic[(Int32)ColorMode.LvTcpDuv];
+                                getCurrentData.MeasValue.LvTcpduv = (LvTcpDuv)dic[(Int32)ColorMode.LvTcpDuv];
                                 break;
 
                             case (Int32)ColorMode.XYZ:
-                                getCurrentData.MeasValue.XyzValue = (XYZ)(object)dic[(Int32)ColorMode.XYZ];
+                                getCurrentData.MeasValue.XyzValue = (XYZ)dic[(Int32)ColorMode.XYZ];
                                 break;
 
                             case (Int32)ColorMode.LvDwPe:
-                                getCurrentData.MeasValue.LvDwPeValue = (LvDwPe)(object)dic[(Int32)ColorMode.LvDwPe];
+                                getCurrentData.MeasValue.LvDwPeValue = (LvDwPe)dic[(Int32)ColorMode.LvDwPe];
                                 break;
                         }
                     }

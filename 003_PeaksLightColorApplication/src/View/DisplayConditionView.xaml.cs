@@ -287,8 +287,7 @@ namespace Peaks_LightColorApplication.View
             object langChangedEventSubscribe = new object();
             // Passes a fresh object as the subscriber argument to the combo box data's
             // ComboBoxRefresh.
-            object comboBoxDataContext = (ComboColorDisplayTypeData)cboAutoNaming.DataContext;
-            ((ComboColorDisplayTypeData)comboBoxDataContext).ComboBoxRefresh(langChangedEventSubscribe);
+            ((ComboColorDisplayTypeData)cboAutoNaming.DataContext).ComboBoxRefresh(langChangedEventSubscribe);
 
         }
 

@@ -503,7 +503,7 @@ namespace Peaks_LightColorApplication.View {
                         // In one-point mode a white box counts as an error when it has the error
                         // background or is still empty; an empty box blocks the run just like a
                         // flagged one.
-                        if (((object)(tb.Background) != (object)(MainWindow.MainInstance.GetErrorColor()))
+                        if ((tb.Background != MainWindow.MainInstance.GetErrorColor())
                                     && (tb.Text.Equals(string.Empty) == false)) {
                             continue;
                         }
@@ -516,7 +516,7 @@ namespace Peaks_LightColorApplication.View {
                         // In RGB mode only the error background counts; an empty red, green or
                         // blue box is not reported here, so emptiness must be caught by
                         // IsNotSetData before enabling actions.
-                        if (((object)(tb.Background) != (object)(MainWindow.MainInstance.GetErrorColor()))) {
+                        if (tb.Background != MainWindow.MainInstance.GetErrorColor()) {
                             continue;
                         }
                         return true;
@@ -526,12 +526,12 @@ namespace Peaks_LightColorApplication.View {
                     // In the remaining mode the ID box is checked first so its error colour is
                     // reported even though its name does not match any channel.
                     if (tb.Name.Equals("txtIdforCalib")) {
-                        if (((object)(tb.Background) != (object)(MainWindow.MainInstance.GetErrorColor()))) {
+                        if (tb.Background != MainWindow.MainInstance.GetErrorColor()) {
                             continue;
                         }
                         return true;
                     }
-                    if (((object)(tb.Background) == (object)(MainWindow.MainInstance.GetErrorColor()))) {
+                    if (tb.Background == MainWindow.MainInstance.GetErrorColor()) {
                         return true;
                     }
                 }
