@@ -2490,8 +2490,8 @@ namespace Peaks_LightColorApplication.Model
 
             // The last valid index is 341 for 10° and 339 for 2°. It is used to check the
             // complementary-wavelength angle against the end of the table.
-            int JMIN = ObservationView.Observer10 == obs ? 341 : IdxDeg02Max;
-            int DWLMin = ObservationView.Observer10 == obs ? 360 : DwlDeg02Min;
+            int JMIN = ObservationView.Observer10 == obs ? IdxDeg10Max : IdxDeg02Max;
+            int DWLMin = ObservationView.Observer10 == obs ? DwlDeg10Min : DwlDeg02Min;
             // sole is the integer table offset of the wavelength. For 555.4 nm on 2°: 555 - 360 =
             // 195. Convert.ToInt32 rounds, so z below can be negative.
             sole = ObservationView.Observer10 == obs ? Convert.ToInt32(dwl[0]) - DwlDeg10Min : Convert.ToInt32(dwl[0]) - DwlDeg02Min;
@@ -2501,7 +2501,7 @@ namespace Peaks_LightColorApplication.Model
             // and last table entries. Otherwise it is the locus segment between the two
             // neighbouring wavelengths.
             j = dwl[2] < 0 ? 0 : base1;
-            i = dwl[2] < 0 ? 341 : base2;
+            i = dwl[2] < 0 ? TableIdxMax : base2;
 
             // Purity as a fraction. For 60%, k = 0.6.
             k = dwl[1] / 100;
