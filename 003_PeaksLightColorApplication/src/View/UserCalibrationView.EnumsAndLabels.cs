@@ -110,7 +110,6 @@ namespace Peaks_LightColorApplication.View
 
 
 
-        // [Issue[1484] Addition of "Personal calibration function"]
         /// <summary>
         /// Set label color
         /// </summary>
