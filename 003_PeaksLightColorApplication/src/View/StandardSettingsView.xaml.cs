@@ -129,6 +129,7 @@ namespace Peaks_LightColorApplication.View
             }
             catch (Exception)
             {
+                retData.errorCode = ErrorDefine.ErSetFailed;
             }
             return retData;
         }

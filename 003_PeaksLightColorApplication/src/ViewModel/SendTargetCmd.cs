@@ -130,8 +130,7 @@ namespace Peaks_LightColorApplication.ViewModel
             try
             {
                 // The cast needs data to be a MeasurementData; the later casts need the concrete
-                // type to match ColorModeId, or the exception is swallowed and an empty
-                // ReturnMessage is returned.
+                // type to match ColorModeId, or the exception is reported as a setting failure.
                 MeasurementData mesData = (MeasurementData)data;
                 ColorMode colorMode = mesData.ColorModeId;
 
@@ -166,6 +165,7 @@ namespace Peaks_LightColorApplication.ViewModel
             }
             catch (Exception)
             {
+                rtnMsg.errorCode = ErrorDefine.ErSetFailed;
             }
             return rtnMsg;
         }
