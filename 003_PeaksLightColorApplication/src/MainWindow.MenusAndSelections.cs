@@ -130,8 +130,10 @@ namespace Peaks_LightColorApplication
             using (MemoryStream s = new MemoryStream())
             {
                 this.TrendchartControl.ExportToImage(s, DevExpress.Xpf.Charts.PrintSizeMode.ProportionalZoom);
-                // The image is decoded from the stream inside the using block and put on the
-                // clipboard before the stream is disposed.
+                // The export leaves the stream at its end, so it is rewound. The image is decoded
+                // from the stream inside the using block and put on the clipboard before the
+                // stream is disposed.
+                s.Position = 0;
                 bm = System.Drawing.Image.FromStream(s);
                 System.Windows.Forms.Clipboard.SetImage(bm);
             }
@@ -163,13 +165,15 @@ namespace Peaks_LightColorApplication
                 case MessageBoxResult.OK:
                     if (selectedRows.Count() != 0)
                     {
+                        // The handles come in the order the rows were selected; they are put in
+                        // ascending order first.
+                        Array.Sort(selectedRows);
                         for (int i = 0; i < selectedRows.Count(); i++)
                         {
-                            // Row handles are removed in the order GetSelectedRowHandles returns
-                            // them, and each earlier removal shifts later rows up by one, so the
-                            // i-th handle is offset by i. Example: selected rows 2, 5 and 7 remove
-                            // indexes 2, 4 and 5 of the list as it shrinks. This holds only while
-                            // the handles arrive in ascending order and map one to one onto
+                            // Row handles are removed in ascending order, and each earlier removal
+                            // shifts later rows up by one, so the i-th handle is offset by i.
+                            // Example: selected rows 2, 5 and 7 remove indexes 2, 4 and 5 of the
+                            // list as it shrinks. This holds while the handles map one to one onto
                             // DataList indexes.
                             meas.DataList.RemoveAt(selectedRows[i] - i);
                         }
@@ -601,14 +605,13 @@ namespace Peaks_LightColorApplication
                     TriggerModeOff();
                     ReturnMessage ret = sendCmd.SetPeakValley(sender, (PeakValley)Enum.ToObject(typeof(PeakValley), selectIndex));
                     // An errorCode equal to loadStep means the command failed. CutoffBody is run,
-                    // and the combo item's text is set to the text of the item it replaced, so the
-                    // display keeps showing the old value. RemovedItems[0] assumes there was a
-                    // previous selection.
+                    // and the item it replaced is selected again, so the display keeps showing the
+                    // old value. RemovedItems[0] assumes there was a previous selection.
                     if (ret.errorCode == loadStep)
                     {
                         CutoffBody();
                         ComboValue<string> itemBefore = (ComboValue<string>)e.RemovedItems[0];
-                        ((ComboValue<string>)(((ComboBox)sender).SelectedItem)).ComboData = itemBefore.ComboData;
+                        ((ComboBox)sender).SelectedItem = itemBefore;
                     }
                     else
                     {
@@ -646,7 +649,7 @@ namespace Peaks_LightColorApplication
                             {
                                 CutoffBody();
                                 ComboValue<string> itemBefore = (ComboValue<string>)e.RemovedItems[0];
-                                ((ComboValue<string>)(((ComboBox)sender).SelectedItem)).ComboData = itemBefore.ComboData;
+                                ((ComboBox)sender).SelectedItem = itemBefore;
                             }
                             else
                             {
