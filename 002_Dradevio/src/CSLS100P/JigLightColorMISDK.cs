@@ -1433,12 +1433,14 @@ namespace Dradevio.CSLS100P
                 return returnMessage;
             }
 
-            // Repeats the read for as long as ReadLatestData returns ErNoData, with no count limit
-            // and no pause. Any other code, success or failure, ends the loop.
+            // Repeats the read while ReadLatestData returns ErNoData, at most 150 times as the
+            // polling in MeasurePollingReadLatestData does. Any other code, success or failure,
+            // ends the loop; after the last try ErNoData is returned.
+            int reads = 0;
             do
             {
                 returnMessage = ReadLatestData(out measurementDataList, out measurementDate, unit, comPort);
-            } while (returnMessage.errorCode == ErrorDefine.ErNoData);
+            } while (returnMessage.errorCode == ErrorDefine.ErNoData && ++reads < 150);
 
             return returnMessage;
         }
