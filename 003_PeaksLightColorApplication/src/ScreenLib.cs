@@ -215,10 +215,10 @@ namespace Peaks_LightColorApplication
 
             try
             {
-                // Accepts an optional run of signs, digits, one optional character of any kind
-                // (the dot is unescaped) and at least one trailing digit. For example "1.5", "--3"
-                // and "1x5" match, while "" and "5." do not.
-                Regex reg = new Regex("^[+-]*[0-9]*.?[0-9]+$");
+                // Accepts one optional sign, digits, one optional dot and at least one trailing
+                // digit. For example "1.5", "-3" and ".5" match, while "", "5.", "--3" and "1x5"
+                // do not.
+                Regex reg = new Regex(@"^[+-]?[0-9]*\.?[0-9]+$");
                 if (reg.IsMatch(degit))
                 {
                     ret = true;

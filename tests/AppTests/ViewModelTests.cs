@@ -4,7 +4,7 @@ using Xunit;
 namespace AppTests
 {
     /// <summary>
-    /// The drop-down sources of the settings.
+    /// The drop-down sources of the settings and the check of a typed number.
     /// </summary>
     public class ViewModelTests
     {
@@ -19,6 +19,19 @@ namespace AppTests
 
             Assert.Equal(2, peakValley.FindData("Valley"));
             Assert.Equal(-1, peakValley.FindData("Auto"));
+        }
+
+        /// <summary>
+        /// A number has at most one sign and one dot; a letter between digits is not a number.
+        /// </summary>
+        [Fact]
+        public void NumericalValueCheckAcceptsOnlyNumbers()
+        {
+            Peaks_LightColorApplication.ScreenLib library = new Peaks_LightColorApplication.ScreenLib();
+
+            Assert.True(library.IsNumericalValue("-1.5"));
+            Assert.False(library.IsNumericalValue("1x5"));
+            Assert.False(library.IsNumericalValue("--3"));
         }
     }
 }
